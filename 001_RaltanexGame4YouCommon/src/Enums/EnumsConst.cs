@@ -6,7 +6,7 @@ namespace Raltanex.Game4You.Common.Enums
     /// Shared constants, text strings and wall enums, plus helpers that map between sides and
     /// orientations.
     /// </summary>
-    public class EnumsConst
+    public static class EnumsConst
     {
         public const string URL_DONATE = "http://vendor.example/Donate.aspx";
         public const string URL_GAME4YOU = "http://vendor.example/Game4You/";
@@ -41,6 +41,7 @@ namespace Raltanex.Game4You.Common.Enums
         public const float TILE_WIDTH = 5f;
         public const float TILE_DEPTH = 0.4f;
         public const float TILE_HEIGHT = 5f;
+        public const float CN_CUBE_UNIT_SIZE = TILE_WIDTH;
 
         /// <summary>
         /// Stored as a byte, so member order fixes the numeric values; reordering changes the
@@ -51,6 +52,8 @@ namespace Raltanex.Game4You.Common.Enums
             Both
             ,InDoor
             ,OutDoor
+            ,Building = InDoor, Outside = InDoor, Inside = InDoor, Vnitrek = InDoor, FirstFloor = InDoor, Block = InDoor
+            ,Space = OutDoor, Ulice = OutDoor, Exterior = OutDoor, InsideExterior = Both
         }
 
         /// <summary>
@@ -61,7 +64,9 @@ namespace Raltanex.Game4You.Common.Enums
             Left,
             Top,
             Right,
-            Down
+            Down,
+            Front = Top, Up = Top, North = Top, Bottom = Down, Back = Down, East = Down, Forward = Down,
+            West = Left, South = Right, Backward = Right
         }
 
         /// <summary>
@@ -74,7 +79,10 @@ namespace Raltanex.Game4You.Common.Enums
             DownLeft,
             DownRight,
             TopLeft,
-            TopRight
+            TopRight,
+            Right = LeftRight, Back = LeftRight, X = LeftRight, XY = LeftRight, Vertical = LeftRight, HorizontalUp = LeftRight,
+            Left = DownTop, Front = DownTop, Z = DownTop, YZ = DownTop, RightLeft = DownTop, Horizontal = DownTop,
+            LBLT = DownLeft, LBRB = DownRight, RTLT = TopLeft, RTRB = TopRight
         }
 
         /// <summary>
@@ -98,7 +106,7 @@ namespace Raltanex.Game4You.Common.Enums
         /// Only LeftRight (maps to Top) and DownTop (maps to Left) are handled; every other
         /// orientation throws.
         /// </summary>
-        public static Side GetSideFromOrientation(WallOrientation orientation)
+        public static Side GetSideFromOrientation(this WallOrientation orientation)
         {
             switch (orientation)
             {

@@ -9,6 +9,7 @@ namespace Raltanex.Game4You.Common.Types
     {
         Player,
         Enemy,
-        Shoot
+        Shoot,
+        Npc = Shoot, CanWalkThrought = Enemy
     }
 }
