@@ -458,6 +458,7 @@ namespace Raltanex.Game4YouGUI
                 ProcessCheckedMenuStrip();
                 this.menuStrip.Items[0].Font = new Font(this.menuStrip.Items[0].Font, FontStyle.Bold);
 
+                Game4YouFile = files.First();
                 OpenGame4YouFile(files.First());
             }
         }
@@ -477,7 +478,7 @@ namespace Raltanex.Game4YouGUI
 
         private void tsDonate_Click(object sender, EventArgs e)
         {
-            Process.Start("http://vendor.example/Donate.aspx");
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new ProcessStartInfo("http://vendor.example/Donate.aspx") : new ProcessStartInfo("xdg-open", "\"http://vendor.example/Donate.aspx\""));
         }
 
         private void tsAbout_Click(object sender, EventArgs e)
@@ -488,12 +489,12 @@ namespace Raltanex.Game4YouGUI
         private void tsLabelInputFile_Click(object sender, EventArgs e)
         {
             if (this.tsLabelInputFile.Tag != null)
-                Process.Start(this.tsLabelInputFile.Tag.ToString());
+                Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new ProcessStartInfo(this.tsLabelInputFile.Tag.ToString()) : new ProcessStartInfo("xdg-open", "\"" + this.tsLabelInputFile.Tag.ToString() + "\""));
         }
 
         private void tsReportBug_Click(object sender, EventArgs e)
         {
-            Process.Start("mailto:support@vendor.example?subject=Bug:Game4You 1.0");
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new ProcessStartInfo("mailto:support@vendor.example?subject=Bug:Game4You 1.0") : new ProcessStartInfo("xdg-open", "\"mailto:support@vendor.example?subject=Bug:Game4You 1.0\""));
         }
 
         private void MainMenuForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -514,8 +515,8 @@ namespace Raltanex.Game4YouGUI
 
         private void tsShowHelp_Click(object sender, EventArgs e)
         {
-            string filePath = string.Format(@"{0}\Documentation\Documentation.html", Application.StartupPath);
-            Process.Start(filePath);
+            string filePath = Path.Combine(Application.StartupPath, "Documentation", "Documentation.html");
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new ProcessStartInfo(filePath) : new ProcessStartInfo("xdg-open", "\"" + filePath + "\""));
         }
     }
 }
