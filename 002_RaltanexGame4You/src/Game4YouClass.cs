@@ -27,7 +27,7 @@ namespace Raltanex.Game4You
     public class Game4YouClass : Game
     {
         /// <summary>
-        /// Lines 387-395 compute FPS and overlay text, but no shown code calls them.
+        /// Draw runs av() through it on every 100th frame while the FPS overlay is on.
         /// </summary>
         private NTimeInvoker nTimeInvoker = new NTimeInvoker(100);
 
@@ -337,8 +337,8 @@ namespace Raltanex.Game4You
                 showFPS = !showFPS;
                 if (showFPS)
                 {
-                    // This format has no placeholders, so the first toggle shows dashes until the
-                    // overlay text is set elsewhere.
+                    // This format has no placeholders, so the first toggle shows dashes until av()
+                    // fills the overlay on the next 100th frame.
                     TextManager.Instance.Info_LeftTopText2 = string.Format("FPS: -, BLOCKS: -,  GAME OBJECTS: - SCREEN: - AspectRation: -",
                     this.frameRate.ToString().RemoveDiacritics(), worldContainer.GameBlocks.Count, worldContainer.TotalGameObjects,
                     graphics.PreferredBackBufferWidth, graphics.PreferredBackBufferHeight, aspectRatio);
@@ -440,11 +440,41 @@ namespace Raltanex.Game4You
             this.originalPlayerKeyboardState = FirstPlayerKeyboardState;
         }
 
+        /// <summary>
+        /// This is called when the game should draw itself.
+        /// </summary>
+        /// <param name="gameTime">Provides a snapshot of timing values.</param>
+        protected override void Draw(GameTime gameTime)
+        {
+            // Skipped while the window is minimized, as in Update.
+            if (this.aspectRatio <= 0)
+                return;
+            GraphicsDevice.Clear(Color.Black);
+
+            // The flight waits for the intro's black phase, so it ticks with introOutro.Draw.
+            if (introMovement.Working)
+                introMovement.Move();
+
+            skybox.Draw(CurrentPlayer.Camera.ViewMatrix, projection, CurrentPlayer.Camera.Position);
+            // The player (HUD, shots and the death and finish fades) is drawn once the flight is over.
+            worldContainer.Draw(projection, cullingProjection, !introMovement.Working);
+
+            if (introOutro.Working)
+                introOutro.Draw();
+
+            if (showFPS)
+                nTimeInvoker.Invoke(av);
+
+            TextManager.Instance.Draw();
+            base.Draw(gameTime);
+        }
+
         private void av()
         {
             TimeSpan durationFrame = DateTime.Now - this.lastTimeStamp;
             this.lastTimeStamp = DateTime.Now;
-            // The result is multiplied by 100, so at 60 frames per second it holds 6000, not 60.
+            // av runs on every 100th frame, so the duration spans 100 frames and the result is
+            // multiplied by 100 to give frames per second.
             this.frameRate = (int)(1.0 / durationFrame.TotalSeconds * 100);
             TextManager.Instance.Info_LeftTopText2 = string.Format("FPS: {0:f0}, BLOCKS: {1},  GAME OBJECTS: {2} SCREEN: {3}x{4} AspectRation: {5}",
                 this.frameRate.ToString().RemoveDiacritics(), worldContainer.GameBlocks.Count, worldContainer.TotalGameObjects,

@@ -4,7 +4,7 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Raltanex.Game4You.GameObjects;
 using Raltanex.Game4You.Common.Enums;
-using Raltanex.Game4You.Logic.StaticContent;
+using static Raltanex.Game4You.Logic.StaticContent;
 using Raltanex.Game4You.Blocks;
 
 namespace Raltanex.Game4You.Beings

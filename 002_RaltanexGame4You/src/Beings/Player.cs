@@ -109,7 +109,8 @@ namespace Raltanex.Game4You.Beings
             {
                 Settings.GetFinishFile();
 
-                System.Diagnostics.Process.Start(System.IO.Path.GetDirectoryName(Settings.FinishFilePath));
+                string folder = System.IO.Path.GetDirectoryName(Settings.FinishFilePath);
+                System.Diagnostics.Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new System.Diagnostics.ProcessStartInfo(folder) : new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + folder + "\""));
             }
             Camera.Game.Exit();
         }

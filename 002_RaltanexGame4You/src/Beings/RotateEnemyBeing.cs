@@ -4,7 +4,7 @@ using Raltanex.Game4You.Blocks;
 using Microsoft.Xna.Framework;
 using Raltanex.Game4You.Common.Enums;
 using Raltanex.Game4You.GameObjects;
-using Raltanex.Game4You.Logic.StaticContent;
+using static Raltanex.Game4You.Logic.StaticContent;
 
 namespace Raltanex.Game4You.Beings
 {

@@ -7,7 +7,7 @@ using Raltanex.Game4You.Common.Enums;
 using Raltanex.Game4You.Common.Types;
 using Raltanex.GameCore.GameUtils;
 using Raltanex.Game4You.Logic;
-using Raltanex.Game4You.Logic.StaticContent;
+using static Raltanex.Game4You.Logic.StaticContent;
 using Microsoft.Xna.Framework.Input;
 namespace Raltanex.Game4You.Blocks
 {

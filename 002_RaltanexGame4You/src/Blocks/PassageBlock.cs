@@ -62,7 +62,7 @@ namespace Raltanex.Game4You.Blocks
 				// lands on the same side of the corridor.
 				var tempPassageWidth = passageWidth;
 				var newWall = new WallGameObject(game, exteriorType, null, ((WallGameObject)firstSideWall).Orientation, contentProfile.WallTexture);
-				if(goToSide == EnumsConst.Side.Right)
+				if(goToSide == EnumsConst.Side.Left)
 				{
 					if (endGridPosition.Z > startGridPosition.Z)
 					{
@@ -86,7 +86,7 @@ namespace Raltanex.Game4You.Blocks
 			// passageWidth times. The list length never changes.
 			switch (goToSide)
 			{
-				case EnumsConst.Side.Left:
+				case EnumsConst.Side.Top:
 					if (endGridPosition.X > startGridPosition.X)
 					{
 						for (int i = 0; i < passageWidth; i++)
@@ -102,7 +102,7 @@ namespace Raltanex.Game4You.Blocks
 						}
 					}
 					break;
-				case EnumsConst.Side.Right:
+				case EnumsConst.Side.Left:
 					if (endGridPosition.Z > startGridPosition.Z)
 					{
 						for (int i = 0; i < passageWidth; i++)
@@ -127,7 +127,7 @@ namespace Raltanex.Game4You.Blocks
 
             switch (goToSide)
             {                
-                case EnumsConst.Side.Left:
+                case EnumsConst.Side.Top:
                     // Floor grows from each first-side wall along +X until a cell already holds an
                     // object. If no object ever lies on that line, the loop never ends.
                     BuildFloor(firstSideWalls, (startWall, offset) => GameObjects.Where(go => go.GridPosition.X == startWall.GridPosition.X + offset && go.GridPosition.Z == startWall.GridPosition.Z).Count() == 0,
@@ -136,8 +136,8 @@ namespace Raltanex.Game4You.Blocks
                             floorGameObject.GridPosition = new Vector3(currentWallPosition.X + offset, currentWallPosition.Y, currentWallPosition.Z);
                         }, exteriorType);
                     break;
-                case EnumsConst.Side.Right:
-                    // Same as the Left case, but the floor grows along -Z.
+                case EnumsConst.Side.Left:
+                    // Same as the Top case, but the floor grows along -Z.
                     BuildFloor(firstSideWalls, (startWall, offset) => GameObjects.Where(go => go.GridPosition.X == startWall.GridPosition.X && go.GridPosition.Z == startWall.GridPosition.Z - offset).Count() == 0,
                         (floorGameObject, currentWallPosition, offset) =>
                         {
@@ -166,18 +166,18 @@ namespace Raltanex.Game4You.Blocks
 		{
 			// The first two and last two walls of each side are skipped (CN_PYLONS_DEATH_ZONE
 			// cells), so each side needs at least four walls or GetRange throws. Vertical walls
-			// are pooled under Left and horizontal walls under Right, across both sides.
+			// are pooled under Top and horizontal walls under Left, across both sides.
 			var allWalls = new Tuple<EnumsConst.Side, List<WallGameObject>>[]
 			{
 				new Tuple<EnumsConst.Side,List<WallGameObject>>(
-					EnumsConst.Side.Left,
+					EnumsConst.Side.Top,
 					firstSideWalls
 						.GetRange(2, firstSideWalls.Count - 4)
 						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.Vertical)
 						.Select(go => go as WallGameObject)
 						.ToList()),
 				new Tuple<EnumsConst.Side,List<WallGameObject>>(
-					EnumsConst.Side.Right,
+					EnumsConst.Side.Left,
 					firstSideWalls
 						.GetRange(2, firstSideWalls.Count - 4)
 						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.Horizontal)
@@ -261,11 +261,11 @@ namespace Raltanex.Game4You.Blocks
 			EnumsConst.WallOrientation firstLastWallOrientation;
 			switch (goToSide)
 			{
-				case EnumsConst.Side.Left:
+				case EnumsConst.Side.Top:
 				case EnumsConst.Side.Forward:
 					firstLastWallOrientation = EnumsConst.WallOrientation.Horizontal;
 					break;
-				case EnumsConst.Side.Right:
+				case EnumsConst.Side.Left:
 				case EnumsConst.Side.Backward:
 					firstLastWallOrientation = EnumsConst.WallOrientation.Vertical;
 					break;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Raltanex.GameCore.Transformations;
 using Microsoft.Xna.Framework;
 using System.Windows.Media;
 using System.Windows;

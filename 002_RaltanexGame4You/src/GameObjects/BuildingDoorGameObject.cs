@@ -1,7 +1,7 @@
 using Raltanex.Game4You.Common.Enums;
 using Raltanex.Game4You.Common.Types;
 using Raltanex.Game4You.Logic;
-using Raltanex.Game4You.Logic.StaticContent;
+using static Raltanex.Game4You.Logic.StaticContent;
 using Raltanex.GameCore.Elements3D;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;

@@ -26,8 +26,8 @@ namespace Raltanex.Game4You.GameObjects
             if (FloorElement3D == null)
             {
                 FloorElement3D = new CubeTextured(game, 
-                    positionMin: new Vector3(2.5f, -0.2f, -2.5f), 
-                    positionMax: new Vector3(2.5f, 0.2f, 2.5f), 
+                    position: new Vector3(2.5f, -0.2f, -2.5f), 
+                    size: new Vector3(2.5f, 0.2f, 2.5f), 
                     texture);
             }
 

@@ -3,7 +3,7 @@ using System.Linq;
 using Microsoft.Xna.Framework.Graphics;
 using Raltanex.GameCore.Elements3D;
 using Microsoft.Xna.Framework;
-using Raltanex.Game4You.Common.Enums.EnumsConst;
+using static Raltanex.Game4You.Common.Enums.EnumsConst;
 using Raltanex.Utils.ThreadingDelegates;
 using Raltanex.Game4You.Common.Types;
 
@@ -31,8 +31,8 @@ namespace Raltanex.Game4You.GameObjects
 		public PhotoPictureGameObject(Game game, WallGameObject parrentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
 		{
 			// Without a side given, a picture goes on the front face when the wall has no
-			// BuildingSide or faces Front or Right.
-			Init(game, !parrentWall.BuildingSide.HasValue || parrentWall.BuildingSide == Side.Front || parrentWall.BuildingSide == Side.Right, parrentWall, textures, exteriorType, contentProfile);
+			// BuildingSide or faces Front or Left.
+			Init(game, !parrentWall.BuildingSide.HasValue || parrentWall.BuildingSide == Side.Front || parrentWall.BuildingSide == Side.Left, parrentWall, textures, exteriorType, contentProfile);
 		}
 
 		public PhotoPictureGameObject(Game game, bool frontSide, WallGameObject parrentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
@@ -96,6 +96,31 @@ namespace Raltanex.Game4You.GameObjects
 			// Moves the picture so it sits centred on its grid cell.
 			CentertWorld = Matrix.CreateTranslation(new Vector3(-2.5f, 0, 2.5f));
 			Exterior = exteriorType;
+		}
+
+		public override void Draw(Matrix projection, Matrix view)
+		{
+			// With several pictures every Nth draw starts darkening; the darkened picture is swapped
+			// and lightened again, each transition over TRANSITION_TIME draws.
+			if (nTimeInvoker != null)
+			{
+				nTimeInvoker.Invoke(() => { stmavuj = true; zosvetluj = false; drawCycleNum = 0; });
+				if (stmavuj)
+				{
+					alpha = 1f - ++drawCycleNum / TRANSITION_TIME;
+					if (drawCycleNum >= TRANSITION_TIME)
+						ShowNextTexture();
+				}
+				else if (zosvetluj)
+				{
+					alpha = ++drawCycleNum / TRANSITION_TIME;
+					if (drawCycleNum >= TRANSITION_TIME)
+						zosvetluj = false;
+				}
+			}
+			CubeTextured.Effect.Alpha = alpha;
+			base.Draw(projection, view);
+			CubeTextured.Effect.Alpha = 1f;
 		}
 
 		private Vector3 CalculateCubeSize(Texture2D texture)

@@ -1,7 +1,7 @@
 using Microsoft.Xna.Framework.Graphics;
 using Raltanex.GameCore.Elements3D;
 using Microsoft.Xna.Framework;
-using Raltanex.Game4You.Common.Enums.EnumsConst;
+using static Raltanex.Game4You.Common.Enums.EnumsConst;
 
 namespace Raltanex.Game4You.GameObjects
 {

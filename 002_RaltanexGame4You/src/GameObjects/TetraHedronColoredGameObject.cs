@@ -23,7 +23,7 @@ namespace Raltanex.Game4You.GameObjects
             {
                 TetraHedronElement3D = new TetrahedronColoredElement3D(game, 
                     position: Vector3.Zero, 
-                    sideLength: sideLength,
+                    piedestalSideSize: sideLength,
                     height: height, color1, color2, color3, colorTop);
             }
 

@@ -37,8 +37,8 @@ namespace Raltanex.Game4You.GameObjects
             // Every panel builds its own cube rather than sharing one, since its size depends on
             // the texture.
             Element3D = new CubeTextured(game,
-                positionMin: new Vector3(2.5f, 3, -2.5f),
-                positionMax: new Vector3(x, y, 0),
+                position: new Vector3(2.5f, 3, -2.5f),
+                size: new Vector3(x, y, 0),
                 Texture);
 
             switch (side)

@@ -4,7 +4,7 @@ using System.Linq;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Raltanex.GameCore.Elements3D;
-using Raltanex.Game4You.Common.Enums.EnumsConst;
+using static Raltanex.Game4You.Common.Enums.EnumsConst;
 using Raltanex.Utils;
 using Raltanex.Game4You.Common.Exceptions;
 
@@ -134,12 +134,12 @@ namespace Raltanex.Game4You.GameObjects
 			xMove = 0; zMove = 0;
 			Vector3 previousPosition = Vector3.Zero;
 			// The first wall has no predecessor, so a virtual previous cell is placed on the side
-			// given by firstDirection; only Right and Front are handled.
+			// given by firstDirection; only Left and Front are handled.
 			if (previousWall == null)
 			{
 				switch (firstDirection)
 				{
-					case Side.Right: 
+					case Side.Left: 
 						previousPosition = new Vector3(GridPosition.X + 1, GridPosition.Y, GridPosition.Z); 
 						break;
 					case Side.Front: 

@@ -19,6 +19,7 @@ using Raltanex.Game4You.Blocks;
 using Raltanex.Game4You.Beings;
 using Raltanex.Game4You.Common;
 using Raltanex.Game4You.Common.Enums;
+using Raltanex.Game4You.Common.Exceptions;
 using Raltanex.Game4You.Common.Types;
 using Raltanex.Game4You.GameObjects;
 
@@ -58,7 +59,7 @@ namespace Raltanex.Game4You.Logic
         private const int CN_ROTATEENEMYBEING_SHOOT_ON_FRAME = 120;        
 
         /// <summary>
-        /// Not read in the shown code.
+        /// About 15 main buildings in 100 are built one floor higher and reached by an elevator.
         /// </summary>
         private const int CN_ELEVATOR_OCCURENCE = 15;
         private const int CN_JUMPPASSAGEBLOCK_OCCURENCE = 15;
@@ -117,6 +118,132 @@ namespace Raltanex.Game4You.Logic
         private BoundingFrustum playerFrustrum;
 
         #endregion Private properties
+
+        #region Constructor
+
+        /// <summary>
+        /// Generates the world from the pack: the chain of main buildings, each group's secondary
+        /// buildings, then windows, keys, the finish, enemies and the pack's content.
+        /// </summary>
+        public WorldContainer(Game game, WorldContainerData containerData, GameSettings settings)
+            : base(game)
+        {
+            this.ContainerData = containerData;
+            this.Settings = settings;
+            this.rnd = new Random();
+            // 2.2 x 13 stays under CN_MAX_BUILDINGS_DISTANCE; below about 10 cells the 6-cell margin
+            // of FindNextBlockPosition rarely clears the previous building.
+            this.CN_minBuildingSize = new Vector3(10, 0, 10);
+            this.CN_maxBuildingSize = new Vector3(13, 0, 13);
+            this.GameBlocks = new List<Block>();
+            this.Beings = new List<Being>();
+            this.Players = new List<Being> { this.CurrentPlayer };
+            this.Particles = new List<Particle>();
+            this.SoundBlocks = new List<SoundBlock>();
+            this.PhotoPictureBlocks = new List<PhotoPictureBlock>();
+            this.BuildingBlocks = new List<RandomBuildingBlock>();
+            this.Passages = new List<PassageBlock>();
+            this.playerFrustrum = new BoundingFrustum(Matrix.Identity);
+
+            List<SecondaryBlockGroup> secondaryBlockGroups = GenerateSecondaryBlockGroups();
+
+            // The next main building goes Left, Top or Right, never on the side just entered by.
+            Func<EnumsConst.Side?, EnumsConst.Side> randomExitSide = entranceSide => (EnumsConst.Side)ArrayTools.Shuffle(rnd, new[] { 0, 1, 2, 0 }).First(s => (EnumsConst.Side)s != entranceSide);
+
+            // The main buildings are placed first: a main building that finds no room ends the
+            // generation, while a secondary one is only moved (MoveSecondaryBlock).
+            var mainBlocksFreeSides = new List<Tuple<RandomBuildingBlock, EnumsConst.Side[]>>();
+            int mainBuildingIndex = 0;
+            RandomBuildingBlock prevMainBlock = BuildBuilding(new Vector4(), null, GetRandomBuildingSize(), GetRandomExteriorType(), false);
+            prevMainBlock.MainBuildingIndex = mainBuildingIndex++;
+            this.BuildingBlocks.Add(prevMainBlock);
+            EnumsConst.Side exitSide = randomExitSide(null);
+
+            foreach (var blockGroup in secondaryBlockGroups)
+            {
+                Vector3 buildingSize = GetRandomBuildingSize();
+                RandomBuildingBlock mainBlock;
+
+                if (rnd.Next(100) < CN_ELEVATOR_OCCURENCE)
+                {
+                    mainBlock = BuildTopBuilding(FindNextTopBlockPosition(exitSide, buildingSize, prevMainBlock).Value, prevMainBlock, buildingSize, GetRandomExteriorType(), false, exitSide);
+                }
+                else
+                {
+                    Vector4? position = FindNextBlockPosition(exitSide, buildingSize, new Vector4(prevMainBlock.StartGridPosition.X, prevMainBlock.StartGridPosition.Y, prevMainBlock.StartGridPosition.Z, 0));
+                    if (position == null)
+                    {
+                        throw new WorldGenerationException("Unable to start game. Please restart application and try run game again.");
+                    }
+                    mainBlock = BuildBuilding(position.Value, prevMainBlock, buildingSize, GetRandomExteriorType(), false);
+                }
+
+                prevMainBlock.NextMainBuildingBlock = mainBlock;
+                mainBlock.PrevMainBuildingBlock = prevMainBlock;
+                mainBlock.MainBuildingIndex = mainBuildingIndex++;
+                this.BuildingBlocks.Add(mainBlock);
+
+                // Each side has one door slot: the entrance, the exit and the two secondary chains
+                // take one side each.
+                EnumsConst.Side entranceSide = EnumsConst.SideOpposite(exitSide);
+                exitSide = randomExitSide(entranceSide);
+                mainBlocksFreeSides.Add(Tuple.Create(mainBlock, new[] { EnumsConst.Side.Left, EnumsConst.Side.Top, EnumsConst.Side.Right, EnumsConst.Side.Down }.Where(s => s != entranceSide && s != exitSide).ToArray()));
+                prevMainBlock = mainBlock;
+            }
+
+            for (int i = 0; i < secondaryBlockGroups.Count; i++)
+            {
+                BuildSecondaryBlocks(secondaryBlockGroups[i], mainBlocksFreeSides[i].Item1, mainBlocksFreeSides[i].Item2[0], true, secondaryBlockGroups);
+                BuildSecondaryBlocks(secondaryBlockGroups[i], mainBlocksFreeSides[i].Item1, mainBlocksFreeSides[i].Item2[1], false, secondaryBlockGroups);
+            }
+
+            CreateWindows();
+            CreateDoorKeys();
+            CreateFinishWall();
+            CreateEnemies();
+            ApplyUserContent();
+
+            this.TotalGameObjects = this.GameBlocks.Sum(block => block.GameObjects.Count);
+
+            this.CurrentPlayer.ShootInterset += new EventHandler(CurrentPlayer_ShootInterset);
+            this.CurrentPlayer.PlayerReseted += new EventHandler(CurrentPlayer_PlayerReseted);
+            this.CurrentPlayer.CurrentBuilding = this.BuildingBlocks.First();
+        }
+
+        /// <summary>
+        /// Builds one side's chain of secondary buildings, each joined to the one before it; a
+        /// building that finds no position is moved by MoveSecondaryBlock.
+        /// </summary>
+        private void BuildSecondaryBlocks(SecondaryBlockGroup blockGroup, RandomBuildingBlock mainBlock, EnumsConst.Side side, bool firstSide, List<SecondaryBlockGroup> secondaryBlockGroups)
+        {
+            RandomBuildingBlock prevBlock = mainBlock;
+
+            for (int i = 0; i < (firstSide ? blockGroup.FirstSideSecondaryBlocks : blockGroup.SecondSideSecondaryBlocks); i++)
+            {
+                Vector3 buildingSize = GetRandomBuildingSize();
+                Vector4? position = FindNextBlockPosition(side, buildingSize, new Vector4(prevBlock.StartGridPosition.X, prevBlock.StartGridPosition.Y, prevBlock.StartGridPosition.Z, 0));
+                if (position == null)
+                {
+                    MoveSecondaryBlock(blockGroup, firstSide, secondaryBlockGroups);
+                    continue;
+                }
+
+                prevBlock = BuildBuilding(position.Value, prevBlock, buildingSize, GetRandomExteriorType(), true);
+                (firstSide ? mainBlock.SecondaryBlocks1 : mainBlock.SecondaryBlocks2).Add(prevBlock);
+                // Inserted before the final main building, which stays last (the finish goes there).
+                this.BuildingBlocks.Insert(this.BuildingBlocks.Count - 1, prevBlock);
+            }
+        }
+
+        /// <summary>
+        /// Building themes have a roof, space themes have none (StaticContent's profiles).
+        /// </summary>
+        private EnumsConst.ExteriorType GetRandomExteriorType()
+        {
+            return rnd.Next(2) == 0 ? EnumsConst.ExteriorType.Building : EnumsConst.ExteriorType.Space;
+        }
+
+        #endregion Constructor
 
         #region Event Handlers
         /// <summary>

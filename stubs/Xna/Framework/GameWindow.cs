@@ -53,7 +53,8 @@ namespace Microsoft.Xna.Framework
             Form.FormBorderStyle = fullScreen ? FormBorderStyle.None : Border;
             if (fullScreen)
                 Form.Bounds = new System.Drawing.Rectangle(0, 0, width, height);
-            else
+            // Mono raises ClientSizeChanged even for the size the form already has.
+            else if (Form.ClientSize != new Size(width, height))
                 Form.ClientSize = new Size(width, height);
         }
     }
