@@ -1,0 +1,70 @@
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Raltanex.Game4You.Blocks;
+using Raltanex.Game4You.GameObjects;
+using Raltanex.Game4You.Logic;
+using Xunit;
+using static Raltanex.Game4You.Common.Enums.EnumsConst;
+
+namespace Game4You.Game.Tests
+{
+    /// <summary>
+    /// The rules the generated world rests on, in the frame Top = -Z, Left = -X.
+    /// </summary>
+    [Collection("game")]
+    public class WorldRulesTests
+    {
+        readonly Microsoft.Xna.Framework.Game game;
+
+        public WorldRulesTests(GameFixture fixture)
+        {
+            game = fixture.Game;
+        }
+
+        [Theory]
+        [InlineData(Side.Top, 0, -12)]
+        [InlineData(Side.Left, -12, 0)]
+        public void TopAndLeftCorridorsHaveFloorUnderEveryWall(Side side, int x, int z)
+        {
+            var passage = new PassageBlock(game, side, Vector3.Zero, new Vector3(x, 0, z), 0, 2, ExteriorType.Building, StaticContent.GetRandomProfile(ExteriorType.Building));
+
+            var walls = passage.GameObjects.Where(go => go is WallGameObject || go is PylonGameObject).ToList();
+            var floors = passage.GameObjects.OfType<FloorGameObject>().Select(f => f.GridPosition).ToList();
+            Assert.True(walls.Count >= 2 * 12);
+            Assert.All(walls, w => Assert.Contains(w.GridPosition, floors));
+            // The floor spans the corridor between its two walls.
+            Assert.True(floors.Count >= walls.Count / 2 * 3);
+        }
+
+        [Theory]
+        [InlineData(WallOrientation.DownTop, Side.Top, 0, -1)]
+        [InlineData(WallOrientation.LeftRight, Side.Left, -1, 0)]
+        public void AFirstWallGrowsTheWayItsRunHeads(WallOrientation orientation, Side heading, int x, int z)
+        {
+            var wall = new WallGameObject(game, ExteriorType.Building, null, orientation, StaticContent.Texture_Black);
+
+            wall.NextWallOrientations(heading, out int xMove, out int zMove);
+
+            Assert.Equal(x, xMove);
+            Assert.Equal(z, zMove);
+        }
+
+        [Fact]
+        public void DoorsAndPicturesSitOnTheirSideOfTheBuildingFacingIn()
+        {
+            var building = new RandomBuildingBlock(game, Vector3.Zero, new Vector3(12, 0, 12), -2, ExteriorType.Building);
+            var center = building.CenterPosition;
+
+            foreach (Side side in new[] { Side.Left, Side.Top, Side.Right, Side.Down })
+            {
+                var wall = (WallGameObject)building.GameObjects[building.WallsForDoors[side]];
+                var picture = new PhotoPictureGameObject(game, wall, new[] { StaticContent.Texture_Black }, ExteriorType.Building, building.contentProfile);
+                var door = building.CreateDoor(side);
+
+                Vector3 outward = door.Position - center;
+                Assert.True(side == Side.Left ? outward.X < -20 : side == Side.Right ? outward.X > 20 : side == Side.Top ? outward.Z < -20 : outward.Z > 20, side + " door");
+                Assert.True(Vector3.Dot(picture.Position - wall.Position, center - wall.Position) > 0, side + " picture");
+            }
+        }
+    }
+}
