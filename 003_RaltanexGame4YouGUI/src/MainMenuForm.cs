@@ -478,7 +478,7 @@ namespace Raltanex.Game4YouGUI
 
         private void tsDonate_Click(object sender, EventArgs e)
         {
-            Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new ProcessStartInfo("http://vendor.example/Donate.aspx") : new ProcessStartInfo("xdg-open", "\"http://vendor.example/Donate.aspx\""));
+            OpenTarget("http://vendor.example/Donate.aspx");
         }
 
         private void tsAbout_Click(object sender, EventArgs e)
@@ -489,12 +489,12 @@ namespace Raltanex.Game4YouGUI
         private void tsLabelInputFile_Click(object sender, EventArgs e)
         {
             if (this.tsLabelInputFile.Tag != null)
-                Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new ProcessStartInfo(this.tsLabelInputFile.Tag.ToString()) : new ProcessStartInfo("xdg-open", "\"" + this.tsLabelInputFile.Tag.ToString() + "\""));
+                OpenTarget(this.tsLabelInputFile.Tag.ToString());
         }
 
         private void tsReportBug_Click(object sender, EventArgs e)
         {
-            Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new ProcessStartInfo("mailto:support@vendor.example?subject=Bug:Game4You 1.0") : new ProcessStartInfo("xdg-open", "\"mailto:support@vendor.example?subject=Bug:Game4You 1.0\""));
+            OpenTarget("mailto:support@vendor.example?subject=Bug:Game4You 1.0");
         }
 
         private void MainMenuForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -513,10 +513,19 @@ namespace Raltanex.Game4YouGUI
             this.lblMouseSensitivity.Text = string.Format("Mouse sensitivity [ {0} ]", this.trackBarMouseSensitivity.Value);
         }
 
+        /// <summary>
+        /// Opens a page, mail link, folder or file: Process.Start on Windows, the desktop's opener
+        /// (xdg-open) elsewhere, since Mono's shell-execute throws.
+        /// </summary>
+        private static void OpenTarget(string target)
+        {
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new ProcessStartInfo(target) : new ProcessStartInfo("xdg-open", "\"" + target + "\""));
+        }
+
         private void tsShowHelp_Click(object sender, EventArgs e)
         {
             string filePath = Path.Combine(Application.StartupPath, "Documentation", "Documentation.html");
-            Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? new ProcessStartInfo(filePath) : new ProcessStartInfo("xdg-open", "\"" + filePath + "\""));
+            OpenTarget(filePath);
         }
     }
 }
