@@ -23,6 +23,7 @@ namespace Raltanex.Game4You
             // directory is set to the exe folder so relative content paths resolve.
             if (args.Length > 0)
             {
+                args[0] = System.IO.Path.GetFullPath(args[0]);
                 Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 mainMenu = new MainMenuForm(args[0]);
             }

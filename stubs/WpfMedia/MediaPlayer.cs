@@ -9,11 +9,6 @@ namespace System.Windows
     {
         private readonly TimeSpan? timeSpan;
 
-        public Duration(TimeSpan timeSpan)
-        {
-            this.timeSpan = timeSpan;
-        }
-
         public bool HasTimeSpan { get { return timeSpan.HasValue; } }
 
         public TimeSpan TimeSpan

@@ -60,12 +60,7 @@ namespace Microsoft.Xna.Framework.Content
                 if (File.Exists(path))
                     return path;
             }
-            throw new ContentLoadException("Content file not found: " + Path.Combine(RootDirectory, fileName));
+            throw new FileNotFoundException("Content file not found: " + Path.Combine(RootDirectory, fileName));
         }
-    }
-
-    public class ContentLoadException : Exception
-    {
-        public ContentLoadException(string message) : base(message) { }
     }
 }

@@ -44,7 +44,7 @@ namespace Microsoft.Xna.Framework
                 TimeSpan now = clock.Elapsed, elapsed = IsFixedTimeStep ? TargetElapsedTime : now - last;
                 last = now;
                 total += elapsed;
-                GameTime gameTime = new GameTime(total, elapsed);
+                GameTime gameTime = new GameTime(total);
                 Update(gameTime);
                 if (exiting)
                     break;

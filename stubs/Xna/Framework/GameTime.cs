@@ -5,13 +5,11 @@ namespace Microsoft.Xna.Framework
 {
     public class GameTime
     {
-        public GameTime(TimeSpan totalGameTime, TimeSpan elapsedGameTime)
+        public GameTime(TimeSpan totalGameTime)
         {
             TotalGameTime = totalGameTime;
-            ElapsedGameTime = elapsedGameTime;
         }
 
         public TimeSpan TotalGameTime { get; private set; }
-        public TimeSpan ElapsedGameTime { get; private set; }
     }
 }

@@ -12,9 +12,6 @@ namespace Microsoft.Xna.Framework
         {
             R = Clamp(r); G = Clamp(g); B = Clamp(b); A = Clamp(a);
         }
-        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
-        public Color(float r, float g, float b, float a)
-            : this((int)Math.Round(r * 255f), (int)Math.Round(g * 255f), (int)Math.Round(b * 255f), (int)Math.Round(a * 255f)) { }
 
         static byte Clamp(int v) { return (byte)(v < 0 ? 0 : v > 255 ? 255 : v); }
 
