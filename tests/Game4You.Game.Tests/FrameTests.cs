@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,7 +8,9 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 using Raltanex.Game4You;
+using Raltanex.Game4You.Beings;
 using Raltanex.Game4You.Blocks;
+using Raltanex.Game4You.Common.Exceptions;
 using Raltanex.Game4You.Common.Types;
 using Raltanex.Game4You.GameObjects;
 using Raltanex.Game4You.Logic;
@@ -26,7 +26,7 @@ namespace Game4You.Game.Tests
 
     /// <summary>
     /// Runs Game4YouClass frame by frame, as fast as it goes, on a pack of 3 main buildings (30
-    /// photos in the first, a reward file).
+    /// photos in the first, a reward file) or on one with keys, a question and an enemy.
     /// </summary>
     [Collection("frames")]
     public class FrameTests
@@ -38,24 +38,40 @@ namespace Game4You.Game.Tests
         static readonly Lazy<string> Pack = new Lazy<string>(() =>
         {
             Directory.CreateDirectory(Folder);
-            string reward = Path.Combine(Folder, Reward), pack = Path.Combine(Folder, "pack.g4u");
+            string reward = Path.Combine(Folder, Reward);
             File.WriteAllBytes(reward, RewardBytes);
-            var data = new WorldContainerData { buildingsCount = 3, TextIntro = "Intro", TextOutro = Outro, Author = "Tests", FinishFilePath = reward };
-            for (int i = 0; i < 3; i++)
+            return WritePack("pack.g4u", new WorldContainerData { buildingsCount = 3, FinishFilePath = reward }, 30);
+        });
+
+        /// <summary>
+        /// 3 main and 2 secondary buildings (their keys open the third main building), a question
+        /// on the first building's way on and one enemy.
+        /// </summary>
+        static readonly Lazy<string> KeysPack = new Lazy<string>(() =>
+            WritePack("keys.g4u", new WorldContainerData { buildingsCount = 3, secondaryBuildingsCount = 2, enemiesCount = 1 }, 1, "FOUR"));
+
+        static string WritePack(string name, WorldContainerData data, int firstPictures, string doorAnswer = null)
+        {
+            Directory.CreateDirectory(Folder);
+            data.TextIntro = "Intro";
+            data.TextOutro = Outro;
+            data.Author = "Tests";
+            for (int i = 0; i < data.buildingsCount + data.secondaryBuildingsCount; i++)
             {
-                var group = new CustomBuildingContentGroup(data) { BuildingIndex = i };
-                for (int p = 0; p < (i == 0 ? 30 : 1); p++)
-                    using (var bitmap = new Bitmap(20 + p, 15))
-                    using (var stream = new MemoryStream())
-                    {
-                        bitmap.Save(stream, ImageFormat.Png);
-                        group.BuildingTexturesData.Add(stream.ToArray());
-                    }
+                var group = new CustomBuildingContentGroup(data) { BuildingIndex = i, IsSecondaryBuilding = i >= data.buildingsCount };
+                for (int p = 0; p < (i == 0 ? firstPictures : 1); p++)
+                    group.BuildingTexturesData.Add(GameFixture.Png(20 + p));
                 data.Content.Add(group);
             }
+            if (doorAnswer != null)
+            {
+                data.Content[0].DoorQuestion = "Two plus two?";
+                data.Content[0].DoorAnswer = doorAnswer;
+            }
+            string pack = Path.Combine(Folder, name);
             WorldContainerData.ToFile(data, pack, null);
             return pack;
-        });
+        }
 
         class FrameGame : Game4YouClass
         {
@@ -65,7 +81,7 @@ namespace Game4You.Game.Tests
             readonly Stopwatch clock = Stopwatch.StartNew();
 
             /// <param name="step">Runs after each Update; true ends the game.</param>
-            public FrameGame(Func<FrameGame, bool> step) : base(Pack.Value, new GameSettings { VisibleDistance = 300f, MouseSensitivity = 0.3f, SoundVolume = 1f })
+            public FrameGame(Func<FrameGame, bool> step, string pack = null) : base(pack ?? Pack.Value, new GameSettings { VisibleDistance = 300f, MouseSensitivity = 0.3f, SoundVolume = 1f })
             {
                 this.step = step;
                 // The shared 3D elements are statics bound to the first game of the process: each test game makes its own.
@@ -262,6 +278,254 @@ namespace Game4You.Game.Tests
                 Assert.Contains(shown[1], textures);
                 // Every 240..359 draws the ring turns; its first turn fades the first picture back in.
                 Assert.InRange(game.Frames, 2 * 240 + 45, 2 * 360 + 50);
+            }
+        }
+
+        /// <summary>
+        /// Puts the player in the door's building, 3 units in from the door.
+        /// </summary>
+        static void StandAt(FrameGame g, BuildingDoorGameObject door)
+        {
+            RandomBuildingBlock building = g.World.BuildingBlocks.Single(b => b.Doors.Contains(door));
+            Vector3 center = (door.ThisBoundingBox.Min + door.ThisBoundingBox.Max) / 2, inward = building.CenterPosition - center;
+            inward.Y = 0;
+            inward.Normalize();
+            g.CurrentPlayer.Camera.Position = center + inward * 3 + new Vector3(0, 1.5f, 0);
+        }
+
+        [Fact]
+        public void KeysFromTheSecondaryBuildingsOpenTheNextMainBuildingsEntrance()
+        {
+            BuildingDoorGameObject door = null;
+            List<DoorKeyGameObject> keys = null;
+            Vector3 closed = Vector3.Zero, lockedAt = Vector3.Zero;
+            string locked = null;
+            int taken = 0;
+            using (var game = new FrameGame(g =>
+            {
+                g.Tap(XnaKeys.Escape, 1);
+                if (g.Frames == 5)
+                {
+                    door = g.World.BuildingBlocks.SelectMany(b => b.Doors).Single(d => d.Keys.Count > 0);
+                    keys = door.Keys.ToList();
+                    closed = door.Position;
+                    StandAt(g, door);
+                    g.Key(XnaKeys.E, true);
+                }
+                if (door == null)
+                    return false;
+                if (g.Frames == 40)
+                {
+                    locked = TextManager.Instance.Timer_InfoText;
+                    lockedAt = door.Position;
+                }
+                // Onto each key, from just above it.
+                if (g.Frames >= 41 && g.Frames < 41 + 20 * keys.Count && (g.Frames - 41) % 20 == 0)
+                    g.CurrentPlayer.Camera.Position = keys[(g.Frames - 41) / 20].Position + new Vector3(0, 2.5f, 0);
+                if (g.Frames == 41 + 20 * keys.Count)
+                {
+                    taken = g.CurrentPlayer.Keys.Count;
+                    StandAt(g, door);
+                }
+                if (g.Frames == 120 + 20 * keys.Count)
+                {
+                    g.Key(XnaKeys.E, false);
+                    return true;
+                }
+                return false;
+            }, KeysPack.Value))
+            {
+                game.Run();
+                Assert.Equal("You have to find all the keys", locked);
+                Assert.Equal(closed, lockedAt);
+                Assert.Equal(2, keys.Count);
+                Assert.Equal(keys.Count, taken);
+                Assert.NotEqual(closed, door.Position);
+                Assert.Empty(game.CurrentPlayer.Keys);
+            }
+        }
+
+        [Fact]
+        public void AQuestionDoorOpensOnTheRightAnswerOnly()
+        {
+            BuildingDoorGameObject door = null;
+            Vector3 closed = Vector3.Zero, wrongAt = Vector3.Zero;
+            int asked = 0;
+            string question = null, wrong = null;
+            using (var game = new FrameGame(g =>
+            {
+                g.Tap(XnaKeys.Escape, 1);
+                if (g.Frames == 5)
+                {
+                    door = g.World.BuildingBlocks.SelectMany(b => b.Doors).Single(d => d.Questions.Count > 0);
+                    closed = door.Position;
+                    StandAt(g, door);
+                    g.Key(XnaKeys.E, true);
+                }
+                if (asked == 0 && TextManager.Instance.IsInEditMode)
+                {
+                    asked = g.Frames;
+                    question = TextManager.Instance.TextBox_TopLine;
+                    g.Key(XnaKeys.E, false);
+                }
+                if (asked == 0)
+                    return g.Frames == 100;
+                // The box lets ten changed key states pass before it takes one, so X is held for eleven frames.
+                if (g.Frames == asked + 2 || g.Frames == asked + 13)
+                    g.Key(XnaKeys.X, g.Frames == asked + 2);
+                g.Tap(XnaKeys.Enter, asked + 15);
+                if (g.Frames == asked + 17)
+                {
+                    wrong = TextManager.Instance.TextBox_BottomLine;
+                    wrongAt = door.Position;
+                }
+                int at = asked + 18;
+                foreach (XnaKeys key in new[] { XnaKeys.F, XnaKeys.O, XnaKeys.U, XnaKeys.R, XnaKeys.Enter })
+                    g.Tap(key, at += 2);
+                return g.Frames == at + 60;
+            }, KeysPack.Value))
+            {
+                game.Run();
+                Assert.Equal("Two plus two?", question);
+                Assert.Equal("Wrong answer", wrong);
+                Assert.Equal(closed, wrongAt);
+                Assert.False(TextManager.Instance.IsInEditMode);
+                Assert.NotEqual(closed, door.Position);
+            }
+        }
+
+        [Fact]
+        public void EachShotTakes25AndTheFourthHitRemovesTheEnemy()
+        {
+            Being enemy = null;
+            var enemyHealth = new List<int>();
+            var playerHealth = new List<int>();
+            using (var game = new FrameGame(g =>
+            {
+                g.Tap(XnaKeys.Escape, 1);
+                if (g.Frames == 5)
+                {
+                    // The game's own 60 updates a second, so its shots are 200 ms apart.
+                    g.TargetElapsedTime = TimeSpan.FromSeconds(1.0 / 60);
+                    enemy = g.World.Beings.Single();
+                    enemy.HealthChanged += (s, e) => enemyHealth.Add(enemy.Health);
+                    g.CurrentPlayer.HealthChanged += (s, e) => playerHealth.Add(g.CurrentPlayer.Health);
+                }
+                if (enemy == null)
+                    return false;
+                // The enemy stands 4 units ahead, in the line of fire; the player fires once it has been hit.
+                Vector3 forward = g.CurrentPlayer.Camera.ViewMatrixInverted.Forward;
+                forward.Normalize();
+                enemy.BeingGameObject.Position = g.CurrentPlayer.Camera.Position + forward * 4 - new Vector3(0, 0.5f, 0);
+                if (playerHealth.Any(h => h < 100))
+                    g.Key(XnaKeys.LeftControl, !enemyHealth.Contains(0));
+                return enemyHealth.Contains(0);
+            }, KeysPack.Value))
+            {
+                game.Run();
+                Assert.Equal(75, playerHealth.First(h => h < 100));
+                Assert.Equal(new[] { 75, 50, 25, 0 }, enemyHealth);
+                Assert.DoesNotContain(enemy, game.World.Beings);
+            }
+        }
+
+        [Fact]
+        public void EscapeAsksBeforeQuittingAndEnterQuits()
+        {
+            string asked = null;
+            int closed = 0, enter = 0;
+            using (var game = new FrameGame(g =>
+            {
+                // The first Escape ends the intro.
+                g.Tap(XnaKeys.Escape, 1);
+                g.Tap(XnaKeys.Escape, 10);
+                if (g.Frames == 11)
+                    asked = TextManager.Instance.IsInEditMode ? TextManager.Instance.TextBox_TopLine : null;
+                // The prompt lets ten changed key states pass, so Escape is held until it closes.
+                if (g.Frames == 20)
+                    g.Key(XnaKeys.Escape, true);
+                if (g.Frames > 20 && closed == 0 && !TextManager.Instance.IsInEditMode)
+                {
+                    closed = g.Frames;
+                    g.Key(XnaKeys.Escape, false);
+                }
+                if (closed > 0)
+                {
+                    g.Tap(XnaKeys.Escape, closed + 5);
+                    if (g.Frames == closed + 10)
+                    {
+                        enter = g.Frames;
+                        g.Key(XnaKeys.Enter, true);
+                    }
+                }
+                return false;
+            }))
+            {
+                game.Run();
+                Assert.Equal("Are you sure you want to quit?", asked);
+                Assert.InRange(closed, 21, 32);
+                Assert.InRange(game.Frames - enter, 1, 12);
+            }
+        }
+
+        [Fact]
+        public void EOnAnElevatorLiftsThePlayerToItsTopAndAJumpPlatformCarriesHim()
+        {
+            ElevatorBlock elevator = null;
+            GameObject platform = null;
+            float startY = 0, topY = 0;
+            var steps = new List<Tuple<float, float>>();
+            Vector3 last = Vector3.Zero;
+            using (var game = new FrameGame(g =>
+            {
+                g.Tap(XnaKeys.Escape, 1);
+                if (g.Frames == 5)
+                {
+                    // Both are placed at random rates: new worlds until one holds each.
+                    WorldContainer world = g.World;
+                    while (!world.GameBlocks.OfType<ElevatorBlock>().Any() || !world.GameBlocks.OfType<JumpPassageBlock>().Any(j => j.GameObjects.Count > 2))
+                    {
+                        try
+                        {
+                            world = new WorldContainer(g, g.Field<WorldContainerData>("containerData"), g.Field<GameSettings>("settings"));
+                        }
+                        catch (WorldGenerationException)
+                        {
+                        }
+                    }
+                    typeof(Game4YouClass).GetField("worldContainer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(g, world);
+                    elevator = world.GameBlocks.OfType<ElevatorBlock>().First();
+                    BoundingBox floor = elevator.GameObjects[0].ThisBoundingBox;
+                    g.CurrentPlayer.Camera.Position = new Vector3((floor.Min.X + floor.Max.X) / 2, floor.Max.Y + 3.05f, (floor.Min.Z + floor.Max.Z) / 2);
+                }
+                g.Tap(XnaKeys.E, 15);
+                if (g.Frames == 16)
+                    startY = g.CurrentPlayer.Camera.Position.Y;
+                if (elevator != null && elevator.State == ElevatorBlock.ElevatorState.Top && platform == null)
+                {
+                    topY = g.CurrentPlayer.Camera.Position.Y;
+                    // The first moving platform of a jump passage (the two ends are fixed floors).
+                    platform = g.World.GameBlocks.OfType<JumpPassageBlock>().First(j => j.GameObjects.Count > 2).GameObjects[2];
+                    BoundingBox floor = platform.ThisBoundingBox;
+                    g.CurrentPlayer.Camera.Position = new Vector3((floor.Min.X + floor.Max.X) / 2, floor.Max.Y + 2.9f, (floor.Min.Z + floor.Max.Z) / 2);
+                    last = Vector3.Zero;
+                }
+                if (platform != null)
+                {
+                    Vector3 now = new Vector3(platform.Position.Y, g.CurrentPlayer.Camera.Position.Y, 0);
+                    if (last != Vector3.Zero)
+                        steps.Add(Tuple.Create(now.X - last.X, now.Y - last.Y));
+                    last = now;
+                }
+                return steps.Count == 60 || g.Frames == 1000;
+            }))
+            {
+                game.Run();
+                Assert.Equal(ElevatorBlock.ElevatorState.Top, elevator.State);
+                Assert.InRange(topY - startY, (elevator.EndGridPosition.Y - elevator.StartGridPosition.Y) * 5 - 1, (elevator.EndGridPosition.Y - elevator.StartGridPosition.Y) * 5 + 1);
+                Assert.Equal(60, steps.Count);
+                Assert.All(steps, s => Assert.Equal(s.Item1, s.Item2, 3));
+                Assert.True(steps.Sum(s => Math.Abs(s.Item1)) > 0.3f);
             }
         }
     }

@@ -2,9 +2,9 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Raltanex.Game4You;
-using Raltanex.Game4You.Common.Exceptions;
 using Raltanex.Game4You.Common.Types;
 using Raltanex.Game4You.Logic;
 using Xunit;
@@ -13,7 +13,7 @@ namespace Game4You.Game.Tests
 {
     /// <summary>
     /// Runs the game for one frame on a pack of 3 main and 2 secondary buildings (so the device and
-    /// StaticContent are loaded and CurrentPlayer exists), then generates a world from that pack.
+    /// StaticContent are loaded and CurrentPlayer exists) and keeps the world the game generated.
     /// </summary>
     public class GameFixture : IDisposable
     {
@@ -58,16 +58,8 @@ namespace Game4You.Game.Tests
             Game = new OneFrameGame(pack, settings);
             Game.Run();
 
-            Data = WorldContainerData.FromFile(Game, pack, true, null);
-            // As the game does: one more try when generation finds no room.
-            try
-            {
-                World = new WorldContainer(Game, Data, settings);
-            }
-            catch (WorldGenerationException)
-            {
-                World = new WorldContainer(Game, Data, settings);
-            }
+            Data = (WorldContainerData)typeof(Game4YouClass).GetField("containerData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+            World = (WorldContainer)typeof(Game4YouClass).GetField("worldContainer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
         }
 
         /// <summary>
@@ -78,7 +70,7 @@ namespace Game4You.Game.Tests
             return 40 + 10 * building;
         }
 
-        static byte[] Png(int width)
+        internal static byte[] Png(int width)
         {
             using (var bitmap = new Bitmap(width, 30))
             using (var stream = new MemoryStream())

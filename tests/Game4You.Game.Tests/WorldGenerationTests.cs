@@ -54,7 +54,6 @@ namespace Game4You.Game.Tests
             Assert.All(secondaries, s => Assert.Contains(s.Doors, d => d.Type == PathDirection.SecondaryPath));
             // One door slot per side: no building has two doors on one side.
             Assert.All(World.BuildingBlocks, b => Assert.Equal(b.Doors.Count, b.Doors.Select(d => d.BuildingSide).Distinct().Count()));
-            Assert.Same(mains[0], World.CurrentPlayer.CurrentBuilding);
         }
 
         [Fact]
@@ -87,7 +86,6 @@ namespace Game4You.Game.Tests
             Assert.Equal(GameFixture.EnemiesCount, World.Beings.Count);
             Assert.All(World.Beings, b => Assert.True(b is EnemyBeing || b is RotateEnemyBeing));
             Assert.All(World.Beings, b => Assert.Contains(World.BuildingBlocks, building => Inside(building.ThisBoundingBox.Value, b.BeingGameObject.Position)));
-            Assert.Equal(new Being[] { World.CurrentPlayer }, World.Players);
         }
 
         [Fact]

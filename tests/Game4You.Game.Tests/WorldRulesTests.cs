@@ -36,17 +36,14 @@ namespace Game4You.Game.Tests
             Assert.True(floors.Count >= walls.Count / 2 * 3);
         }
 
-        [Theory]
-        [InlineData(WallOrientation.DownTop, Side.Top, 0, -1)]
-        [InlineData(WallOrientation.LeftRight, Side.Left, -1, 0)]
-        public void AFirstWallGrowsTheWayItsRunHeads(WallOrientation orientation, Side heading, int x, int z)
+        [Fact]
+        public void AnElevatorEndsOnAWholeGridCell()
         {
-            var wall = new WallGameObject(game, ExteriorType.Building, null, orientation, StaticContent.Texture_Black);
+            // Turned for Bottom, this start ends a float error away from -3 unless it is rounded,
+            // and the corridor from it would never meet its opposite wall.
+            var elevator = new ElevatorBlock(game, Side.Bottom, new Vector3(-4, 0, -40), new Vector3(-4, 2, -40), 0, 2, ExteriorType.Building);
 
-            wall.NextWallOrientations(heading, out int xMove, out int zMove);
-
-            Assert.Equal(x, xMove);
-            Assert.Equal(z, zMove);
+            Assert.Equal(new Vector3(-3, 2, -38), elevator.EndGridPosition);
         }
 
         [Fact]

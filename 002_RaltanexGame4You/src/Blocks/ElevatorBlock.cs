@@ -108,8 +108,9 @@ namespace Raltanex.Game4You.Blocks
                 go.World *= Matrix.CreateTranslation(startGridPosition * 5);
             }
             // Read after the rotation so the end position follows goToSide; dividing by 5 turns
-            // world units back into grid units.
-            EndGridPosition = frontWall.Position / 5;
+            // world units back into grid units, and rounding drops the rotation's float error, which
+            // would keep the corridor's floor scan from ever meeting its opposite wall.
+            EndGridPosition = new Vector3((float)Math.Round(frontWall.Position.X / 5), (float)Math.Round(frontWall.Position.Y / 5), (float)Math.Round(frontWall.Position.Z / 5));
             Init(startGridPosition);
         }
         public override void Update(GameTime gameTime, BoundingFrustum boundingObject)
