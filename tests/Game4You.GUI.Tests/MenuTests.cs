@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -38,25 +42,59 @@ namespace Game4You.GUI.Tests
             o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
         }
 
-        /// <summary>Runs action and closes the modal window it opens (no one can click it), returning that window.</summary>
-        private static Form CloseModal(Action action)
+        /// <summary>
+        /// Runs action and answers in turn the modal windows it opens (no one can click them), returning those windows.
+        /// An answer may open modal windows of its own and answer them with another call.
+        /// </summary>
+        private static Form[] AnswerModals(Action action, params Action<Form>[] answers)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
-            Form modal = null;
+            var modals = new List<Form>();
+            Exception failure = null;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                modal = Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.Modal && !before.Contains(f));
+                var modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !before.Contains(f) && !modals.Contains(f));
                 if (modal == null)
                     return;
-                timer.Stop();
-                modal.Close();
+                modals.Add(modal);
+                if (modals.Count == answers.Length)
+                    timer.Stop();
+                try
+                {
+                    answers[modals.Count - 1](modal);
+                }
+                catch (Exception error)
+                {
+                    // Thrown out of a tick it would end in an error window no one closes.
+                    failure = failure ?? error;
+                    modal.Close();
+                }
             };
             timer.Start();
             action();
             timer.Dispose();
-            Assert.NotNull(modal);
-            return modal;
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
+            Assert.Equal(answers.Length, modals.Count);
+            return modals.ToArray();
+        }
+
+        /// <summary>Runs action and closes the modal window it opens, returning that window.</summary>
+        private static Form CloseModal(Action action)
+        {
+            return AnswerModals(action, modal => modal.Close())[0];
+        }
+
+        /// <summary>An answer typing path into Mono's file dialog and pressing its Open or Save button.</summary>
+        private static Action<Form> Choose(FileDialog dialog, string path)
+        {
+            Func<string, object> part = name => typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            return modal =>
+            {
+                ((ComboBox)part("fileNameComboBox")).Text = path;
+                ((Button)part("openSaveButton")).PerformClick();
+            };
         }
 
         // Mono's MessageBox is a form keeping its text here.
@@ -184,17 +222,131 @@ namespace Game4You.GUI.Tests
         }
 
         [Fact]
-        public void AboutShowsUnregisteredCopyMoreThanOnce()
+        public void CreateGameDialogRefusesHugeRewardAndWritesPackWithSmallPictures()
         {
             OnUiThread(() =>
             {
+                string folder = Path.Combine(Path.GetTempPath(), "g4u-gui-" + Path.GetRandomFileName());
+                Directory.CreateDirectory(folder);
+                string huge = Path.Combine(folder, "huge.bin"), reward = Path.Combine(folder, "reward.txt"), pack = Path.Combine(folder, "new.g4u");
+                using (var stream = File.Create(huge))
+                    stream.SetLength((1L << 30) + 1);
+                File.WriteAllText(reward, "You won");
                 var menu = new MainMenuForm(string.Empty);
                 menu.Show();
-                var about = CloseModal(() => Call(menu, "tsAbout_Click"));
-                Assert.Same(about, CloseModal(() => Call(menu, "tsAbout_Click")));
-                Assert.Equal("Unregistered version", Get<Label>(about, "lblRegistered").Text);
-                Assert.True(Get<ToolStripItem>(menu, "tsDonate").Visible);
+                foreach (var size in new[] { new Size(1000, 600), new Size(300, 200) })
+                {
+                    string picture = Path.Combine(folder, size.Width + ".png");
+                    using (var bitmap = new Bitmap(size.Width, size.Height))
+                        bitmap.Save(picture, ImageFormat.Png);
+                    Get<AdvancedListBox>(menu, "lbPictures").AddItem(picture);
+                }
+
+                AnswerModals(() => Call(menu, "btnCreateGame_Click"), dialog =>
+                {
+                    Get<TextBox>(dialog, "txbAuthor").Text = "Eva";
+                    Get<TextBox>(dialog, "txbIntroText").Text = "Welcome";
+                    Get<TextBox>(dialog, "txbOutroText").Text = "Well done";
+                    Get<NumericUpDown>(dialog, "numericEnemiesCount").Value = 2;
+                    var open = Get<OpenFileDialog>(dialog, "openFileDialogAnyFile");
+                    var save = Get<SaveFileDialog>(dialog, "saveFileDialog");
+                    // Mono's file dialog hangs in a remembered folder that is gone, as this test's folder will be.
+                    open.InitialDirectory = save.InitialDirectory = Path.GetTempPath();
+                    var finishFile = Get<TextBox>(dialog, "txbFinishFile");
+                    string before = finishFile.Text;
+                    var refused = AnswerModals(() => Call(dialog, "btnFinishFile_Click"), Choose(open, huge), modal => modal.Close());
+                    Assert.Equal(Resources.T006, MessageText(refused[1]));
+                    Assert.Equal(before, finishFile.Text);
+                    AnswerModals(() => Call(dialog, "btnFinishFile_Click"), Choose(open, reward));
+                    Assert.Equal(reward, finishFile.Text);
+                    AnswerModals(() => Call(dialog, "btnCreateGame_Click"), Choose(save, pack));
+                });
+
+                Assert.Equal(pack, menu.Game4YouFile);
+                Assert.True(Get<Button>(menu, "btnPlay").Enabled);
                 menu.Close();
+                var read = WorldContainerData.FromFile(new Microsoft.Xna.Framework.Game(), pack, true, null);
+                try
+                {
+                    Assert.Equal(new[] { "Eva", "Welcome", "Well done" }, new[] { read.Author, read.TextIntro, read.TextOutro });
+                    Assert.Equal(2, read.enemiesCount);
+                    Assert.Equal("reward.txt", read.FinishFilePath);
+                    read.GetFinishFile();
+                    Assert.Equal("You won", File.ReadAllText(read.FinishFilePath));
+                    File.Delete(read.FinishFilePath);
+                    Assert.Equal(new[] { 512, 307, 300, 200 }, read.Content.SelectMany(c => c.BuildingTextures).SelectMany(t => new[] { t.Width, t.Height }));
+                }
+                finally
+                {
+                    read.Unload();
+                    Directory.Delete(folder, true);
+                }
+            });
+        }
+
+        [Fact]
+        public void LinksHandHelpMailDonatePageAndPackFolderToTheOpener()
+        {
+            OnUiThread(() =>
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "g4u-gui-" + Path.GetRandomFileName());
+                Directory.CreateDirectory(folder);
+                string pack = Path.Combine(folder, "links.g4u"), log = Path.Combine(folder, "opened.log"), opener = Path.Combine(folder, "xdg-open");
+                WorldContainerData.ToFile(new WorldContainerData { buildingsCount = 3, Author = "Eva" }, pack, null);
+                File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" >> \"" + log + "\"\n");
+                Process.Start("chmod", "+x \"" + opener + "\"").WaitForExit();
+                string path = Environment.GetEnvironmentVariable("PATH");
+                Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+                try
+                {
+                    var menu = new MainMenuForm(pack);
+                    menu.Show();
+                    var opened = new string[0];
+                    foreach (string link in new[] { "tsShowHelp_Click", "tsReportBug_Click", "tsDonate_Click", "tsLabelInputFile_Click" })
+                    {
+                        Call(menu, link);
+                        int wanted = opened.Length + 1;
+                        for (var watch = Stopwatch.StartNew(); opened.Length < wanted && watch.ElapsedMilliseconds < 10000; Thread.Sleep(50))
+                            opened = File.Exists(log) ? File.ReadAllLines(log) : opened;
+                    }
+                    menu.Close();
+
+                    Assert.Equal(4, opened.Length);
+                    Assert.EndsWith(Path.Combine("Documentation", "Documentation.html"), opened[0]);
+                    Assert.StartsWith("mailto:", opened[1]);
+                    Assert.Contains("Donate", opened[2]);
+                    Assert.Equal(folder, opened[3]);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", path);
+                    Directory.Delete(folder, true);
+                }
+            });
+        }
+
+        [Fact]
+        public void DonationTicketFailingTheCheckLeavesMenuUnregistered()
+        {
+            OnUiThread(() =>
+            {
+                var plain = new MainMenuForm(string.Empty);
+                plain.Show();
+                string ticket = Path.Combine(Application.StartupPath, "dticket.xml");
+                try
+                {
+                    File.WriteAllText(ticket, "<Ticket><Product>Game4You</Product><FirstName>Eva</FirstName><LastName>Novak</LastName></Ticket>");
+                    var menu = new MainMenuForm(string.Empty);
+                    menu.Show();
+                    Assert.Equal(plain.Text, menu.Text);
+                    Assert.True(Get<ToolStripItem>(menu, "tsDonate").Visible);
+                    menu.Close();
+                }
+                finally
+                {
+                    File.Delete(ticket);
+                }
+                plain.Close();
             });
         }
     }

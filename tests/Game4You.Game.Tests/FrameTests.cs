@@ -469,7 +469,7 @@ namespace Game4You.Game.Tests
         }
 
         [Fact]
-        public void EOnAnElevatorLiftsThePlayerToItsTopAndAJumpPlatformCarriesHim()
+        public void EOnAnElevatorLiftsThePlayerToItsTopAndAJumpPlatformCarriesThePlayer()
         {
             ElevatorBlock elevator = null;
             GameObject platform = null;
