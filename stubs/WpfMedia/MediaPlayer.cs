@@ -7,18 +7,11 @@ namespace System.Windows
 {
     public struct Duration
     {
-        private readonly TimeSpan? timeSpan;
-
-        public bool HasTimeSpan { get { return timeSpan.HasValue; } }
+        public bool HasTimeSpan { get { return false; } }
 
         public TimeSpan TimeSpan
         {
-            get
-            {
-                if (!timeSpan.HasValue)
-                    throw new InvalidOperationException("Duration has no TimeSpan.");
-                return timeSpan.Value;
-            }
+            get { throw new InvalidOperationException("Duration has no TimeSpan."); }
         }
     }
 }

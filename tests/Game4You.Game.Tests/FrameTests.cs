@@ -15,6 +15,7 @@ using Raltanex.Game4You.Common.Types;
 using Raltanex.Game4You.GameObjects;
 using Raltanex.Game4You.Logic;
 using Raltanex.GameCore.Elements3D;
+using Raltanex.GameCore.GameUtils;
 using Xunit;
 using XnaKeys = Microsoft.Xna.Framework.Input.Keys;
 using Texture2D = Microsoft.Xna.Framework.Graphics.Texture2D;
@@ -138,11 +139,6 @@ namespace Game4You.Game.Tests
             }
         }
 
-        static bool Inside(BoundingBox box, Vector3 p)
-        {
-            return p.X >= box.Min.X && p.X <= box.Max.X && p.Y >= box.Min.Y && p.Y <= box.Max.Y && p.Z >= box.Min.Z && p.Z <= box.Max.Z;
-        }
-
         [Fact]
         public void IntroEndsByItselfAndLeavesThePlayerInTheFirstBuilding()
         {
@@ -157,7 +153,7 @@ namespace Game4You.Game.Tests
                 game.Run();
                 // 300 + 600 + 300 black frames, then the 1200 frames of the title; the flight lands with them.
                 Assert.InRange(introEnd, 2300, 2600);
-                Assert.True(Inside(game.World.BuildingBlocks.First().InnerBoundingBox, game.CurrentPlayer.Camera.Position));
+                Assert.True(WorldGenerationTests.Inside(game.World.BuildingBlocks.First().InnerBoundingBox, game.CurrentPlayer.Camera.Position));
                 Assert.Same(game.World.BuildingBlocks.First(), game.CurrentPlayer.CurrentBuilding);
                 Assert.Equal(100, game.CurrentPlayer.Health);
             }
@@ -172,7 +168,7 @@ namespace Game4You.Game.Tests
                 g.Tap(XnaKeys.Escape, 1);
                 RandomBuildingBlock first = g.World.BuildingBlocks.First();
                 if (g.Frames == 5)
-                    g.CurrentPlayer.Camera.Position = (first.InnerBoundingBox.Min + first.InnerBoundingBox.Max) / 2 + new Vector3(0, 100, 0);
+                    g.CurrentPlayer.Camera.Position = Game3DUtils.CenterOfBoundingBox(first.InnerBoundingBox) + new Vector3(0, 100, 0);
                 if (death == 0 && g.CurrentPlayer.Health == 0)
                     death = g.Frames;
                 if (death > 0 && g.CurrentPlayer.Health == 100)
@@ -184,7 +180,7 @@ namespace Game4You.Game.Tests
                 Assert.InRange(death, 6, 200);
                 // The fade draws 241 frames before it resets the player.
                 Assert.InRange(reset - death, 235, 250);
-                Assert.True(Inside(game.CurrentPlayer.CurrentBuilding.ThisBoundingBox.Value, game.CurrentPlayer.Camera.Position));
+                Assert.True(WorldGenerationTests.Inside(game.CurrentPlayer.CurrentBuilding.ThisBoundingBox.Value, game.CurrentPlayer.Camera.Position));
                 Assert.False(game.CurrentPlayer.Camera.LockTranslation);
             }
         }
@@ -287,7 +283,7 @@ namespace Game4You.Game.Tests
         static void StandAt(FrameGame g, BuildingDoorGameObject door)
         {
             RandomBuildingBlock building = g.World.BuildingBlocks.Single(b => b.Doors.Contains(door));
-            Vector3 center = (door.ThisBoundingBox.Min + door.ThisBoundingBox.Max) / 2, inward = building.CenterPosition - center;
+            Vector3 center = Game3DUtils.CenterOfBoundingBox(door.ThisBoundingBox), inward = building.CenterPosition - center;
             inward.Y = 0;
             inward.Normalize();
             g.CurrentPlayer.Camera.Position = center + inward * 3 + new Vector3(0, 1.5f, 0);
@@ -495,8 +491,8 @@ namespace Game4You.Game.Tests
                     }
                     typeof(Game4YouClass).GetField("worldContainer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(g, world);
                     elevator = world.GameBlocks.OfType<ElevatorBlock>().First();
-                    BoundingBox floor = elevator.GameObjects[0].ThisBoundingBox;
-                    g.CurrentPlayer.Camera.Position = new Vector3((floor.Min.X + floor.Max.X) / 2, floor.Max.Y + 3.05f, (floor.Min.Z + floor.Max.Z) / 2);
+                    Vector3 center = Game3DUtils.CenterOfBoundingBox(elevator.GameObjects[0].ThisBoundingBox);
+                    g.CurrentPlayer.Camera.Position = new Vector3(center.X, elevator.GameObjects[0].ThisBoundingBox.Max.Y + 3.05f, center.Z);
                 }
                 g.Tap(XnaKeys.E, 15);
                 if (g.Frames == 16)
@@ -506,8 +502,8 @@ namespace Game4You.Game.Tests
                     topY = g.CurrentPlayer.Camera.Position.Y;
                     // The first moving platform of a jump passage (the two ends are fixed floors).
                     platform = g.World.GameBlocks.OfType<JumpPassageBlock>().First(j => j.GameObjects.Count > 2).GameObjects[2];
-                    BoundingBox floor = platform.ThisBoundingBox;
-                    g.CurrentPlayer.Camera.Position = new Vector3((floor.Min.X + floor.Max.X) / 2, floor.Max.Y + 2.9f, (floor.Min.Z + floor.Max.Z) / 2);
+                    Vector3 center = Game3DUtils.CenterOfBoundingBox(platform.ThisBoundingBox);
+                    g.CurrentPlayer.Camera.Position = new Vector3(center.X, platform.ThisBoundingBox.Max.Y + 2.9f, center.Z);
                     last = Vector3.Zero;
                 }
                 if (platform != null)

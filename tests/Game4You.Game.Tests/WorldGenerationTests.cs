@@ -27,7 +27,7 @@ namespace Game4You.Game.Tests
 
         List<RandomBuildingBlock> Mains { get { return World.BuildingBlocks.Where(b => !b.IsSecondaryBlock).ToList(); } }
 
-        static bool Inside(BoundingBox box, Vector3 point)
+        internal static bool Inside(BoundingBox box, Vector3 point)
         {
             return point.X >= box.Min.X && point.X <= box.Max.X && point.Y >= box.Min.Y && point.Y <= box.Max.Y && point.Z >= box.Min.Z && point.Z <= box.Max.Z;
         }
