@@ -33,9 +33,10 @@ namespace Game4You.Common.Tests
             }
         }
 
-        private string WritePack(byte[] reward, byte[] song)
+        private string WritePack(byte[] reward, byte[] song, string id = null)
         {
             WorldContainerData data = new WorldContainerData();
+            data.containerSettingsID = id ?? data.containerSettingsID;
             data.buildingsCount = 3;
             data.secondaryBuildingsCount = 1;
             data.enemiesCount = 7;
@@ -57,7 +58,11 @@ namespace Game4You.Common.Tests
             data.Content.Add(second);
             string pack = Path.Combine(folder, "world.g4u");
             int processed = 0;
-            WorldContainerData.ToFile(data, pack, () => processed++);
+            // The reward is held open by a reader that lets others only read, as a read-only file.
+            using (reward == null ? null : new FileStream(data.FinishFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                WorldContainerData.ToFile(data, pack, () => processed++);
+            }
             Assert.Equal(2, processed);
             return pack;
         }
@@ -101,9 +106,13 @@ namespace Game4You.Common.Tests
             new Random(3).NextBytes(reward);
             string pack = WritePack(reward, new byte[] { 1 });
 
-            WorldContainerData read = WorldContainerData.FromFile(null, pack, false, null);
-            Assert.Empty(read.Content);
-            read.GetFinishFile();
+            WorldContainerData read;
+            using (new FileStream(pack, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                read = WorldContainerData.FromFile(null, pack, false, null);
+                Assert.Empty(read.Content);
+                read.GetFinishFile();
+            }
             try
             {
                 Assert.Equal(Path.Combine(read.Game4YouRootFolder, "reward.bin"), read.FinishFilePath);
@@ -112,6 +121,28 @@ namespace Game4You.Common.Tests
             finally
             {
                 File.Delete(read.FinishFilePath);
+            }
+        }
+
+        [Fact]
+        public void PackWhoseIdLeadsOutOfTheGameFolderWritesAndDeletesNothingThere()
+        {
+            string name = "g4u_" + Guid.NewGuid().ToString("N");
+            string outside = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), name);
+            string pack = WritePack(null, new byte[] { 1 }, Path.Combine("..", name));
+
+            Assert.Throws<InvalidDataException>(() => WorldContainerData.FromFile(new Game(), pack, true, null));
+            Assert.False(Directory.Exists(outside));
+
+            Directory.CreateDirectory(outside);
+            try
+            {
+                WorldContainerData.FromFile(null, pack, false, null).Unload();
+                Assert.True(Directory.Exists(outside));
+            }
+            finally
+            {
+                Directory.Delete(outside, true);
             }
         }
 

@@ -115,9 +115,14 @@ namespace Raltanex.Game4You.Common.Types
             get
             {
                 // Per-container folder under Documents\Game4You, named by containerSettingsID;
-                // Unload deletes it recursively.
-                return Path.Combine(Environment.GetFolderPath(
-                    Environment.SpecialFolder.Personal), CN_MAGIC_TEXT, containerSettingsID);
+                // Unload deletes it recursively, so an ID that leads out of the root folder (a
+                // rooted path or "..") is refused.
+                string folder = Path.GetFullPath(Path.Combine(Game4YouRootFolder, containerSettingsID));
+                if (!folder.StartsWith(Path.GetFullPath(Game4YouRootFolder) + Path.DirectorySeparatorChar))
+                {
+                    throw new InvalidDataException("Unknown file format.");
+                }
+                return folder;
             }
         }
 
@@ -152,7 +157,7 @@ namespace Raltanex.Game4You.Common.Types
 
             // Reads fields in the same order ToFile writes them; any mismatch misaligns every
             // later field.
-            using (FileStream fs = new FileStream(game4uFile, FileMode.Open))
+            using (FileStream fs = new FileStream(game4uFile, FileMode.Open, FileAccess.Read))
             {
                 using (BinaryReader br = new BinaryReader(fs, Encoding.UTF8))
                 {
@@ -227,7 +232,7 @@ namespace Raltanex.Game4You.Common.Types
                     // no reward.
                     if (!String.IsNullOrEmpty(settings.FinishFilePath))
                     {
-                        using (FileStream file = new FileStream(settings.FinishFilePath, System.IO.FileMode.Open))
+                        using (FileStream file = new FileStream(settings.FinishFilePath, System.IO.FileMode.Open, FileAccess.Read))
                         {
                             // Length is cast to int; only the file name, not the folder, is
                             // stored.
@@ -265,7 +270,7 @@ namespace Raltanex.Game4You.Common.Types
         /// </summary>
         public void GetFinishFile()
         {
-            using (FileStream fs = new FileStream(game4youFile, FileMode.Open))
+            using (FileStream fs = new FileStream(game4youFile, FileMode.Open, FileAccess.Read))
             {
                 using (BinaryReader br = new BinaryReader(fs, Encoding.UTF8))
                 {
