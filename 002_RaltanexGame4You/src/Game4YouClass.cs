@@ -362,9 +362,8 @@ namespace Raltanex.Game4You
                         CurrentPlayer.Camera.StepKoef = 1f;
                     }
 
-                    // Mouse look runs only when X changed, so pure vertical movement is ignored
-                    // until X also moves.
-                    if (this.PlayerMouseState.X != this.originalMouseState.X)
+                    // Mouse look runs when X or Y changed.
+                    if (this.PlayerMouseState.X != this.originalMouseState.X || this.PlayerMouseState.Y != this.originalMouseState.Y)
                     {
                         float xDifference = this.PlayerMouseState.X - originalMouseState.X;
                         float yDifference = this.PlayerMouseState.Y - originalMouseState.Y;

@@ -247,6 +247,28 @@ namespace Game4You.Game.Tests
         }
 
         [Fact]
+        public void AMouseMovedOnlyDownTiltsTheView()
+        {
+            float before = 0, after = 0;
+            using (var game = new FrameGame(g =>
+            {
+                g.Tap(XnaKeys.Escape, 1);
+                if (g.Frames == 10)
+                {
+                    before = g.CurrentPlayer.Camera.XRotation;
+                    Microsoft.Xna.Framework.Input.Mouse.SetPosition(g.GraphicsDevice.Viewport.Width / 2, g.GraphicsDevice.Viewport.Height / 2 + 1);
+                }
+                after = g.CurrentPlayer.Camera.XRotation;
+                return after != before || g.Frames == 30;
+            }))
+            {
+                game.Run();
+                // One pixel down turns the pitch by three quarters of the sensitivity (0.3).
+                Assert.Equal(before - 0.225f, after, 4);
+            }
+        }
+
+        [Fact]
         public void AWallWithSeveralPhotosChangesItsPicture()
         {
             PhotoPictureGameObject photo = null;

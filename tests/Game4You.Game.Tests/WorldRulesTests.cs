@@ -1,8 +1,10 @@
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Raltanex.Game4You.Beings;
 using Raltanex.Game4You.Blocks;
 using Raltanex.Game4You.GameObjects;
 using Raltanex.Game4You.Logic;
+using Raltanex.GameCore.Cameras;
 using Xunit;
 using static Raltanex.Game4You.Common.Enums.EnumsConst;
 
@@ -15,10 +17,32 @@ namespace Game4You.Game.Tests
     public class WorldRulesTests
     {
         readonly Microsoft.Xna.Framework.Game game;
+        readonly GameFixture fixture;
 
         public WorldRulesTests(GameFixture fixture)
         {
             game = fixture.Game;
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void PicturesFindingNoWallAreLeftOut()
+        {
+            var building = new RandomBuildingBlock(game, Vector3.Zero, new Vector3(10, 1, 10), -2, ExteriorType.Building);
+            building.GameObjects.RemoveAll(go => go is WallGameObject);
+
+            var photos = new PhotoPictureBlock(game, building, fixture.Data.Content[0].BuildingTextures, ExteriorType.Vnitrek);
+            Assert.Empty(photos.GameObjects);
+        }
+
+        [Fact]
+        public void AFlightOfAFullCircleEnds()
+        {
+            var flight = new CosMovement(new Player(game, new FirstPersonCamera(game), fixture.Data));
+            flight.IntroMovement(new Vector3(0, 100, 800), new Vector3(0, 4, -10), 0, 360, 0.16f, 60);
+            for (int frame = 0; frame < 10000 && flight.Working; frame++)
+                flight.Move();
+            Assert.False(flight.Working);
         }
 
         [Theory]

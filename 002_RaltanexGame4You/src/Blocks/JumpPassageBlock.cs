@@ -21,6 +21,7 @@ namespace Raltanex.Game4You.Blocks
         Vector3 initStartPosition;
         List<Vector3> directions = new List<Vector3>();
         List<FloorGameObject> dynamicFloor = new List<FloorGameObject>();
+        List<float> startHeights = new List<float>();
         BoundingBox floorBoundingBox = new BoundingBox();
 
         public JumpPassageBlock(Game game, Vector3 startGridPosition, Vector3 endGridPosition, EnumsConst.ExteriorType exteriorType, ContentProfile contentProfile)
@@ -70,6 +71,7 @@ namespace Raltanex.Game4You.Blocks
                     rnd.Next(-CN_RANDOM_SIDE_OFFSET, CN_RANDOM_SIDE_OFFSET) / CN_NEXT_FLOOR_OFSET);
 
                 this.dynamicFloor.Add((FloorGameObject)this.GameObjects.Last());
+                this.startHeights.Add(currentPosition.Y);
                 // Vertical speed of 0.010 to 0.059 units per frame, picked per platform so they
                 // bob out of step.
                 directions.Add(new Vector3(0, rnd.Next(CN_RANDOM_SIDE_OFFSET, 60) / 1000f, 0));
@@ -82,9 +84,9 @@ namespace Raltanex.Game4You.Blocks
         {
             for(int directionCounter = 0; directionCounter < dynamicFloor.Count; directionCounter++)
             {
-                // Reverse once a platform strays more than 2 units above or below the passage
-                // start height.
-                if (Math.Abs(dynamicFloor[directionCounter].Position.Y - initStartPosition.Y) > 2f)
+                // Reverse once a platform strays more than 2 units above or below its own start
+                // height.
+                if (Math.Abs(dynamicFloor[directionCounter].Position.Y - startHeights[directionCounter]) > 2f)
                 {
                     directions[directionCounter] = -directions[directionCounter];
                 }

@@ -281,13 +281,12 @@ namespace Raltanex.Game4You.Blocks
 		private void BuildFloor(List<GameObject> firstSideWalls, Func<GameObject, int, bool> wherePredicate,
 			Action<GameObject, Vector3, int> setGridPosition, EnumsConst.ExteriorType exteriorType)
 		{
-			// Each second-side wall gets a floor piece at once in GameObjects, so the scans from
-			// the first side stop just before it.
+			// Each second-side wall gets a floor piece; the scans from the first side stop just
+			// before that wall, which is already in GameObjects.
 			foreach (var seconSideWall in seconSideWalls)
 			{
-				this.GameObjects.Add(new FloorGameObject(game, exteriorType, contentProfile.FloorTexture));
-				this.GameObjects.Last().GridPosition = seconSideWall.GridPosition;
-				floorGameObjects.Add(this.GameObjects.Last());
+				floorGameObjects.Add(new FloorGameObject(game, exteriorType, contentProfile.FloorTexture));
+				floorGameObjects.Last().GridPosition = seconSideWall.GridPosition;
 			}
 
 			foreach (var firstSideWall in firstSideWalls)

@@ -85,8 +85,9 @@ namespace Raltanex.Game4You.Blocks
 				      case 0:
                            {
 			                   // If no wall survives the door filter, wallsRandom is empty and
-			                   // Last() throws.
-			                   GameObjects.Add(new PhotoPictureGameObject(game, wallsRandom.Last(), 
+			                   // the pictures are left out.
+			                   if (wallsRandom.Count > 0)
+			                       GameObjects.Add(new PhotoPictureGameObject(game, wallsRandom.Last(), 
 			                                                              pictures.ToArray(),
                                                     			   	EnumsConst.ExteriorType.FirstFloor, 
                                                               		parrentBlock.contentProfile));

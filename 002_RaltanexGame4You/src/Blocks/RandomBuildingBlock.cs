@@ -351,7 +351,7 @@ namespace Raltanex.Game4You.Blocks
         {
             // Only starts where a whole group of windowGroup.Size walls fits in the list are
             // tried.
-            for (int i = 0; i < wallsForWindows.Count - windowGroup.Size; i++)
+            for (int i = 0; i <= wallsForWindows.Count - windowGroup.Size; i++)
             {
                 var goodWalls = new List<WallGameObject>();
                 bool createOk = true;

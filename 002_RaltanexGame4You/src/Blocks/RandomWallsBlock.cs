@@ -23,12 +23,10 @@ namespace Raltanex.Game4You.Blocks
         {
             this.game = game;
             parrentBlock.WallsBlock = this;
-            // The upper bound of Random.Next is exclusive, so zvlnenie falls in maxZvlnenie..-1.
-            // The call comes before the check below, so a maxZvlnenie above 0 throws from
-            // Random.Next first.
-            int zvlnenie = rnd.Next(maxZvlnenie, 0);
             if (maxZvlnenie > -1)
                 throw new ArgumentException("RandomWallsBlock max zvlenenie musi byt menise ako -1");
+            // The upper bound of Random.Next is exclusive, so zvlnenie falls in maxZvlnenie..-1.
+            int zvlnenie = rnd.Next(maxZvlnenie, 0);
             StartGridPosition = parrentBlock.CenterGridPosition + new Vector3(2, 0, 0);
             Vector3 endPosition = parrentBlock.CenterGridPosition + new Vector3(-2, 0, 1);
             EnumsConst.Side orientationSide = EnumsConst.Side.Left;

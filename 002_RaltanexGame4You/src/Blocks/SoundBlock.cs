@@ -51,6 +51,8 @@ namespace Raltanex.Game4You.Blocks
                 mediaPlayer.Close();
             }
             catch { }
+            // A new player for the next world lets go of this world's blocks and their handlers.
+            mediaPlayer = new MediaPlayer();
         }
 
         public static double targetVolume = 0;
@@ -85,8 +87,8 @@ namespace Raltanex.Game4You.Blocks
         public SoundBlock(Game game, Vector3 startPosition, Vector3 blockGridSize,
             EnumsConst.ExteriorType exteriorType, Uri trackUri)
         {
-            // Each instance adds a handler to the shared player, so every block's handler runs on
-            // each open and checks the source itself.
+            // Each instance adds a handler to the shared player (until Unload replaces it), so
+            // every block's handler runs on each open and checks the source itself.
             mediaPlayer.MediaOpened += new EventHandler(mediaPlayer_MediaOpened);
             // The radius is 5 × (1 + half the XZ diagonal of the grid size). For a 3x3 grid, 5 ×
             // (1 + 2.12) ≈ 15.6.

@@ -66,10 +66,12 @@ namespace Raltanex.Game4You.Logic
             // currentAngle equals toAngle.
             player.Camera.Position = new Vector3(startPosition.X, (angle * yMultiplier) - yAngle + endPosition.Y, player.Camera.Position.Z - zDivision);
             // Over the last 5% of the arc, each frame shrinks the step by a factor of
-            // initAngleStep/10 and shortens the Z step to match, giving the ease-out.
+            // initAngleStep/10 (initAngleStep*18/toAngle above 180°) and shortens the Z step to
+            // match, giving the ease-out. The shrinking steps add up to 10° (toAngle/18), more
+            // than the 5% left, so toAngle is reached.
             if (currentAngle >= toAngle-(toAngle/20))
             {
-                angleStep -= angleStep / (10 / initAngleStep);
+                angleStep -= angleStep / (Math.Max(10, toAngle / 18) / initAngleStep);
                 this.zDivision = (Math.Abs(endPosition.Z) + Math.Abs(startPosition.Z)) / (toAngle / angleStep);
             }
 

@@ -17,6 +17,9 @@ namespace Microsoft.Xna.Framework
         {
             Current = this;
             Form.FormBorderStyle = FormBorderStyle.FixedSingle;
+            // XNA opens its window in the middle of the screen, where the pointer can reach the
+            // window's centre that mouse look puts it back to.
+            Form.StartPosition = FormStartPosition.CenterScreen;
             Form.KeyPreview = true;
             Form.KeyDown += (s, e) => Keyboard.Pressed.Add(Keyboard.FromWinForms(e.KeyCode));
             Form.KeyUp += (s, e) => Keyboard.Pressed.Remove(Keyboard.FromWinForms(e.KeyCode));
