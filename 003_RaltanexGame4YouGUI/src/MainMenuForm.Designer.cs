@@ -185,7 +185,7 @@ namespace Raltanex.Game4YouGUI
             this.tsPlayGame.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
             this.tsPlayGame.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsPlayGame.Name = "tsPlayGame";
-            this.tsPlayGame.ShortcutKeys = System.Windows.Forms.Keys.F2;
+            this.tsPlayGame.ShortcutKeys = System.Windows.Forms.Keys.F4;
             this.tsPlayGame.Size = new System.Drawing.Size(135, 56);
             this.tsPlayGame.Text = "Load&&Play game";
             this.tsPlayGame.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;

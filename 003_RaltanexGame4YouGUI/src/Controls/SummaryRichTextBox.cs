@@ -1,5 +1,6 @@
 using Raltanex.Game4You.Common.Types;
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Raltanex.Game4YouGUI.Controls
@@ -79,17 +80,25 @@ namespace Raltanex.Game4YouGUI.Controls
                 // Setting null keeps the previously shown text, so the panel does not clear.
                 if (value != null)
                 {
-                    // Each placeholder is replaced by plain text, so a value containing RTF
-                    // control characters would change the markup. Placeholders are replaced in
-                    // order, so a value that itself contains TEXT2 to TEXT5 would be replaced by a
-                    // later call.
-                    Rtf = rtf1.Replace("TEXT1", value.containerSettingsID)
+                    // The texts are escaped, so backslashes, braces and letters outside ASCII
+                    // show as written. Placeholders are replaced in order, so a value that itself
+                    // contains TEXT2 to TEXT5 would be replaced by a later call.
+                    Rtf = rtf1.Replace("TEXT1", Escape(value.containerSettingsID))
                         .Replace("TEXT2", value.buildingsCount.ToString())
                         .Replace("TEXT3", value.secondaryBuildingsCount.ToString())
                         .Replace("TEXT4", value.enemiesCount.ToString())
-                        .Replace("TEXT5", value.Author);
+                        .Replace("TEXT5", Escape(value.Author));
                 }
             }
+        }
+
+        /// <summary>
+        /// Writes \, { and } as RTF escapes and a letter outside ASCII as \uN?; no text (an author
+        /// not typed yet) gives an empty string.
+        /// </summary>
+        private static string Escape(string text)
+        {
+            return string.Concat((text ?? string.Empty).Select(c => c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? "\\u" + (short)c + "?" : c.ToString()));
         }
 
         protected override void WndProc(ref Message m)
