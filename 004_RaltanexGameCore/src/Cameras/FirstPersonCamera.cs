@@ -111,9 +111,8 @@ namespace Raltanex.GameCore.Cameras
             get { return Matrix.Invert(nextViewMatrix).Translation; }
             set
             {
-                // Built from the confirmed view matrix, not the next one, so any rotation pending
-                // only in nextViewMatrix is replaced by the current orientation.
-                Matrix inverted = Matrix.Invert(viewMatrix);
+                // Built from the next view matrix, so a rotation not yet confirmed is kept.
+                Matrix inverted = Matrix.Invert(nextViewMatrix);
                 inverted.Translation = value;
                 nextViewMatrix = Matrix.Invert(inverted);
             }

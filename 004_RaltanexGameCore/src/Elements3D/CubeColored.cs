@@ -62,9 +62,9 @@ namespace Raltanex.GameCore.Elements3D
             Vector3 v6 = InitPosition + new Vector3(1, -1, -1) * InitSize;
             Vector3 v7 = InitPosition + new Vector3(1, -1, 1) * InitSize;
 
-            // v5 is the (-1,-1,1) corner and v2 the (1,1,-1) corner, so the box has min Z above
-            // max Z for any positive size.z.
-            InitBoundingBox = new BoundingBox(v5, v2);
+            // v4 is the (-1,-1,-1) corner and v3 the (1,1,1) corner, so for a positive size the
+            // box runs from its minimum to its maximum on every axis.
+            InitBoundingBox = new BoundingBox(v4, v3);
 
             // Points at the middle of the left and right faces, one half-extent along X from the
             // position.

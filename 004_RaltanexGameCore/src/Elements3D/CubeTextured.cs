@@ -84,9 +84,9 @@ namespace Raltanex.GameCore.Elements3D
       Vector3 bottomBottomLeft = InitPosition + new Vector3(1, -1, -1) * InitSize;
       Vector3 bottomBottomRight = InitPosition + new Vector3(1, -1, 1) * InitSize;
 
-      // bottomTopRight is (-1,-1,1) and topBottomLeft is (1,1,-1), so the Z components give a Min
-      // above Max and the box holds the cube's X and Y range only with Z reversed.
-      InitBoundingBox = new BoundingBox(bottomTopRight, topBottomLeft);
+      // bottomTopLeft is (-1,-1,-1) and topBottomRight is (1,1,1), so for a positive size the box
+      // runs from its minimum to its maximum on every axis.
+      InitBoundingBox = new BoundingBox(bottomTopLeft, topBottomRight);
       this.InitCenterLeftPoint = InitPosition + new Vector3(-1, 0, 0) * InitSize;
       this.InitCenterRightPoint = InitPosition + new Vector3(1, 0, 0) * InitSize;
 

@@ -70,10 +70,10 @@ namespace Raltanex.GameCore.Elements3D
       Vector3 topPoint = InitPosition + new Vector3(0, this.height, 0);
             
 
-      // Min is the left base corner and Max takes the right X, the apex height and +z, so the box
-      // reaches only to z on Z while the front vertex sits at height - z, twice as far out.
+      // Min is the left base corner and Max takes the right X, the apex height and the front
+      // vertex's height - z, so the box holds every vertex.
       this.InitBoundingBox = new BoundingBox(
-        topLeftPiedestal, InitPosition + new Vector3(piedestalSideSize / 2f, this.height, z));
+        topLeftPiedestal, InitPosition + new Vector3(piedestalSideSize / 2f, this.height, height - z));
 
       vertices[0] = new VertexPositionColor(topLeftPiedestal, Color1);
       vertices[1] = new VertexPositionColor(topRightPiedestal, Color2);

@@ -85,9 +85,9 @@ namespace Raltanex.GameCore.Elements3D
             Vector3 bottomRightFront = InitPosition + new Vector3(1, -1, -1) * InitSize;
             Vector3 bottomRightBack = InitPosition + new Vector3(1, -1, 1) * InitSize;
 
-            // Min is the corner at -x,-y,+z and max at +x,+y,-z, so Z bounds are inverted when
-            // InitSize.Z is positive.
-            InitBoundingBox = new BoundingBox(bottomLeftBack, topRightFront);
+            // Min is the corner at -x,-y,-z and max at +x,+y,+z, so for a positive size the box runs
+            // from its minimum to its maximum on every axis.
+            InitBoundingBox = new BoundingBox(bottomLeftFront, topRightBack);
             InitCenterLeftPoint = InitPosition + new Vector3(-1, 0, 0) * InitSize;
             InitCenterRightPoint = InitPosition + new Vector3(1, 0, 0) * InitSize;
 

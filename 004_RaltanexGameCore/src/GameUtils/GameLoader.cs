@@ -41,10 +41,13 @@ namespace Raltanex.GameCore.GameUtils
             Working = true;
             // The callback clears Working from the worker thread; the game loop reads it on its
             // own thread.
-            loadingAction.BeginInvoke(ActionCompletedCallback, null);
+            loadingAction.BeginInvoke(ActionCompletedCallback, loadingAction);
         }
         public void ActionCompletedCallback(IAsyncResult a)
         {
+            // EndInvoke releases the call and rethrows what the action threw, so a failed load
+            // is not reported as finished.
+            ((AThreadStart)a.AsyncState).EndInvoke(a);
             Working = false;
         }
 
