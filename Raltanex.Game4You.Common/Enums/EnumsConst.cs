@@ -52,8 +52,6 @@ namespace Raltanex.Game4You.Common.Enums
             Both
             ,InDoor
             ,OutDoor
-            ,Building = InDoor, Outside = InDoor, Inside = InDoor, Vnitrek = InDoor, FirstFloor = InDoor, Block = InDoor
-            ,Space = OutDoor, Ulice = OutDoor, Exterior = OutDoor, InsideExterior = Both
         }
 
         /// <summary>
@@ -64,9 +62,7 @@ namespace Raltanex.Game4You.Common.Enums
             Left,
             Top,
             Right,
-            Down,
-            Front = Top, Up = Top, North = Top, Bottom = Down, Back = Down, East = Down, Forward = Down,
-            West = Left, South = Right, Backward = Right
+            Down
         }
 
         /// <summary>
@@ -79,10 +75,7 @@ namespace Raltanex.Game4You.Common.Enums
             DownLeft,
             DownRight,
             TopLeft,
-            TopRight,
-            Right = LeftRight, Back = LeftRight, X = LeftRight, XY = LeftRight, Vertical = LeftRight, HorizontalUp = LeftRight,
-            Left = DownTop, Front = DownTop, Z = DownTop, YZ = DownTop, RightLeft = DownTop, Horizontal = DownTop,
-            LBLT = DownLeft, LBRB = DownRight, RTLT = TopLeft, RTRB = TopRight
+            TopRight
         }
 
         /// <summary>

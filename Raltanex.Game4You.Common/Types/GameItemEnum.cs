@@ -9,7 +9,6 @@ namespace Raltanex.Game4You.Common.Types
     {
         Player,
         Enemy,
-        Shoot,
-        Npc = Shoot, CanWalkThrought = Enemy
+        Shoot
     }
 }

@@ -136,7 +136,7 @@ namespace Raltanex.Game4You.Beings
                         // blocks whose box touches the shot.
                         if (item.ThisBoundingBox.Value.Contains(shoots[i].ThisBoundingBox) != ContainmentType.Disjoint)
                         {
-                            goToShoot = item.DetectCollision(shoots[i].ThisBoundingBox, GameItemEnum.Npc, null);
+                            goToShoot = item.DetectCollision(shoots[i].ThisBoundingBox, GameItemEnum.Shoot, null);
                             if (goToShoot != null)
                             {
                                 if (ShootInterset != null)

@@ -25,7 +25,7 @@ namespace Raltanex.Game4You.Beings
             this.ShootOnFrame = shootOnFrame;
             SetLastDirecion();
             HealthChanged += new EventHandler(EnemyBeing_HealthChanged);
-            beingGameObject = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.InsideExterior, ContentCommon.EnemyTexture, new Vector3(2, 3, 2));
+            beingGameObject = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.Both, ContentCommon.EnemyTexture, new Vector3(2, 3, 2));
             beingGameObject.Position = startPosition;
         }
 
@@ -85,7 +85,7 @@ namespace Raltanex.Game4You.Beings
                 if (block.ThisBoundingBox != null
                     && block.ThisBoundingBox.Value.Contains(bb) != ContainmentType.Disjoint)
                 {
-                    go = block.DetectCollision(bb, Common.Types.GameItemEnum.CanWalkThrought, null);
+                    go = block.DetectCollision(bb, Common.Types.GameItemEnum.Enemy, null);
                     if (go != null)
                         return go;
                 }

@@ -333,7 +333,7 @@ namespace Raltanex.Game4You.Beings
 
             // Diagonal walls are tried rotated by +45 degrees and then by -45 degrees. The step is
             // half a move, and if both are blocked the player stays where they are.
-            if (collisionGameObject is WallGameObject && ((WallGameObject)collisionGameObject).Orientation != EnumsConst.WallOrientation.X && ((WallGameObject)collisionGameObject).Orientation != EnumsConst.WallOrientation.Z)
+            if (collisionGameObject is WallGameObject && ((WallGameObject)collisionGameObject).Orientation != EnumsConst.WallOrientation.LeftRight && ((WallGameObject)collisionGameObject).Orientation != EnumsConst.WallOrientation.DownTop)
             {
                 var rotation = Matrix.CreateRotationY((float)MathHelper.ToRadians(45.0f));
                 var transformAngle = Vector3.Transform(wallVector, rotation);

@@ -22,7 +22,7 @@ namespace Raltanex.Game4You.Beings
             this.parrentBlock = parrentBlock;
             this.ShootOnFrame = shootOnFrame;
             HealthChanged += new EventHandler(RotateEnemyBeing_HealthChanged);
-            beingGameObject = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.InsideExterior, ContentCommon.RotatedEnemyTexture, new Vector3(2.6f, 3, 2.6f));
+            beingGameObject = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.Both, ContentCommon.RotatedEnemyTexture, new Vector3(2.6f, 3, 2.6f));
             // Raised 1.7 grid units so the enemy floats above the floor; startPosition holds the
             // world centre of its circle.
             beingGameObject.GridPosition = new Vector3(startGridPosition.X, startGridPosition.Y+1.7f, startGridPosition.Z);

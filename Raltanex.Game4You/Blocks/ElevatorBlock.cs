@@ -47,24 +47,24 @@ namespace Raltanex.Game4You.Blocks
                 GameObjects.Add(new RoofGameObject(game, exteriorType, ContentElevator.RoofTexture));
                 GameObjects.Last().GridPosition = startGridPosition + new Vector3(i, elevatorHeight, -2);
             }
-            GameObjects.Add(new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.RightLeft, ContentElevator.WallTexture));
+            GameObjects.Add(new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, ContentElevator.WallTexture));
             GameObjects.Last().GridPosition = startGridPosition;
-            GameObjects.Add(new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.RightLeft, ContentElevator.WallTexture));
+            GameObjects.Add(new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, ContentElevator.WallTexture));
             GameObjects.Last().GridPosition = startGridPosition + new Vector3(2, 0, 0);
-            GameObjects.Add(new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.RightLeft, ContentElevator.WallTexture));
+            GameObjects.Add(new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, ContentElevator.WallTexture));
             GameObjects.Last().GridPosition = startGridPosition + new Vector3(0, 0, -1);
-            GameObjects.Add(new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.RightLeft, ContentElevator.WallTexture));
+            GameObjects.Add(new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, ContentElevator.WallTexture));
             GameObjects.Last().GridPosition = startGridPosition + new Vector3(2, 0, -1);
             // One pair of side walls per floor level, from the start level up to and including the
             // end level.
             for (int i = 0; i < elevatorHeight + 1; i++)
             {
-                WallGameObject ltrWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.RightLeft, ContentElevator.ElevatorSideTexture);
+                WallGameObject ltrWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, ContentElevator.ElevatorSideTexture);
                 ltrWall.GridPosition = startGridPosition + new Vector3(2, i, -2);
                 ltrWall.Element3D = WallGameObject.LTRWallElement3D;
                 GameObjects.Add(ltrWall);
 
-                WallGameObject rtlWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.RightLeft, ContentElevator.ElevatorSideTexture);
+                WallGameObject rtlWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, ContentElevator.ElevatorSideTexture);
                 rtlWall.GridPosition = startGridPosition + new Vector3(0, i, -2);
                 rtlWall.Element3D = WallGameObject.RTLWallElement3D;
                 GameObjects.Add(rtlWall);
@@ -99,7 +99,7 @@ namespace Raltanex.Game4You.Blocks
                         go.World *= Matrix.CreateRotationY(MathHelper.ToRadians(270));
                         go.World *= Matrix.CreateTranslation(new Vector3(5, 0, -10));
                         break;
-                    case EnumsConst.Side.Up:
+                    case EnumsConst.Side.Top:
                         go.World *= Matrix.CreateTranslation(new Vector3(-5, 0, -5));
                         break;
                     default:

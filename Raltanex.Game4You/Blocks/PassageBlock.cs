@@ -150,8 +150,8 @@ namespace Raltanex.Game4You.Blocks
 
             GameObjects.AddRange(floorGameObjects);
 
-            // Only outdoor corridors get a roof, one piece above each floor cell.
-            if (exteriorType == EnumsConst.ExteriorType.Outside)
+            // Only InDoor corridors get a roof, one piece above each floor cell.
+            if (exteriorType == EnumsConst.ExteriorType.InDoor)
             {
                 BuildRoof(0, exteriorType);
                 GameObjects.AddRange(roofGameObjects);
@@ -173,26 +173,26 @@ namespace Raltanex.Game4You.Blocks
 					EnumsConst.Side.Top,
 					firstSideWalls
 						.GetRange(2, firstSideWalls.Count - 4)
-						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.Vertical)
+						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.LeftRight)
 						.Select(go => go as WallGameObject)
 						.ToList()),
 				new Tuple<EnumsConst.Side,List<WallGameObject>>(
 					EnumsConst.Side.Left,
 					firstSideWalls
 						.GetRange(2, firstSideWalls.Count - 4)
-						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.Horizontal)
+						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.DownTop)
 						.Select(go => go as WallGameObject)
 						.ToList()),
 			};
 
 			allWalls[0].Item2.AddRange(seconSideWalls
 						.GetRange(2, seconSideWalls.Count - 4)
-						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.Vertical)
+						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.LeftRight)
 						.Select(go => go as WallGameObject)
 						.ToList());
 			allWalls[1].Item2.AddRange(seconSideWalls
 						.GetRange(2, seconSideWalls.Count - 4)
-						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.Horizontal)
+						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.DownTop)
 						.Select(go => go as WallGameObject)
 						.ToList());
 
@@ -227,7 +227,7 @@ namespace Raltanex.Game4You.Blocks
 
 			for (int i = 0; i < tempWalls.Count; i++)
 			{
-				var newPylon = new PylonGameObject(game, EnumsConst.ExteriorType.Outside, side, contentProfile.PylonTexture);
+				var newPylon = new PylonGameObject(game, EnumsConst.ExteriorType.InDoor, side, contentProfile.PylonTexture);
 				newPylon.GridPosition = tempWalls[i].GridPosition;
 				this.GameObjects[this.GameObjects.IndexOf(tempWalls[i])] = newPylon;
 				wallsForPylons.Remove(tempWalls[i]);
@@ -262,12 +262,12 @@ namespace Raltanex.Game4You.Blocks
 			switch (goToSide)
 			{
 				case EnumsConst.Side.Top:
-				case EnumsConst.Side.Forward:
-					firstLastWallOrientation = EnumsConst.WallOrientation.Horizontal;
+				case EnumsConst.Side.Down:
+					firstLastWallOrientation = EnumsConst.WallOrientation.DownTop;
 					break;
 				case EnumsConst.Side.Left:
-				case EnumsConst.Side.Backward:
-					firstLastWallOrientation = EnumsConst.WallOrientation.Vertical;
+				case EnumsConst.Side.Right:
+					firstLastWallOrientation = EnumsConst.WallOrientation.LeftRight;
 					break;
 				default:
 					throw new NotImplementedException("CreatePassegeSide - side is not implemented.");

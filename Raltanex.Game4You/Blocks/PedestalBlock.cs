@@ -27,10 +27,10 @@ namespace Raltanex.Game4You.Blocks
             this.player = player;
 
             // Each axis is 1.666666666, about 5/3 of the base size.
-            pedestal = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.Inside, Raltanex.Game4You.Logic.StaticContent.ContentCommon.MramorTexture,
+            pedestal = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.InDoor, Raltanex.Game4You.Logic.StaticContent.ContentCommon.MramorTexture,
                     new Vector3(1 * 1.666666666f, 1 * 1.666666666f, 1 * 1.666666666f));
 
-            exponate = new SizeableWallGameObject(game, EnumsConst.ExteriorType.Inside, null, EnumsConst.WallOrientation.Horizontal, exponanteTexture,
+            exponate = new SizeableWallGameObject(game, EnumsConst.ExteriorType.InDoor, null, EnumsConst.WallOrientation.DownTop, exponanteTexture,
                                                         new Vector3(1.25f, 1.25f, 0.2f), false);
 
             this.GameObjects.Add(pedestal);

@@ -26,11 +26,11 @@ namespace Raltanex.Game4You.Blocks
 			
 			ExteriorType = exteriorType;
 			
-			// Only Horizontal and HorizontalUp walls qualify; walls with other orientations never
+			// Only DownTop and LeftRight walls qualify; walls with other orientations never
 			// get a picture.
 			List<WallGameObject> wallsRandom = parrentBlock.GameObjects.Where(go =>
-                go is WallGameObject && (((WallGameObject)go).Orientation == EnumsConst.WallOrientation.HorizontalUp
-                                     || ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.Horizontal))
+                go is WallGameObject && (((WallGameObject)go).Orientation == EnumsConst.WallOrientation.LeftRight
+                                     || ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.DownTop))
                                               			.Select(go => (WallGameObject)go).ToList();
 			
 			List<WallGameObject> wallsRandomChosen = new List<WallGameObject>();
@@ -46,8 +46,8 @@ namespace Raltanex.Game4You.Blocks
             // 0.
             if (wallsGP != null)
             {
-                wallsRandomChosen = wallsGP.GameObjects.Where(go => go is WallGameObject && (((WallGameObject)go).Orientation == EnumsConst.WallOrientation.HorizontalUp
-                         || ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.Horizontal))
+                wallsRandomChosen = wallsGP.GameObjects.Where(go => go is WallGameObject && (((WallGameObject)go).Orientation == EnumsConst.WallOrientation.LeftRight
+                         || ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.DownTop))
                                         			.Select(go => (WallGameObject)go).ToList();
             }
 			
@@ -69,7 +69,7 @@ namespace Raltanex.Game4You.Blocks
 			{
 				PhotoPictureGameObject photoGO = new PhotoPictureGameObject(game, wallsRandom[i],
 				                                                            new Texture2D[]{pictures[i]}, 
-				                                                             EnumsConst.ExteriorType.FirstFloor, parrentBlock.contentProfile);
+				                                                             EnumsConst.ExteriorType.InDoor, parrentBlock.contentProfile);
 				GameObjects.Add(photoGO);
 			}
 			
@@ -89,7 +89,7 @@ namespace Raltanex.Game4You.Blocks
 			                   if (wallsRandom.Count > 0)
 			                       GameObjects.Add(new PhotoPictureGameObject(game, wallsRandom.Last(), 
 			                                                              pictures.ToArray(),
-                                                    			   	EnumsConst.ExteriorType.FirstFloor, 
+                                                    			   	EnumsConst.ExteriorType.InDoor, 
                                                               		parrentBlock.contentProfile));
 					    	   break;
                            }
@@ -99,7 +99,7 @@ namespace Raltanex.Game4You.Blocks
                                 var isRight = rnd.Next(0, 100) > 50;
                                 GameObjects.Add(new PhotoPictureGameObject(game, isRight, wallsRandomChosen.First(), 
 			                                         pictures.ToArray(),
-                                                     EnumsConst.ExteriorType.FirstFloor, 
+                                                     EnumsConst.ExteriorType.InDoor, 
                                                      parrentBlock.contentProfile));
 					    	break;
                            }
@@ -122,7 +122,7 @@ namespace Raltanex.Game4You.Blocks
 							           // two groups share a wall.
 							           GameObjects.Add(new PhotoPictureGameObject(game, wallsRandomChosen.First(), 
 							                                                                pictures.GetRange(index, currentGroup.Size).ToArray(),
-							                                                                 EnumsConst.ExteriorType.FirstFloor, 
+							                                                                 EnumsConst.ExteriorType.InDoor, 
 							                                                                 parrentBlock.contentProfile));
 							           index += currentGroup.Size;
 							           wallsRandomChosen.RemoveAt(0);
@@ -136,7 +136,7 @@ namespace Raltanex.Game4You.Blocks
 						            // one still unused.
 						            GameObjects.Add(new PhotoPictureGameObject(game, wallsRandomChosen.Last(), 
 			                                           				pictures.GetRange(index, pictures.Count - index).ToArray(), 
-                                                     					EnumsConst.ExteriorType.FirstFloor ,
+                                                     					EnumsConst.ExteriorType.InDoor ,
                                                      					parrentBlock.contentProfile));
 					    	   } //end if
 					           break;

@@ -74,7 +74,7 @@ namespace Raltanex.Game4You.Blocks
 
             #region hranice
             //lava stena - Left. Stavanie pozada smerom do povodnej hranicnej steny, ktora je na kraji
-            WallGameObject firstWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.Left, contentProfile.WallTexture);
+            WallGameObject firstWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, contentProfile.WallTexture);
             firstWall.GridPosition = startGridPosition + new Vector3(0, 0, 1);
 
 
@@ -93,17 +93,17 @@ namespace Raltanex.Game4You.Blocks
                 leftWallMid,
                 zvlnenie,
                 exteriorType,
-                (prevWall, currentWall) => { return currentWall.Orientation == EnumsConst.WallOrientation.Left; },
+                (prevWall, currentWall) => { return currentWall.Orientation == EnumsConst.WallOrientation.DownTop; },
                 contentProfile.WallTexture
                 ));
 
-            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.Left, contentProfile.WallTexture));
+            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.DownTop, contentProfile.WallTexture));
             LastWall.GridPosition = leftWallMid + new Vector3(0, 0, -1);
             // The first of the two walls placed straight at the midpoint is recorded as this
             // side's door slot. CreateDoor later replaces it at this index.
             wallsIndiciesForDoors.Add(EnumsConst.Side.Left, this.GameObjects.IndexOf(LastWall));
 
-            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.Left, contentProfile.WallTexture));
+            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.DownTop, contentProfile.WallTexture));
             LastWall.GridPosition = leftWallMid + new Vector3(0, 0, -2);
 
             this.GameObjects.AddRange(LastWall.BuildWallsTo(
@@ -144,15 +144,15 @@ namespace Raltanex.Game4You.Blocks
                 EnumsConst.Side.Right,
                 topWallMid, zvlnenie,
                 exteriorType,
-                (prevWall, currentWall) => { return currentWall.Orientation == EnumsConst.WallOrientation.Right; },
+                (prevWall, currentWall) => { return currentWall.Orientation == EnumsConst.WallOrientation.LeftRight; },
                 contentProfile.WallTexture
                 ));
 
 
-            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.Right, contentProfile.WallTexture));
+            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.LeftRight, contentProfile.WallTexture));
             LastWall.GridPosition = topWallMid + new Vector3(1, 0, 0);
             wallsIndiciesForDoors.Add(EnumsConst.Side.Top, this.GameObjects.IndexOf(LastWall));
-            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.Right, contentProfile.WallTexture));
+            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.LeftRight, contentProfile.WallTexture));
             LastWall.GridPosition = topWallMid + new Vector3(2, 0, 0);
 
 
@@ -184,22 +184,22 @@ namespace Raltanex.Game4You.Blocks
             this.GameObjects.AddRange(LastWall.BuildWallsTo(
                 LastWall,
                 game,
-                EnumsConst.Side.Bottom,
+                EnumsConst.Side.Down,
                 rightWallmid, zvlnenie,
                 exteriorType,
-                (prevWall, currentWall) => { return currentWall.Orientation == EnumsConst.WallOrientation.Left; },
+                (prevWall, currentWall) => { return currentWall.Orientation == EnumsConst.WallOrientation.DownTop; },
                 contentProfile.WallTexture
                 ));
-            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.Left, contentProfile.WallTexture));
+            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.DownTop, contentProfile.WallTexture));
             LastWall.GridPosition = rightWallmid + new Vector3(0, 0, 1);
             wallsIndiciesForDoors.Add(EnumsConst.Side.Right, this.GameObjects.IndexOf(LastWall));
-            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.Left, contentProfile.WallTexture));
+            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.DownTop, contentProfile.WallTexture));
             LastWall.GridPosition = rightWallmid + new Vector3(0, 0, 2);
 
             this.GameObjects.AddRange(LastWall.BuildWallsTo(
                 LastWall,
                 game,
-                EnumsConst.Side.Bottom,
+                EnumsConst.Side.Down,
                 rightTo,
                 zvlnenie,
                 exteriorType,
@@ -226,12 +226,12 @@ namespace Raltanex.Game4You.Blocks
                 EnumsConst.Side.Left,
                 bottomWallMid, zvlnenie,
                 exteriorType,
-                (prevWall, currentWall) => { return currentWall.Orientation == EnumsConst.WallOrientation.Right; },
+                (prevWall, currentWall) => { return currentWall.Orientation == EnumsConst.WallOrientation.LeftRight; },
                 contentProfile.WallTexture));
-            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.Right, contentProfile.WallTexture));
+            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.LeftRight, contentProfile.WallTexture));
             LastWall.GridPosition = bottomWallMid + new Vector3(-1, 0, 0);
-            wallsIndiciesForDoors.Add(EnumsConst.Side.Bottom, this.GameObjects.IndexOf(LastWall));
-            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.Right, contentProfile.WallTexture));
+            wallsIndiciesForDoors.Add(EnumsConst.Side.Down, this.GameObjects.IndexOf(LastWall));
+            this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.LeftRight, contentProfile.WallTexture));
             LastWall.GridPosition = bottomWallMid + new Vector3(-2, 0, 0);
             this.GameObjects.AddRange(LastWall.BuildWallsTo(
                 LastWall,
@@ -244,7 +244,7 @@ namespace Raltanex.Game4You.Blocks
                 contentProfile.WallTexture));
 
             downWallsCount = this.GameObjects.Count - leftWallsCount - topWallsCount - rightWallsCount;
-            this.GameObjects.GetRange(leftWallsCount + topWallsCount + rightWallsCount, downWallsCount).ForEach(go => ((WallGameObject)go).BuildingSide = EnumsConst.Side.Bottom);
+            this.GameObjects.GetRange(leftWallsCount + topWallsCount + rightWallsCount, downWallsCount).ForEach(go => ((WallGameObject)go).BuildingSide = EnumsConst.Side.Down);
 
             #endregion
 
@@ -267,7 +267,7 @@ namespace Raltanex.Game4You.Blocks
                new Action<GameObject, Vector3, int>((floorGameObject, currentWallPosition, offset) => { floorGameObject.GridPosition = new Vector3(currentWallPosition.X - offset, currentWallPosition.Y, currentWallPosition.Z); }),
                exteriorType
                );
-            BuildFloor(textureIndex, EnumsConst.Side.Bottom, new Func<GameObject, int, bool>((currentWall, offset) => { return this.GameObjects.Where(go => go.GridPosition.Z == currentWall.GridPosition.Z - offset && go.GridPosition.X == currentWall.GridPosition.X).Count() == 0; }),
+            BuildFloor(textureIndex, EnumsConst.Side.Down, new Func<GameObject, int, bool>((currentWall, offset) => { return this.GameObjects.Where(go => go.GridPosition.Z == currentWall.GridPosition.Z - offset && go.GridPosition.X == currentWall.GridPosition.X).Count() == 0; }),
                 new Action<GameObject, Vector3, int>((floorGameObject, currentWallPosition, offset) => { floorGameObject.GridPosition = new Vector3(currentWallPosition.X, currentWallPosition.Y, currentWallPosition.Z - offset); }),
                 exteriorType
                 );
@@ -279,8 +279,8 @@ namespace Raltanex.Game4You.Blocks
             // only walls while the floor is laid, or the inward runs would stop on floor tiles.
             this.GameObjects.AddRange(floorGameObjects);
 
-            // Only Building exteriors get a roof, and it has one tile above each floor cell.
-            if (exteriorType == EnumsConst.ExteriorType.Building)
+            // Only InDoor exteriors get a roof, and it has one tile above each floor cell.
+            if (exteriorType == EnumsConst.ExteriorType.InDoor)
             {
                 BuildRoof(textureIndex, exteriorType);
                 this.GameObjects.AddRange(roofGameObjects);
@@ -322,11 +322,11 @@ namespace Raltanex.Game4You.Blocks
             var dirWalls = new[]
                 {             
                         Tuple.Create(EnumsConst.Side.Top,this.GameObjects.Where(
-                        go => (go is WallGameObject) && ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.Right 
+                        go => (go is WallGameObject) && ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.LeftRight 
                         && !unusableWalls.Contains(this.GameObjects.IndexOf(go))).Select(go => go as WallGameObject).ToList())
                         ,
                         Tuple.Create(EnumsConst.Side.Left,this.GameObjects.Where(
-                        go => (go is WallGameObject) && ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.Left 
+                        go => (go is WallGameObject) && ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.DownTop 
                         && !unusableWalls.Contains(this.GameObjects.IndexOf(go))).Select(go => go as WallGameObject).ToList())
                         ,
                 };
@@ -373,7 +373,7 @@ namespace Raltanex.Game4You.Blocks
                 {
                     foreach (var goodWall in goodWalls)
                     {
-                        LowWallGameObject newWall = new LowWallGameObject(game, EnumsConst.ExteriorType.Building, lowWallSide,contentProfile.LowWallTexture);
+                        LowWallGameObject newWall = new LowWallGameObject(game, EnumsConst.ExteriorType.InDoor, lowWallSide,contentProfile.LowWallTexture);
 
                         newWall.GridPosition = goodWall.GridPosition;
                         // The low wall takes the replaced wall's slot, so every other index stays
@@ -418,7 +418,7 @@ namespace Raltanex.Game4You.Blocks
                     return this.GameObjects.GetRange(leftWallsCount, topWallsCount);
                 case EnumsConst.Side.Right:
                     return this.GameObjects.GetRange(leftWallsCount + topWallsCount, rightWallsCount);
-                case EnumsConst.Side.Bottom:
+                case EnumsConst.Side.Down:
                     return this.GameObjects.GetRange(leftWallsCount + topWallsCount + rightWallsCount, downWallsCount);
                 default:
                     return null;
@@ -466,7 +466,7 @@ namespace Raltanex.Game4You.Blocks
         public BuildingDoorGameObject CreateDoor(EnumsConst.Side buildingSide)
         {
             int doorIndex = WallsForDoors[buildingSide];
-            BuildingDoorGameObject doorGameObject = new BuildingDoorGameObject(game, EnumsConst.ExteriorType.Building, buildingSide);
+            BuildingDoorGameObject doorGameObject = new BuildingDoorGameObject(game, EnumsConst.ExteriorType.InDoor, buildingSide);
             doorGameObject.GridPosition = this.GameObjects[doorIndex].GridPosition;
             this.GameObjects[doorIndex] = doorGameObject;
             Doors.Add(doorGameObject);
@@ -475,7 +475,7 @@ namespace Raltanex.Game4You.Blocks
 
         public DoorKeyGameObject CreateKey()
         {
-            DoorKeyGameObject keyGameObject = new DoorKeyGameObject(game, EnumsConst.ExteriorType.Block, this);
+            DoorKeyGameObject keyGameObject = new DoorKeyGameObject(game, EnumsConst.ExteriorType.InDoor, this);
             // The key sits 1 unit above the chosen floor tile. It is added to GameObjects after
             // the search, so it never blocks its own spot.
             keyGameObject.Position = GetFreePosition(1);

@@ -37,10 +37,10 @@ namespace Raltanex.Game4You.Blocks
             {
                 StartGridPosition = parrentBlock.CenterGridPosition + new Vector3(0, 0, 2);
                 endPosition = parrentBlock.CenterGridPosition + new Vector3(1, 0, -2);
-                orientationSide = EnumsConst.Side.Up;
-                lastOrientation = EnumsConst.WallOrientation.RightLeft;
+                orientationSide = EnumsConst.Side.Top;
+                lastOrientation = EnumsConst.WallOrientation.DownTop;
             }
-            WallGameObject firsstWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.RightLeft, parrentBlock.contentProfile.WallTexture);
+            WallGameObject firsstWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, parrentBlock.contentProfile.WallTexture);
             firsstWall.GridPosition = StartGridPosition;
             GameObjects.AddRange(firsstWall.BuildWallsTo(firsstWall, game, orientationSide, endPosition, zvlnenie, exteriorType,
                 (prevWall, currentWall) => { return currentWall.Orientation == lastOrientation; }, parrentBlock.contentProfile.WallTexture));

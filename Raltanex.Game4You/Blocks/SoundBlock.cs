@@ -104,7 +104,7 @@ namespace Raltanex.Game4You.Blocks
             this.StartPosition = startPosition + new Vector3(0, -1.25f, 0);
             this.StartGridPosition = this.StartPosition / 5;
             this.GameObjects.Add(new SizeableFloorGameObject(
-                game, EnumsConst.ExteriorType.Outside,
+                game, EnumsConst.ExteriorType.InDoor,
                 StaticContent.ContentCommon.SpeakerTexture, new Vector3(2.5f, 0.005f, 2.5f)));
             this.GameObjects.Last().Position = this.StartPosition;
         }

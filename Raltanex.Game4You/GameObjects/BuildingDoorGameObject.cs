@@ -75,16 +75,16 @@ namespace Raltanex.Game4You.GameObjects
             Element3D = DoorElement3D;
             switch (side)
             {
-                case EnumsConst.Side.West:
-                case EnumsConst.Side.South:
+                case EnumsConst.Side.Left:
+                case EnumsConst.Side.Right:
                     // Moves the pivot to the cube's offset origin, turns it 90° about Y, then
-                    // moves it back, so West and South doors stand across the other axis.
+                    // moves it back, so Left and Right doors stand across the other axis.
                     World = Matrix.CreateTranslation(new Vector3(-2.5f, -2.5f, 2.5f)) *
                             Matrix.CreateRotationY(MathHelper.ToRadians(90)) *
                             Matrix.CreateTranslation(new Vector3(2.5f, 2.5f, -2.5f));
                     break;
-                case EnumsConst.Side.East:
-                case EnumsConst.Side.North:
+                case EnumsConst.Side.Down:
+                case EnumsConst.Side.Top:
                     World = Matrix.CreateTranslation(Vector3.Zero);
                     break;
             }
@@ -236,9 +236,9 @@ namespace Raltanex.Game4You.GameObjects
         {
             if (State == DoorState.Opening)
             {
-                // East and North doors slide along X. West and South doors are rotated, so they
+                // Down and Top doors slide along X. Left and Right doors are rotated, so they
                 // slide along Z.
-                if (BuildingSide == EnumsConst.Side.East || BuildingSide == EnumsConst.Side.North)
+                if (BuildingSide == EnumsConst.Side.Down || BuildingSide == EnumsConst.Side.Top)
                 {
                     World *= Matrix.CreateTranslation(openDoorStep, 0, 0);
                 }
@@ -257,7 +257,7 @@ namespace Raltanex.Game4You.GameObjects
 
             if (State == DoorState.Closing)
             {
-                if (BuildingSide == EnumsConst.Side.East || BuildingSide == EnumsConst.Side.North)
+                if (BuildingSide == EnumsConst.Side.Down || BuildingSide == EnumsConst.Side.Top)
                 {
                     World *= Matrix.CreateTranslation(-openDoorStep, 0, 0);
                 }

@@ -22,7 +22,7 @@ namespace Raltanex.Game4You.GameObjects
 				WallElement3D = new CubeTextured(game, new Vector3(2.5f, 1f, -2.5f), new Vector3(2.5f, 1f, 0.2f), texture);
 			}
 			// Always an exterior object; the exteriorType passed in is not used.
-			Exterior = ExteriorType.Exterior;
+			Exterior = ExteriorType.OutDoor;
 			Element3D = WallElement3D;
 			Texture = texture;
 			switch (side)
@@ -33,8 +33,8 @@ namespace Raltanex.Game4You.GameObjects
 					// full walls do.
 					World = Matrix.CreateTranslation(new Vector3(-2.5f, -2.5f, 2.5f)) * Matrix.CreateRotationY(MathHelper.ToRadians(90)) * Matrix.CreateTranslation(new Vector3(2.5f, 2.5f, -2.5f));
 					break;
-				case Side.Front:
-				case Side.Back:
+				case Side.Top:
+				case Side.Down:
 					World = Matrix.CreateTranslation(Vector3.Zero);
 					break;
 			}

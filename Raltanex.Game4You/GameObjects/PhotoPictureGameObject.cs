@@ -31,8 +31,8 @@ namespace Raltanex.Game4You.GameObjects
 		public PhotoPictureGameObject(Game game, WallGameObject parrentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
 		{
 			// Without a side given, a picture goes on the front face when the wall has no
-			// BuildingSide or faces Front or Left.
-			Init(game, !parrentWall.BuildingSide.HasValue || parrentWall.BuildingSide == Side.Front || parrentWall.BuildingSide == Side.Left, parrentWall, textures, exteriorType, contentProfile);
+			// BuildingSide or faces Top or Left.
+			Init(game, !parrentWall.BuildingSide.HasValue || parrentWall.BuildingSide == Side.Top || parrentWall.BuildingSide == Side.Left, parrentWall, textures, exteriorType, contentProfile);
 		}
 
 		public PhotoPictureGameObject(Game game, bool frontSide, WallGameObject parrentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
@@ -80,8 +80,8 @@ namespace Raltanex.Game4You.GameObjects
 						GridPosition = parrentWall.GridPosition + new Vector3(-parrentWall.GridSize.Z / 2f, 0, 0);
 					}
 					break;
-				case Side.Front:
-				case Side.Back:
+				case Side.Top:
+				case Side.Down:
 					World = Matrix.CreateTranslation(Vector3.Zero);
 					if (frontSide)
 					{

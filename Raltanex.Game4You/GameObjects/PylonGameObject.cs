@@ -40,7 +40,7 @@ namespace Raltanex.Game4You.GameObjects
                         Matrix.CreateTranslation(new Vector3(EnumsConst.CN_CUBE_UNIT_SIZE / 2, EnumsConst.CN_CUBE_UNIT_SIZE / 2, -EnumsConst.CN_CUBE_UNIT_SIZE / 2)); 
                     break;
                 case EnumsConst.Side.Top:
-                case EnumsConst.Side.Bottom:
+                case EnumsConst.Side.Down:
                     this.World = Matrix.CreateTranslation(Vector3.Zero); 
                     break;
             }

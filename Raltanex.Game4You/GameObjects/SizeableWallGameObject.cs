@@ -18,15 +18,15 @@ namespace Raltanex.Game4You.GameObjects
         {
             switch (wallOrientation)
             {
-                case EnumsConst.WallOrientation.YZ:
-                    // YZ walls are centred on the origin so the 90° turn about Y keeps them in
+                case EnumsConst.WallOrientation.DownTop:
+                    // DownTop walls are centred on the origin so the 90° turn about Y keeps them in
                     // place.
                     this.World = Matrix.CreateRotationY(MathHelper.ToRadians(90));
                     this.Element3D = new WallCubeTextured(game, Vector3.Zero, size / 2, texture, switchTextureU); 
                     break;
-                case EnumsConst.WallOrientation.XY:
+                case EnumsConst.WallOrientation.LeftRight:
                     this.World = Matrix.CreateTranslation( Vector3.Zero);
-                    // XY walls are offset by half their size so their corner sits at the origin,
+                    // LeftRight walls are offset by half their size so their corner sits at the origin,
                     // extending along +X, +Y and -Z.
                     this.Element3D = new WallCubeTextured(game, new Vector3(size.X/2, size.Y/2, -size.Z/2), size / 2, texture, switchTextureU);
                     break;

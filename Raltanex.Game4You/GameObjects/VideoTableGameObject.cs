@@ -52,7 +52,7 @@ namespace Raltanex.Game4You.GameObjects
                                 * Matrix.CreateTranslation(new Vector3(2.5f, 2.5f, -2.5f));
                     break;
                 case Side.Down:
-                case Side.Up:
+                case Side.Top:
                     World = Matrix.CreateTranslation(Vector3.Zero);
                     break;
             }

@@ -68,29 +68,29 @@ namespace Raltanex.Game4You.GameObjects
 
 			switch (wallOrientation)
 			{
-				case WallOrientation.Front:
+				case WallOrientation.DownTop:
 					// Move the cell centre to the origin, turn 90 degrees, then move back, so the
 					// wall rotates about the cell centre instead of its corner.
 					World = Matrix.CreateTranslation(new Vector3(-2.5f, -2.5f, 2.5f)) * Matrix.CreateRotationY(MathHelper.ToRadians(90)) * Matrix.CreateTranslation(new Vector3(2.5f, 2.5f, -2.5f));
 					Element3D = FullWallElement3D;
 					break;
-				case WallOrientation.Back: 
+				case WallOrientation.LeftRight: 
 					World = Matrix.CreateTranslation(Vector3.Zero);
 					Element3D = FullWallElement3D;
 					break;
-				case WallOrientation.LBLT:
+				case WallOrientation.DownLeft:
 					World = Matrix.CreateRotationY(MathHelper.ToRadians(135)) * Matrix.CreateTranslation(new Vector3(1.25f, 2.5f, -1.25f));
 					Element3D = HalfWallElement3D;
 					break;
-				case WallOrientation.LBRB: 
+				case WallOrientation.DownRight: 
 					World = Matrix.CreateRotationY(MathHelper.ToRadians(45)) * Matrix.CreateTranslation(new Vector3(3.75f, 2.5f, -1.25f));
 					Element3D = HalfWallElement3D;
 					break;
-				case WallOrientation.RTLT: 
+				case WallOrientation.TopLeft: 
 					World = Matrix.CreateRotationY(MathHelper.ToRadians(45)) * Matrix.CreateTranslation(new Vector3(1.25f, 2.5f, -3.75f));
 					Element3D = HalfWallElement3D;
 					break;
-				case WallOrientation.RTRB: 
+				case WallOrientation.TopRight: 
 					World = Matrix.CreateRotationY(MathHelper.ToRadians(135)) * Matrix.CreateTranslation(new Vector3(3.75f, 2.5f, -3.75f));
 					Element3D = HalfWallElement3D;
 					break;
@@ -134,7 +134,7 @@ namespace Raltanex.Game4You.GameObjects
 			xMove = 0; zMove = 0;
 			Vector3 previousPosition = Vector3.Zero;
 			// The first wall has no predecessor, so a virtual previous cell is placed on the side
-			// given by firstDirection; only Left and Front are handled.
+			// given by firstDirection; only Left and Top are handled.
 			if (previousWall == null)
 			{
 				switch (firstDirection)
@@ -142,7 +142,7 @@ namespace Raltanex.Game4You.GameObjects
 					case Side.Left: 
 						previousPosition = new Vector3(GridPosition.X + 1, GridPosition.Y, GridPosition.Z); 
 						break;
-					case Side.Front: 
+					case Side.Top: 
 						previousPosition = new Vector3(GridPosition.X, GridPosition.Y, GridPosition.Z + 1); 
 						break;
 					default: 
@@ -156,71 +156,71 @@ namespace Raltanex.Game4You.GameObjects
 
 			switch (Orientation)
 			{
-				case WallOrientation.LBLT:
+				case WallOrientation.DownLeft:
 					if ((previousPosition - gridPosition).Z > 0)
 					{
 						xMove = -1;
-						return new WallOrientation[] { WallOrientation.Back, WallOrientation.RTRB };
+						return new WallOrientation[] { WallOrientation.LeftRight, WallOrientation.TopRight };
 					}
 					else
 					{
 						zMove = 1;
-						return new WallOrientation[] { WallOrientation.Front, WallOrientation.RTRB };
+						return new WallOrientation[] { WallOrientation.DownTop, WallOrientation.TopRight };
 					}						
-				case WallOrientation.LBRB:
+				case WallOrientation.DownRight:
 					if ((previousPosition - gridPosition).Z > 0)
 					{
 						xMove = 1;
-						return new WallOrientation[] { WallOrientation.Back, WallOrientation.RTLT };
+						return new WallOrientation[] { WallOrientation.LeftRight, WallOrientation.TopLeft };
 					}
 					else
 					{
 						zMove = 1;
-						return new WallOrientation[] { WallOrientation.Front, WallOrientation.RTLT };
+						return new WallOrientation[] { WallOrientation.DownTop, WallOrientation.TopLeft };
 					}
-				case WallOrientation.Front:
+				case WallOrientation.DownTop:
 					if ((previousPosition - gridPosition).Z > 0)
 					{
 						zMove = -1;
-						return new WallOrientation[] { WallOrientation.Front, WallOrientation.LBLT, WallOrientation.LBRB };
+						return new WallOrientation[] { WallOrientation.DownTop, WallOrientation.DownLeft, WallOrientation.DownRight };
 					}
 					else
 					{
 						zMove = 1;
-						return new WallOrientation[] { WallOrientation.Front, WallOrientation.RTLT, WallOrientation.RTRB };
+						return new WallOrientation[] { WallOrientation.DownTop, WallOrientation.TopLeft, WallOrientation.TopRight };
 					}
-				case WallOrientation.Back: 
+				case WallOrientation.LeftRight: 
 					if ((previousPosition - gridPosition).X < 0)
 					{
 						xMove = 1;
-						return new WallOrientation[] { WallOrientation.Back, WallOrientation.RTLT, WallOrientation.LBLT };
+						return new WallOrientation[] { WallOrientation.LeftRight, WallOrientation.TopLeft, WallOrientation.DownLeft };
 					}
 					else
 					{
 						xMove = -1;
-						return new WallOrientation[] { WallOrientation.Back, WallOrientation.LBRB, WallOrientation.RTRB };
+						return new WallOrientation[] { WallOrientation.LeftRight, WallOrientation.DownRight, WallOrientation.TopRight };
 					}					
-				case WallOrientation.RTLT: 
+				case WallOrientation.TopLeft: 
 					if ((previousPosition - gridPosition).X < 0)
 					{
 						zMove = -1;
-						return new WallOrientation[] { WallOrientation.Front, WallOrientation.LBRB };
+						return new WallOrientation[] { WallOrientation.DownTop, WallOrientation.DownRight };
 					}
 					else
 					{
 						xMove = -1;
-						return new WallOrientation[] { WallOrientation.Back, WallOrientation.LBRB };
+						return new WallOrientation[] { WallOrientation.LeftRight, WallOrientation.DownRight };
 					}
-				case WallOrientation.RTRB: 
+				case WallOrientation.TopRight: 
 					if ((previousPosition - gridPosition).X > 0)
 					{
 						zMove = -1;
-						return new WallOrientation[] { WallOrientation.Front, WallOrientation.LBLT };
+						return new WallOrientation[] { WallOrientation.DownTop, WallOrientation.DownLeft };
 					}
 					else
 					{
 						xMove = 1;
-						return new WallOrientation[] { WallOrientation.Back, WallOrientation.LBLT };
+						return new WallOrientation[] { WallOrientation.LeftRight, WallOrientation.DownLeft };
 					}
 				default: throw new MemberAccessException();
 			}

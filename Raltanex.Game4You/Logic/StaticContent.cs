@@ -20,8 +20,8 @@ namespace Raltanex.Game4You.Logic
         private static Random rnd = new Random();
 
         /// <summary>
-        /// Keyed by the exterior type followed by the game object type name, for example "Building"
-        /// + "FloorGameObject". Nothing shown here fills it, so GetTexture throws for any key that
+        /// Keyed by the exterior type followed by the game object type name, for example "InDoor"
+        /// + "FloorGameObject". Nothing fills it, so GetTexture throws for any key that
         /// was never added.
         /// </summary>
         private static Dictionary<string, List<Texture2D>> container = new Dictionary<string, List<Texture2D>>();
@@ -80,12 +80,12 @@ namespace Raltanex.Game4You.Logic
                 // profiles.
                 if (i <= 3)
                 {
-                    ContentProfiles.Last().Exterior = Common.Enums.EnumsConst.ExteriorType.Building;
+                    ContentProfiles.Last().Exterior = Common.Enums.EnumsConst.ExteriorType.InDoor;
                     ContentProfiles.Last().RoofTexture = game.Content.Load <Texture2D>(folder + "/Roof");
                 }
                 else
                 {
-                    ContentProfiles.Last().Exterior = Common.Enums.EnumsConst.ExteriorType.Space;
+                    ContentProfiles.Last().Exterior = Common.Enums.EnumsConst.ExteriorType.OutDoor;
                 }
             }
 

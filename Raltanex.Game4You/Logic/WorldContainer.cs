@@ -236,11 +236,11 @@ namespace Raltanex.Game4You.Logic
         }
 
         /// <summary>
-        /// Building themes have a roof, space themes have none (StaticContent's profiles).
+        /// InDoor themes have a roof, OutDoor themes have none (StaticContent's profiles).
         /// </summary>
         private EnumsConst.ExteriorType GetRandomExteriorType()
         {
-            return rnd.Next(2) == 0 ? EnumsConst.ExteriorType.Building : EnumsConst.ExteriorType.Space;
+            return rnd.Next(2) == 0 ? EnumsConst.ExteriorType.InDoor : EnumsConst.ExteriorType.OutDoor;
         }
 
         #endregion Constructor
@@ -479,10 +479,10 @@ namespace Raltanex.Game4You.Logic
 						// new Uri throws UriFormatException for a relative path, so SongPath must
 						// be an absolute path or URI.
 						var songPath = new Uri(buildingContentGroup[cycleIndex].SongPath);
-						this.SoundBlocks.Add(new SoundBlock(Game, Game3DUtils.CenterOfBoundingBox(building.ThisBoundingBox.Value), building.GridSize, EnumsConst.ExteriorType.Ulice, songPath));
+						this.SoundBlocks.Add(new SoundBlock(Game, Game3DUtils.CenterOfBoundingBox(building.ThisBoundingBox.Value), building.GridSize, EnumsConst.ExteriorType.OutDoor, songPath));
 					}
 
-					this.PhotoPictureBlocks.Add(new PhotoPictureBlock(Game, building, buildingContentGroup[cycleIndex].BuildingTextures, EnumsConst.ExteriorType.Vnitrek));
+					this.PhotoPictureBlocks.Add(new PhotoPictureBlock(Game, building, buildingContentGroup[cycleIndex].BuildingTextures, EnumsConst.ExteriorType.InDoor));
 					building.BuildingText = buildingContentGroup[cycleIndex].BuildingText;
 
 					foreach (var door in building.Doors)
@@ -706,7 +706,7 @@ namespace Raltanex.Game4You.Logic
                                                         0, 2, exteriorType, buildingBlock.contentProfile));
                         break;
                     }
-                case EnumsConst.Side.Bottom:
+                case EnumsConst.Side.Down:
                     {
                         GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Top,
                                                         topDoor.GridPosition + new Vector3(-1f, 0f, -1f),
@@ -737,7 +737,7 @@ namespace Raltanex.Game4You.Logic
 
             if (rnd.Next(100) > CN_MAX_BUILDINGS_DISTANCE)
             {
-                GameBlocks.Add(new RandomWallsBlock(Game, buildingBlock, CN_randomWallsMaxZvlnenie, EnumsConst.ExteriorType.Ulice));
+                GameBlocks.Add(new RandomWallsBlock(Game, buildingBlock, CN_randomWallsMaxZvlnenie, EnumsConst.ExteriorType.OutDoor));
             }
 
             return buildingBlock;
@@ -770,7 +770,7 @@ namespace Raltanex.Game4You.Logic
 
             if (rnd.Next(100) > CN_MAX_BUILDINGS_DISTANCE)
             {
-                GameBlocks.Add(new RandomWallsBlock(Game, buildingBlock, CN_randomWallsMaxZvlnenie, EnumsConst.ExteriorType.Ulice));
+                GameBlocks.Add(new RandomWallsBlock(Game, buildingBlock, CN_randomWallsMaxZvlnenie, EnumsConst.ExteriorType.OutDoor));
             }
 
             return buildingBlock;
@@ -796,7 +796,7 @@ namespace Raltanex.Game4You.Logic
                         nextBlockStartPointZ = -prevBuildingBlock.GridSize.Z - CN_NEXT_TOP_BLOCK_OFFSET;
                         break;
                     }
-                case EnumsConst.Side.Bottom:
+                case EnumsConst.Side.Down:
                     {
                         nextTopBlockAngle = 225f;
                         nextBlockStartPointZ = +CN_NEXT_TOP_BLOCK_OFFSET + buildingSize.Z;
@@ -852,7 +852,7 @@ namespace Raltanex.Game4You.Logic
                         break;
                     }
                 // O 180 a -45 kam lze umístit blovky, pokud aktuální blok je na Bottom podél po směru Z-
-                case EnumsConst.Side.Bottom:
+                case EnumsConst.Side.Down:
                     {
                         startAngle = 205;
                         endAngle = startAngle + 40;
@@ -983,7 +983,7 @@ namespace Raltanex.Game4You.Logic
             if (nexBlockAngle > 0 && nexBlockAngle <= 90)
             {
                 var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Top);
-                var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Bottom);
+                var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Down);
 
                 SetDoorPathDirection(currentBlock, prevTopDoor, topDoor);
 
@@ -1025,7 +1025,7 @@ namespace Raltanex.Game4You.Logic
 
             if (nexBlockAngle > 180 && nexBlockAngle <= 270)
             {
-                var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Bottom);
+                var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Down);
                 var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Top);
                 SetDoorPathDirection(currentBlock, prevTopDoor, topDoor);
 

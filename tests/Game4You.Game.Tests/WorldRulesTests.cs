@@ -28,10 +28,10 @@ namespace Game4You.Game.Tests
         [Fact]
         public void PicturesFindingNoWallAreLeftOut()
         {
-            var building = new RandomBuildingBlock(game, Vector3.Zero, new Vector3(10, 1, 10), -2, ExteriorType.Building);
+            var building = new RandomBuildingBlock(game, Vector3.Zero, new Vector3(10, 1, 10), -2, ExteriorType.InDoor);
             building.GameObjects.RemoveAll(go => go is WallGameObject);
 
-            var photos = new PhotoPictureBlock(game, building, fixture.Data.Content[0].BuildingTextures, ExteriorType.Vnitrek);
+            var photos = new PhotoPictureBlock(game, building, fixture.Data.Content[0].BuildingTextures, ExteriorType.InDoor);
             Assert.Empty(photos.GameObjects);
         }
 
@@ -50,7 +50,7 @@ namespace Game4You.Game.Tests
         [InlineData(Side.Left, -12, 0)]
         public void TopAndLeftCorridorsHaveFloorUnderEveryWall(Side side, int x, int z)
         {
-            var passage = new PassageBlock(game, side, Vector3.Zero, new Vector3(x, 0, z), 0, 2, ExteriorType.Building, StaticContent.GetRandomProfile(ExteriorType.Building));
+            var passage = new PassageBlock(game, side, Vector3.Zero, new Vector3(x, 0, z), 0, 2, ExteriorType.InDoor, StaticContent.GetRandomProfile(ExteriorType.InDoor));
 
             var walls = passage.GameObjects.Where(go => go is WallGameObject || go is PylonGameObject).ToList();
             var floors = passage.GameObjects.OfType<FloorGameObject>().Select(f => f.GridPosition).ToList();
@@ -65,7 +65,7 @@ namespace Game4You.Game.Tests
         {
             // Turned for Bottom, this start ends a float error away from -3 unless it is rounded,
             // and the corridor from it would never meet its opposite wall.
-            var elevator = new ElevatorBlock(game, Side.Bottom, new Vector3(-4, 0, -40), new Vector3(-4, 2, -40), 0, 2, ExteriorType.Building);
+            var elevator = new ElevatorBlock(game, Side.Down, new Vector3(-4, 0, -40), new Vector3(-4, 2, -40), 0, 2, ExteriorType.InDoor);
 
             Assert.Equal(new Vector3(-3, 2, -38), elevator.EndGridPosition);
         }
@@ -73,13 +73,13 @@ namespace Game4You.Game.Tests
         [Fact]
         public void DoorsAndPicturesSitOnTheirSideOfTheBuildingFacingIn()
         {
-            var building = new RandomBuildingBlock(game, Vector3.Zero, new Vector3(12, 0, 12), -2, ExteriorType.Building);
+            var building = new RandomBuildingBlock(game, Vector3.Zero, new Vector3(12, 0, 12), -2, ExteriorType.InDoor);
             var center = building.CenterPosition;
 
             foreach (Side side in new[] { Side.Left, Side.Top, Side.Right, Side.Down })
             {
                 var wall = (WallGameObject)building.GameObjects[building.WallsForDoors[side]];
-                var picture = new PhotoPictureGameObject(game, wall, new[] { StaticContent.Texture_Black }, ExteriorType.Building, building.contentProfile);
+                var picture = new PhotoPictureGameObject(game, wall, new[] { StaticContent.Texture_Black }, ExteriorType.InDoor, building.contentProfile);
                 var door = building.CreateDoor(side);
 
                 Vector3 outward = door.Position - center;
