@@ -27,7 +27,7 @@ namespace Raltanex.Game4You
     public class Game4YouClass : Game
     {
         /// <summary>
-        /// Draw runs av() through it on every 100th frame while the FPS overlay is on.
+        /// Draw runs UpdateFPSInfo() through it on every 100th frame while the FPS overlay is on.
         /// </summary>
         private NTimeInvoker nTimeInvoker = new NTimeInvoker(100);
 
@@ -43,7 +43,7 @@ namespace Raltanex.Game4You
         /// <summary>
         /// Game time of the last shot; Update allows a new shot only after 200 ms.
         /// </summary>
-        private TimeSpan lastTotalGameTime;
+        private TimeSpan lastShotGameTime;
 
         public Player CurrentPlayer { get; private set; }
         private int frameRate;
@@ -215,14 +215,14 @@ namespace Raltanex.Game4You
 
             // The loader form is pumped with DoEvents because the game thread blocks while loading
             // and the form would not repaint otherwise.
-            GameLoaderForm glf = new GameLoaderForm();
-            glf.Show();
+            GameLoaderForm loaderForm = new GameLoaderForm();
+            loaderForm.Show();
 
-            glf.label1.Text = "Loading game data..";
+            loaderForm.label1.Text = "Loading game data..";
             System.Windows.Forms.Application.DoEvents();
             containerData = WorldContainerData.FromFile(this, containerDataFile, true, null);
             CurrentPlayer = new Player(this, new FirstPersonCamera(this), containerData);
-            glf.label1.Text = "Generating game..";
+            loaderForm.label1.Text = "Generating game..";
             System.Windows.Forms.Application.DoEvents();
 
             // If generation throws WorldGenerationException, it is tried once more; a second
@@ -247,7 +247,7 @@ namespace Raltanex.Game4You
             introMovement.IntroMovement(new Vector3(12, 100, 800), new Vector3(12, 4, -10),
                 1200, 180, 0.16f, 60);
 
-            glf.Close();
+            loaderForm.Close();
             System.Windows.Forms.Application.DoEvents();
 
             // Fullscreen is applied here, and RefreshProjection then sizes the buffer to the
@@ -280,7 +280,7 @@ namespace Raltanex.Game4You
             // RefreshProjection).
             if (this.aspectRatio <= -0)
                 return;
-            TextManager.Instance.LastKeyBoardState = this.FirstPlayerKeyboardState;
+            TextManager.Instance.LastKeyboardState = this.FirstPlayerKeyboardState;
 
             // Comparing with last frame's state lets a held key toggle only once, when the
             // keyboard state changes.
@@ -337,7 +337,7 @@ namespace Raltanex.Game4You
                 showFPS = !showFPS;
                 if (showFPS)
                 {
-                    // This format has no placeholders, so the first toggle shows dashes until av()
+                    // This format has no placeholders, so the first toggle shows dashes until UpdateFPSInfo()
                     // fills the overlay on the next 100th frame.
                     TextManager.Instance.Info_LeftTopText2 = string.Format("FPS: -, BLOCKS: -,  GAME OBJECTS: - SCREEN: - AspectRation: -",
                     this.frameRate.ToString().RemoveDiacritics(), worldContainer.GameBlocks.Count, worldContainer.TotalGameObjects,
@@ -415,9 +415,9 @@ namespace Raltanex.Game4You
                     {
                         // Limits firing to one shot per 200 ms of game time, whether from Ctrl or
                         // the left mouse button.
-                        if ((gameTime.TotalGameTime - lastTotalGameTime).TotalMilliseconds > 200)
+                        if ((gameTime.TotalGameTime - lastShotGameTime).TotalMilliseconds > 200)
                         {
-                            lastTotalGameTime = gameTime.TotalGameTime;
+                            lastShotGameTime = gameTime.TotalGameTime;
                             CurrentPlayer.Shoot();
                         }
                     }
@@ -462,17 +462,17 @@ namespace Raltanex.Game4You
                 introOutro.Draw();
 
             if (showFPS)
-                nTimeInvoker.Invoke(av);
+                nTimeInvoker.Invoke(UpdateFPSInfo);
 
             TextManager.Instance.Draw();
             base.Draw(gameTime);
         }
 
-        private void av()
+        private void UpdateFPSInfo()
         {
             TimeSpan durationFrame = DateTime.Now - this.lastTimeStamp;
             this.lastTimeStamp = DateTime.Now;
-            // av runs on every 100th frame, so the duration spans 100 frames and the result is
+            // UpdateFPSInfo runs on every 100th frame, so the duration spans 100 frames and the result is
             // multiplied by 100 to give frames per second.
             this.frameRate = (int)(1.0 / durationFrame.TotalSeconds * 100);
             TextManager.Instance.Info_LeftTopText2 = string.Format("FPS: {0:f0}, BLOCKS: {1},  GAME OBJECTS: {2} SCREEN: {3}x{4} AspectRation: {5}",

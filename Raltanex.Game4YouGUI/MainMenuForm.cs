@@ -394,10 +394,10 @@ namespace Raltanex.Game4YouGUI
             for (int i = 0; i < mainBuildingsData.Count; i++)
             {
                 // The edited objects themselves go into the new settings rather than copies. Each
-                // click re-points them to the new ParrentSettings. Primary buildings take indexes
+                // click re-points them to the new ParentSettings. Primary buildings take indexes
                 // 0..m-1 and secondary buildings follow at m..m+s-1.
                 this.mainBuildingsData[i].BuildingIndex = i;
-                this.mainBuildingsData[i].ParrentSettings = settings;
+                this.mainBuildingsData[i].ParentSettings = settings;
                 this.mainBuildingsData[i].IsSecondaryBuilding = false;
                 settings.Content.Add(this.mainBuildingsData[i]);
             }
@@ -406,7 +406,7 @@ namespace Raltanex.Game4YouGUI
             for (int i = 0; i < secondaryBuildingsData.Count; i++)
             {
                 this.secondaryBuildingsData[i].BuildingIndex = this.mainBuildingsData.Count + i;
-                this.secondaryBuildingsData[i].ParrentSettings = settings;
+                this.secondaryBuildingsData[i].ParentSettings = settings;
                 this.secondaryBuildingsData[i].IsSecondaryBuilding = true;
                 settings.Content.Add(this.secondaryBuildingsData[i]);
             }

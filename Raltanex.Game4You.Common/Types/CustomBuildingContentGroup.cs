@@ -18,7 +18,7 @@ namespace Raltanex.Game4You.Common.Types
 		/// <summary>
 		/// Obtém ou define o parent
 		/// </summary> 
-		public WorldContainerData ParrentSettings
+		public WorldContainerData ParentSettings
 		{
 			get;
 			set;
@@ -139,11 +139,11 @@ namespace Raltanex.Game4You.Common.Types
 		/// <summary>
 		/// Initializes a new instance of the <see cref="CustomBuildingContentGroup"/> class.
 		/// </summary>
-		/// <param name="parrentSettings">Parent settings.</param> 
-		public CustomBuildingContentGroup(WorldContainerData parrentSettings)
+		/// <param name="parentSettings">Parent settings.</param> 
+		public CustomBuildingContentGroup(WorldContainerData parentSettings)
 		{
 			this.Init();
-			this.ParrentSettings = parrentSettings;
+			this.ParentSettings = parentSettings;
 		}
 
 		/// <summary>
@@ -215,20 +215,20 @@ namespace Raltanex.Game4You.Common.Types
 			this.doorAnswer = br.ReadString();
 			// If the length is not positive, no extension or bytes are read, mirroring the 0
 			// written for no song.
-			var soungLength = br.ReadInt32();
+			var songLength = br.ReadInt32();
             
-            if (soungLength > 0)
+            if (songLength > 0)
             {
 				var songExtension = Path.GetExtension(br.ReadString());
-				var songBytes = br.ReadBytes(soungLength);
-				// This needs ParrentSettings, so build with the constructor that takes it. The
+				var songBytes = br.ReadBytes(songLength);
+				// This needs ParentSettings, so build with the constructor that takes it. The
 				// file is named by building index: index 3 with ".mp3" gives "3.mp3" in
 				// Game4YouFolder, and WriteAllBytes replaces any file already there.
-				this.SongPath = Path.Combine(this.ParrentSettings.Game4YouFolder, this.BuildingIndex.ToString() + songExtension);
+				this.SongPath = Path.Combine(this.ParentSettings.Game4YouFolder, this.BuildingIndex.ToString() + songExtension);
 
-				if(!Directory.Exists(this.ParrentSettings.Game4YouFolder))
+				if(!Directory.Exists(this.ParentSettings.Game4YouFolder))
 				{
-					Directory.CreateDirectory(this.ParrentSettings.Game4YouFolder);
+					Directory.CreateDirectory(this.ParentSettings.Game4YouFolder);
 				}
 
 				File.WriteAllBytes(this.SongPath, songBytes);

@@ -16,7 +16,7 @@ namespace Raltanex.Game4You.Beings
     /// </summary>
     public abstract class Being
     {
-        public const int CN_PLAYER_DAMAGE = 25;
+        public const int CN_SHOOT_DAMAGE = 25;
         public const float CN_ENEMY_FIRE_RANGE = 150;
         public const float CN_SHOOT_RANGE = 200;
         protected static Random rnd = new Random();
@@ -30,7 +30,7 @@ namespace Raltanex.Game4You.Beings
 
         public event EventHandler HealthChanged;
 
-        public event EventHandler ShootInterset;
+        public event EventHandler ShootIntersect;
 
         public virtual BoundingBox BeingBoundingBox
         {
@@ -113,7 +113,7 @@ namespace Raltanex.Game4You.Beings
         /// hits a being in beingsToKill. The loop runs backwards so RemoveAt(i) does not shift
         /// shots that have not been visited yet.
         /// </summary>
-        protected void DestroEnemy(List<Block> gameBlocks, List<Being> beingsToKill)
+        protected void UpdateShoots(List<Block> gameBlocks, List<Being> beingsToKill)
         {
             for (int i = shoots.Count - 1; i >= 0; i--)
             {
@@ -127,7 +127,7 @@ namespace Raltanex.Game4You.Beings
                 }
 
                 //detect collisions
-                GameObject goToShoot = null;
+                GameObject hitObject = null;
                 foreach (var item in gameBlocks)
                 {
                     if (item.ThisBoundingBox != null)
@@ -136,14 +136,14 @@ namespace Raltanex.Game4You.Beings
                         // blocks whose box touches the shot.
                         if (item.ThisBoundingBox.Value.Contains(shoots[i].ThisBoundingBox) != ContainmentType.Disjoint)
                         {
-                            goToShoot = item.DetectCollision(shoots[i].ThisBoundingBox, GameItemEnum.Shoot, null);
-                            if (goToShoot != null)
+                            hitObject = item.DetectCollision(shoots[i].ThisBoundingBox, GameItemEnum.Shoot, null);
+                            if (hitObject != null)
                             {
-                                if (ShootInterset != null)
+                                if (ShootIntersect != null)
                                 {
-                                    ShootInterset(shoots[i], null);
+                                    ShootIntersect(shoots[i], null);
                                 }
-                                // Block hits raise ShootInterset with the shot as sender but deal
+                                // Block hits raise ShootIntersect with the shot as sender but deal
                                 // no damage.
                                 shoots.RemoveAt(i);
                                 break;
@@ -153,8 +153,8 @@ namespace Raltanex.Game4You.Beings
                 }
 
                 // This is only reached when no block stopped the shot. The index i is still valid
-                // here, because a block hit leaves goToShoot non-null.
-                if (goToShoot == null)
+                // here, because a block hit leaves hitObject non-null.
+                if (hitObject == null)
                 {
                     foreach (var enemy in beingsToKill)
                     {
@@ -166,7 +166,7 @@ namespace Raltanex.Game4You.Beings
                             }
                             // Each hit costs one fixed 25 points, so 4 hits take a full 100 health
                             // to 0. The Health setter clamps the result and raises HealthChanged.
-                            enemy.Health -= CN_PLAYER_DAMAGE;
+                            enemy.Health -= CN_SHOOT_DAMAGE;
                             shoots.RemoveAt(i);
                             break;
                         }

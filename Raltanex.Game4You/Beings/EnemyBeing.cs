@@ -11,19 +11,19 @@ namespace Raltanex.Game4You.Beings
 {
     public class EnemyBeing : Being
     {
-        RandomBuildingBlock parrentBlock;
+        RandomBuildingBlock parentBlock;
         /// <summary>
         /// Degrees turned per update; the sign flips on every collision so the spin reverses.
         /// </summary>
         float RotationAngle = 2;
         int moveCounter = 0;
         Vector3 lastDirection;
-        public EnemyBeing(Game game, RandomBuildingBlock parrentBlock, Vector3 startPosition, int shootOnFrame)
+        public EnemyBeing(Game game, RandomBuildingBlock parentBlock, Vector3 startPosition, int shootOnFrame)
         {
             this.game = game;
-            this.parrentBlock = parrentBlock;
+            this.parentBlock = parentBlock;
             this.ShootOnFrame = shootOnFrame;
-            SetLastDirecion();
+            SetRandomDirection();
             HealthChanged += new EventHandler(EnemyBeing_HealthChanged);
             beingGameObject = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.Both, ContentCommon.EnemyTexture, new Vector3(2, 3, 2));
             beingGameObject.Position = startPosition;
@@ -31,17 +31,17 @@ namespace Raltanex.Game4You.Beings
 
         void EnemyBeing_HealthChanged(object sender, EventArgs e)
         {
-            SetLastDirecion();
+            SetRandomDirection();
         }
 
         public void Rotate(float degrees)
         {
             // The rotation is applied at the origin and the position is restored, so the enemy
             // spins in place instead of orbiting the world origin.
-            Vector3 pom = beingGameObject.Position;
+            Vector3 savedPosition = beingGameObject.Position;
             beingGameObject.Position = Vector3.Zero;
             beingGameObject.World *= Matrix.CreateRotationY(MathHelper.ToRadians(degrees));
-            beingGameObject.Position = pom;
+            beingGameObject.Position = savedPosition;
         }
         public override void Update(GameTime gameTime, List<Blocks.Block> gameBlocks, List<Being> beingsToKill)
         {
@@ -59,7 +59,7 @@ namespace Raltanex.Game4You.Beings
                     Shoot();
             }
             // May remove this enemy, so the game object is checked for null before it moves.
-            DestroEnemy(gameBlocks, beingsToKill);
+            UpdateShoots(gameBlocks, beingsToKill);
             if (beingGameObject != null)
             {
                 Rotate(RotationAngle);
@@ -70,7 +70,7 @@ namespace Raltanex.Game4You.Beings
                 if (IsCollision(beingGameObject.ThisBoundingBox, gameBlocks) != null)
                 {
                     RotationAngle = -RotationAngle;
-                    SetLastDirecion();
+                    SetRandomDirection();
                     beingGameObject.Position = prev;
                 }
             }
@@ -102,7 +102,7 @@ namespace Raltanex.Game4You.Beings
             shoots.Add(new ShootGameObject(game, new Vector3(0.25f, 0.25f, 0.25f), beingGameObject.Position, dir, 200, 0, true));
         }
 
-        private void SetLastDirecion()
+        private void SetRandomDirection()
         {
             // Each axis speed is 40..89 over 500, about 0.08 to 0.18 units per update, with a
             // random sign per axis, so the enemy always moves diagonally.

@@ -26,7 +26,7 @@ namespace Raltanex.Game4You.Beings
         /// The per-frame fall speed is compared with this value in Update. Any landing after
         /// exceeding it counts as a fatal fall.
         /// </summary>
-        const float CN_DEADTHLY_GRAVITY_STEP = .7f;
+        const float CN_DEADLY_GRAVITY_STEP = .7f;
         public event EventHandler PlayerReseted;
         public WorldContainerData Settings { get; private set; }
         public List<DoorKeyGameObject> Keys { get; set; }
@@ -174,7 +174,7 @@ namespace Raltanex.Game4You.Beings
 
         public override void Draw(BoundingFrustum boundingObject, Matrix projection)
         {
-            rectRightTop = new Vector2(game.GraphicsDevice.Viewport.Width, game.GraphicsDevice.Viewport.Height);
+            viewportSize = new Vector2(game.GraphicsDevice.Viewport.Width, game.GraphicsDevice.Viewport.Height);
 
             if (fadeOutBackground.Working)
             {
@@ -186,11 +186,11 @@ namespace Raltanex.Game4You.Beings
             }
 
             spriteBatch.Begin();
-            spriteBatch.Draw(StaticContent.Texture_Key24, new Vector2(rectRightTop.X - 60, 12), Color.White);
-            spriteBatch.Draw(StaticContent.Texture_Heart24, new Vector2(rectRightTop.X - 130, 12), Color.White);
+            spriteBatch.Draw(StaticContent.Texture_Key24, new Vector2(viewportSize.X - 60, 12), Color.White);
+            spriteBatch.Draw(StaticContent.Texture_Heart24, new Vector2(viewportSize.X - 130, 12), Color.White);
             spriteBatch.Draw(StaticContent.Texture_ShootTarget, new Vector2(game.GraphicsDevice.Viewport.Width / 2 - StaticContent.Texture_ShootTarget.Width / 2, game.GraphicsDevice.Viewport.Height / 2 - StaticContent.Texture_ShootTarget.Height / 2), Color.White * 1f);
 
-            spriteBatch.DrawString(font, string.Format("{0:d3}     {1}", Health, Keys.Count), new Vector2(rectRightTop.X - 100, 10), Color.White);
+            spriteBatch.DrawString(font, string.Format("{0:d3}     {1}", Health, Keys.Count), new Vector2(viewportSize.X - 100, 10), Color.White);
             spriteBatch.End();
 
             game.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
@@ -224,14 +224,14 @@ namespace Raltanex.Game4You.Beings
                 Health += 1;
             }
 
-            DestroEnemy(gameBlocks, beingsToKill);
+            UpdateShoots(gameBlocks, beingsToKill);
 
             // A blocked move is rejected first. When the obstacle is not a floor, roof or
             // tetrahedron, the player slides along it while pressing forward or back.
             GameObject goCollision = IsCollision(CurrentPlayer.Camera.NextPositionBoundingBox, gameBlocks);
             if (goCollision != null)
             {
-                Camera.RejectmMove();
+                Camera.RejectMove();
                 if (!(goCollision is FloorGameObject) && !(goCollision is RoofGameObject) && !(goCollision is TetraHedronColoredGameObject))
                 {
                     if (FirstPlayerKeys.Contains(Microsoft.Xna.Framework.Input.Keys.Up) || FirstPlayerKeys.Contains(Microsoft.Xna.Framework.Input.Keys.W))
@@ -252,14 +252,14 @@ namespace Raltanex.Game4You.Beings
             // Gravity is applied as its own step after horizontal movement, so a fall check cannot
             // undo a valid horizontal move.
             Camera.GravityMove(false);
-            if (Camera.GravityStep > CN_DEADTHLY_GRAVITY_STEP)
+            if (Camera.GravityStep > CN_DEADLY_GRAVITY_STEP)
             {
                 CurrentPlayer.Health = 0;
             }
 
             if (IsCollision(CurrentPlayer.Camera.NextPositionBoundingBox, gameBlocks) != null)
             {
-                Camera.RejectmMove();
+                Camera.RejectMove();
                 // Landing on something resets gravity. That is also why GravityStep is read before
                 // this check.
                 Camera.GravityMove(true);
@@ -322,8 +322,8 @@ namespace Raltanex.Game4You.Beings
             var wallVector = collisionGameObject.CenterLeftPoint - collisionGameObject.CenterRightPoint;
 
             var angle = 45.0f;
-            var dotProducta = Vector3.Dot(cameraDirection, wallVector);
-            if (dotProducta < 0)
+            var dotProduct = Vector3.Dot(cameraDirection, wallVector);
+            if (dotProduct < 0)
             {
                 wallVector = collisionGameObject.CenterRightPoint - collisionGameObject.CenterLeftPoint;
                 angle = -angle;
@@ -342,7 +342,7 @@ namespace Raltanex.Game4You.Beings
 
                 if (IsCollision(CurrentPlayer.Camera.NextPositionBoundingBox, gameBlocks) != null)
                 {
-                    Camera.RejectmMove();
+                    Camera.RejectMove();
 
                     rotation = Matrix.CreateRotationY((float)MathHelper.ToRadians(-45.0f));
                     transformAngle = Vector3.Transform(wallVector, rotation);
@@ -350,7 +350,7 @@ namespace Raltanex.Game4You.Beings
                     Camera.NextPosition += Vector3.Multiply(transformAngle, Camera.MoveStep / 2);
                     if (IsCollision(CurrentPlayer.Camera.NextPositionBoundingBox, gameBlocks) != null)
                     {
-                        Camera.RejectmMove();
+                        Camera.RejectMove();
                     }
                     else
                     {
@@ -368,7 +368,7 @@ namespace Raltanex.Game4You.Beings
 
                 if (IsCollision(CurrentPlayer.Camera.NextPositionBoundingBox, gameBlocks) != null)
                 {
-                    Camera.RejectmMove();
+                    Camera.RejectMove();
                 }
                 else
                 {
@@ -400,7 +400,7 @@ namespace Raltanex.Game4You.Beings
 
         #region Vector2
 
-        Vector2 rectRightTop;
+        Vector2 viewportSize;
         #endregion
         public void RemoveKey(DoorKeyGameObject key)
         {

@@ -11,15 +11,15 @@ namespace Raltanex.Game4You.Beings
     public class RotateEnemyBeing : Being
     {
 
-        RandomBuildingBlock parrentBlock;
+        RandomBuildingBlock parentBlock;
         int moveCounter = 0;
         Vector3 startPosition;
         float angle;
         float direction = 1;
-        public RotateEnemyBeing(Game game, RandomBuildingBlock parrentBlock, Vector3 startGridPosition, int shootOnFrame)
+        public RotateEnemyBeing(Game game, RandomBuildingBlock parentBlock, Vector3 startGridPosition, int shootOnFrame)
         {
             this.game = game;
-            this.parrentBlock = parrentBlock;
+            this.parentBlock = parentBlock;
             this.ShootOnFrame = shootOnFrame;
             HealthChanged += new EventHandler(RotateEnemyBeing_HealthChanged);
             beingGameObject = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.Both, ContentCommon.RotatedEnemyTexture, new Vector3(2.6f, 3, 2.6f));
@@ -48,7 +48,7 @@ namespace Raltanex.Game4You.Beings
                     Shoot();
             }
 
-            DestroEnemy(gameBlocks, beingsToKill);
+            UpdateShoots(gameBlocks, beingsToKill);
             // About 1020 updates cover half a circle. With sin(angle * 12) the height swings by 1
             // unit, giving 12 bobs per turn.
             angle += direction * (float)Math.PI / 1020;

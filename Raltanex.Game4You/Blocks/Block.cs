@@ -41,7 +41,7 @@ namespace Raltanex.Game4You.Blocks
         public Vector3 LeftDownGridPosition { get; private set; }
         public Vector3 RightTopGridPosition { get; private set; }
 
-        public Vector3 LeftToGridPosition { get; private set; }
+        public Vector3 LeftTopGridPosition { get; private set; }
         public Vector3 RightDownGridPosition { get; private set; }
 
         public Vector3 CenterGridPosition { get; protected set; }
@@ -94,7 +94,7 @@ namespace Raltanex.Game4You.Blocks
             // down on the grid.
             LeftDownGridPosition = new Vector3(minXZMaxXZ.Item1, StartGridPosition.Y, minXZMaxXZ.Item4);
             RightTopGridPosition = new Vector3(minXZMaxXZ.Item3, StartGridPosition.Y, minXZMaxXZ.Item2);
-            LeftToGridPosition = new Vector3(minXZMaxXZ.Item1, StartGridPosition.Y, minXZMaxXZ.Item2);
+            LeftTopGridPosition = new Vector3(minXZMaxXZ.Item1, StartGridPosition.Y, minXZMaxXZ.Item2);
             RightDownGridPosition = new Vector3(minXZMaxXZ.Item3, StartGridPosition.Y, minXZMaxXZ.Item4);
             gridSize = RightTopGridPosition - LeftDownGridPosition;
             // Top Z is smaller than down Z, so the difference is negative. Its absolute value is

@@ -16,7 +16,7 @@ namespace Raltanex.Game4You.Blocks
     public class JumpPassageBlock : Block
     {
         const int CN_RANDOM_SIDE_OFFSET = 10;
-        const float CN_NEXT_FLOOR_OFSET = 10f;
+        const float CN_NEXT_FLOOR_OFFSET = 10f;
 
         Vector3 initStartPosition;
         List<Vector3> directions = new List<Vector3>();
@@ -49,7 +49,7 @@ namespace Raltanex.Game4You.Blocks
             float directionLength = Vector3.Distance(startPosition, endPosition);
             // One platform per 10 units of remaining length. If the ends are under 10 units apart
             // this is zero and the divide below yields infinity; the loop then adds no platforms.
-            int offsetsNumber = (int)(directionLength / CN_NEXT_FLOOR_OFSET);
+            int offsetsNumber = (int)(directionLength / CN_NEXT_FLOOR_OFFSET);
             // Stretch the step so the platforms share the length evenly, e.g. length 35 gives 3
             // platforms spaced 35/3 ≈ 11.67 apart.
             direction = direction * (directionLength / offsetsNumber);
@@ -66,9 +66,9 @@ namespace Raltanex.Game4You.Blocks
 
                 // Sideways jitter of -1.0 to 0.9 units on X and Z (Next excludes the upper bound
                 // of 10, then divided by 10).
-                GameObjects.Last().Position += new Vector3(rnd.Next(-CN_RANDOM_SIDE_OFFSET, CN_RANDOM_SIDE_OFFSET) / CN_NEXT_FLOOR_OFSET,
+                GameObjects.Last().Position += new Vector3(rnd.Next(-CN_RANDOM_SIDE_OFFSET, CN_RANDOM_SIDE_OFFSET) / CN_NEXT_FLOOR_OFFSET,
                     0f,
-                    rnd.Next(-CN_RANDOM_SIDE_OFFSET, CN_RANDOM_SIDE_OFFSET) / CN_NEXT_FLOOR_OFSET);
+                    rnd.Next(-CN_RANDOM_SIDE_OFFSET, CN_RANDOM_SIDE_OFFSET) / CN_NEXT_FLOOR_OFFSET);
 
                 this.dynamicFloor.Add((FloorGameObject)this.GameObjects.Last());
                 this.startHeights.Add(currentPosition.Y);

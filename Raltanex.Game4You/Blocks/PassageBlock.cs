@@ -29,7 +29,7 @@ namespace Raltanex.Game4You.Blocks
         private List<GameObject> roofGameObjects = new List<GameObject>();
 
         private List<GameObject> firstSideWalls = new List<GameObject>();
-        private List<GameObject> seconSideWalls = new List<GameObject>();
+        private List<GameObject> secondSideWalls = new List<GameObject>();
 
 		public PassageBlock(Microsoft.Xna.Framework.Game game,
 			EnumsConst.Side goToSide, 
@@ -50,11 +50,11 @@ namespace Raltanex.Game4You.Blocks
 			// Only X and Z are rounded; Y keeps the exact midpoint height.
 			halfGridPosition = new Vector3((float)Math.Round(halfGridPosition.X), halfGridPosition.Y, (float)Math.Round(halfGridPosition.Z));
 
-			CreatePassegeSide(goToSide, startGridPosition, halfGridPosition, zvlnenie, exteriorType);
+			CreatePassageSide(goToSide, startGridPosition, halfGridPosition, zvlnenie, exteriorType);
 			// The halfway point is the last wall of the first half and the start of the second, so
 			// it is dropped here to avoid two walls on one cell.
 			firstSideWalls.RemoveAt(firstSideWalls.Count - 1);
-			CreatePassegeSide(goToSide, halfGridPosition, endGridPosition, zvlnenie, exteriorType);
+			CreatePassageSide(goToSide, halfGridPosition, endGridPosition, zvlnenie, exteriorType);
 
 			foreach (var firstSideWall in firstSideWalls)
 			{
@@ -78,7 +78,7 @@ namespace Raltanex.Game4You.Blocks
 					}
 					newWall.GridPosition = firstSideWall.GridPosition + new Vector3(passageWidth, 0, -tempPassageWidth);
 				}
-				seconSideWalls.Add(newWall);
+				secondSideWalls.Add(newWall);
 			}
 
 			// The copied walls sit diagonally from the first side, so each loop shifts the run one
@@ -91,14 +91,14 @@ namespace Raltanex.Game4You.Blocks
 					{
 						for (int i = 0; i < passageWidth; i++)
 						{
-							CorrectSecondSide((WallGameObject)seconSideWalls.Last(), false, new Vector3(0, 0, -1), seconSideWalls);
+							CorrectSecondSide((WallGameObject)secondSideWalls.Last(), false, new Vector3(0, 0, -1), secondSideWalls);
 						}
 					}
 					else
 					{
 						for (int i = 0; i < passageWidth; i++)
 						{
-							CorrectSecondSide((WallGameObject)seconSideWalls.First(), true, new Vector3(0, 0, 1), seconSideWalls);
+							CorrectSecondSide((WallGameObject)secondSideWalls.First(), true, new Vector3(0, 0, 1), secondSideWalls);
 						}
 					}
 					break;
@@ -107,14 +107,14 @@ namespace Raltanex.Game4You.Blocks
 					{
 						for (int i = 0; i < passageWidth; i++)
 						{
-							CorrectSecondSide((WallGameObject)seconSideWalls.First(), true, new Vector3(1, 0, 0), seconSideWalls);
+							CorrectSecondSide((WallGameObject)secondSideWalls.First(), true, new Vector3(1, 0, 0), secondSideWalls);
 						}
 					}
 					else
 					{
 						for (int i = 0; i < passageWidth; i++)
 						{
-							CorrectSecondSide((WallGameObject)seconSideWalls.Last(), false, new Vector3(-1, 0, 0), seconSideWalls);
+							CorrectSecondSide((WallGameObject)secondSideWalls.Last(), false, new Vector3(-1, 0, 0), secondSideWalls);
 						}
 					}
 					break;
@@ -123,7 +123,7 @@ namespace Raltanex.Game4You.Blocks
             // The walls must be in GameObjects before BuildFloor, because its predicates scan
             // GameObjects to find where the floor row meets the opposite wall.
             GameObjects.AddRange(firstSideWalls);
-            GameObjects.AddRange(seconSideWalls);
+            GameObjects.AddRange(secondSideWalls);
 
             switch (goToSide)
             {                
@@ -185,13 +185,13 @@ namespace Raltanex.Game4You.Blocks
 						.ToList()),
 			};
 
-			allWalls[0].Item2.AddRange(seconSideWalls
-						.GetRange(2, seconSideWalls.Count - 4)
+			allWalls[0].Item2.AddRange(secondSideWalls
+						.GetRange(2, secondSideWalls.Count - 4)
 						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.LeftRight)
 						.Select(go => go as WallGameObject)
 						.ToList());
-			allWalls[1].Item2.AddRange(seconSideWalls
-						.GetRange(2, seconSideWalls.Count - 4)
+			allWalls[1].Item2.AddRange(secondSideWalls
+						.GetRange(2, secondSideWalls.Count - 4)
 						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.DownTop)
 						.Select(go => go as WallGameObject)
 						.ToList());
@@ -240,23 +240,23 @@ namespace Raltanex.Game4You.Blocks
         /// Adds a wall next to the given end wall and removes one from the opposite end, keeping
         /// the count equal to the first side's.
         /// </summary>
-        private void CorrectSecondSide(WallGameObject firstLastWall, bool isFirstWall, Vector3 appendPosition, List<GameObject> seconSideWalls)
+        private void CorrectSecondSide(WallGameObject firstLastWall, bool isFirstWall, Vector3 appendPosition, List<GameObject> secondSideWalls)
 		{
 			var newTempWall = new WallGameObject(game, ExteriorType, null, firstLastWall.Orientation, contentProfile.WallTexture);
 			newTempWall.GridPosition = firstLastWall.GridPosition + appendPosition;
 			if (isFirstWall)
 			{
-				seconSideWalls.Insert(0, newTempWall);
-				seconSideWalls.Remove(seconSideWalls.Last());
+				secondSideWalls.Insert(0, newTempWall);
+				secondSideWalls.Remove(secondSideWalls.Last());
 			}
 			else 
 			{
-				seconSideWalls.Add(newTempWall);
-				seconSideWalls.RemoveAt(0);
+				secondSideWalls.Add(newTempWall);
+				secondSideWalls.RemoveAt(0);
 			}
 		}
 
-		private void CreatePassegeSide(EnumsConst.Side goToSide, Vector3 startGridPosition, Vector3 endGridPosition, int zvlnenie, EnumsConst.ExteriorType exteriorType)
+		private void CreatePassageSide(EnumsConst.Side goToSide, Vector3 startGridPosition, Vector3 endGridPosition, int zvlnenie, EnumsConst.ExteriorType exteriorType)
 		{
 			EnumsConst.WallOrientation firstLastWallOrientation;
 			switch (goToSide)
@@ -270,7 +270,7 @@ namespace Raltanex.Game4You.Blocks
 					firstLastWallOrientation = EnumsConst.WallOrientation.LeftRight;
 					break;
 				default:
-					throw new NotImplementedException("CreatePassegeSide - side is not implemented.");
+					throw new NotImplementedException("CreatePassageSide - side is not implemented.");
 			}
 			var firstWall = new WallGameObject(game, exteriorType, null, firstLastWallOrientation, contentProfile.WallTexture);
 			firstWall.GridPosition = startGridPosition;
@@ -283,10 +283,10 @@ namespace Raltanex.Game4You.Blocks
 		{
 			// Each second-side wall gets a floor piece; the scans from the first side stop just
 			// before that wall, which is already in GameObjects.
-			foreach (var seconSideWall in seconSideWalls)
+			foreach (var secondSideWall in secondSideWalls)
 			{
 				floorGameObjects.Add(new FloorGameObject(game, exteriorType, contentProfile.FloorTexture));
-				floorGameObjects.Last().GridPosition = seconSideWall.GridPosition;
+				floorGameObjects.Last().GridPosition = secondSideWall.GridPosition;
 			}
 
 			foreach (var firstSideWall in firstSideWalls)

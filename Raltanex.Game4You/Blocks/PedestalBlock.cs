@@ -21,7 +21,7 @@ namespace Raltanex.Game4You.Blocks
         private Player player;
         private float rotStep = 1;
 
-        public PedestalBlock(Microsoft.Xna.Framework.Game game, Vector3 startPosition, Player player, Texture2D exponanteTexture)
+        public PedestalBlock(Microsoft.Xna.Framework.Game game, Vector3 startPosition, Player player, Texture2D exponateTexture)
         {
             this.game = game;
             this.player = player;
@@ -30,7 +30,7 @@ namespace Raltanex.Game4You.Blocks
             pedestal = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.InDoor, Raltanex.Game4You.Logic.StaticContent.ContentCommon.MramorTexture,
                     new Vector3(1 * 1.666666666f, 1 * 1.666666666f, 1 * 1.666666666f));
 
-            exponate = new SizeableWallGameObject(game, EnumsConst.ExteriorType.InDoor, null, EnumsConst.WallOrientation.DownTop, exponanteTexture,
+            exponate = new SizeableWallGameObject(game, EnumsConst.ExteriorType.InDoor, null, EnumsConst.WallOrientation.DownTop, exponateTexture,
                                                         new Vector3(1.25f, 1.25f, 0.2f), false);
 
             this.GameObjects.Add(pedestal);

@@ -15,11 +15,11 @@ namespace Raltanex.Game4You.Blocks
 	public class PhotoPictureBlock : Block
 	{
 		/// <summary>
-		/// Takes the horizontal walls of parrentBlock as single-picture spots and the walls of its
+		/// Takes the horizontal walls of parentBlock as single-picture spots and the walls of its
 		/// WallsBlock as group spots; pictures are used in list order, so the caller's order
 		/// decides which texture lands where.
 		/// </summary>
-		public PhotoPictureBlock(Microsoft.Xna.Framework.Game game, RandomBuildingBlock parrentBlock, 
+		public PhotoPictureBlock(Microsoft.Xna.Framework.Game game, RandomBuildingBlock parentBlock, 
 		                         List<Texture2D> pictures, EnumsConst.ExteriorType exteriorType)
 		{
 			this.game = game;
@@ -28,25 +28,25 @@ namespace Raltanex.Game4You.Blocks
 			
 			// Only DownTop and LeftRight walls qualify; walls with other orientations never
 			// get a picture.
-			List<WallGameObject> wallsRandom = parrentBlock.GameObjects.Where(go =>
+			List<WallGameObject> wallsRandom = parentBlock.GameObjects.Where(go =>
                 go is WallGameObject && (((WallGameObject)go).Orientation == EnumsConst.WallOrientation.LeftRight
                                      || ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.DownTop))
                                               			.Select(go => (WallGameObject)go).ToList();
 			
 			List<WallGameObject> wallsRandomChosen = new List<WallGameObject>();
 			
-			// Doors are matched by index into parrentBlock.GameObjects, so this relies on
-			// DoorsNeighbourIndicies holding indices into that same list.
+			// Doors are matched by index into parentBlock.GameObjects, so this relies on
+			// DoorsNeighbourIndices holding indices into that same list.
 			wallsRandom = wallsRandom.Where( wall =>
-                !parrentBlock.DoorsNeighbourIndicies.Contains(parrentBlock.GameObjects.IndexOf(wall))).ToList();
+                !parentBlock.DoorsNeighbourIndices.Contains(parentBlock.GameObjects.IndexOf(wall))).ToList();
 			
-			RandomWallsBlock wallsGP = parrentBlock.WallsBlock;
+			RandomWallsBlock wallsBlock = parentBlock.WallsBlock;
 
             // Without a WallsBlock the list stays empty and every leftover picture falls to case
             // 0.
-            if (wallsGP != null)
+            if (wallsBlock != null)
             {
-                wallsRandomChosen = wallsGP.GameObjects.Where(go => go is WallGameObject && (((WallGameObject)go).Orientation == EnumsConst.WallOrientation.LeftRight
+                wallsRandomChosen = wallsBlock.GameObjects.Where(go => go is WallGameObject && (((WallGameObject)go).Orientation == EnumsConst.WallOrientation.LeftRight
                          || ((WallGameObject)go).Orientation == EnumsConst.WallOrientation.DownTop))
                                         			.Select(go => (WallGameObject)go).ToList();
             }
@@ -69,7 +69,7 @@ namespace Raltanex.Game4You.Blocks
 			{
 				PhotoPictureGameObject photoGO = new PhotoPictureGameObject(game, wallsRandom[i],
 				                                                            new Texture2D[]{pictures[i]}, 
-				                                                             EnumsConst.ExteriorType.InDoor, parrentBlock.contentProfile);
+				                                                             EnumsConst.ExteriorType.InDoor, parentBlock.contentProfile);
 				GameObjects.Add(photoGO);
 			}
 			
@@ -90,7 +90,7 @@ namespace Raltanex.Game4You.Blocks
 			                       GameObjects.Add(new PhotoPictureGameObject(game, wallsRandom.Last(), 
 			                                                              pictures.ToArray(),
                                                     			   	EnumsConst.ExteriorType.InDoor, 
-                                                              		parrentBlock.contentProfile));
+                                                              		parentBlock.contentProfile));
 					    	   break;
                            }
 					//One photo in random wall
@@ -100,7 +100,7 @@ namespace Raltanex.Game4You.Blocks
                                 GameObjects.Add(new PhotoPictureGameObject(game, isRight, wallsRandomChosen.First(), 
 			                                         pictures.ToArray(),
                                                      EnumsConst.ExteriorType.InDoor, 
-                                                     parrentBlock.contentProfile));
+                                                     parentBlock.contentProfile));
 					    	break;
                            }
 					//Build in random way
@@ -123,7 +123,7 @@ namespace Raltanex.Game4You.Blocks
 							           GameObjects.Add(new PhotoPictureGameObject(game, wallsRandomChosen.First(), 
 							                                                                pictures.GetRange(index, currentGroup.Size).ToArray(),
 							                                                                 EnumsConst.ExteriorType.InDoor, 
-							                                                                 parrentBlock.contentProfile));
+							                                                                 parentBlock.contentProfile));
 							           index += currentGroup.Size;
 							           wallsRandomChosen.RemoveAt(0);
 						           }
@@ -137,7 +137,7 @@ namespace Raltanex.Game4You.Blocks
 						            GameObjects.Add(new PhotoPictureGameObject(game, wallsRandomChosen.Last(), 
 			                                           				pictures.GetRange(index, pictures.Count - index).ToArray(), 
                                                      					EnumsConst.ExteriorType.InDoor ,
-                                                     					parrentBlock.contentProfile));
+                                                     					parentBlock.contentProfile));
 					    	   } //end if
 					           break;
                            }

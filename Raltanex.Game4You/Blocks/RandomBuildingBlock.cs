@@ -30,13 +30,13 @@ namespace Raltanex.Game4You.Blocks
         public List<RandomBuildingBlock> SecondaryBlocks1 { get; set; }
         public List<RandomBuildingBlock> SecondaryBlocks2 { get; set; }
         public ContentProfile contentProfile;
-        private Dictionary<EnumsConst.Side, int> wallsIndiciesForDoors = new Dictionary<EnumsConst.Side, int>();
-        public Dictionary<EnumsConst.Side, int> WallsForDoors { get { return wallsIndiciesForDoors; } }
+        private Dictionary<EnumsConst.Side, int> wallIndicesForDoors = new Dictionary<EnumsConst.Side, int>();
+        public Dictionary<EnumsConst.Side, int> WallsForDoors { get { return wallIndicesForDoors; } }
         /// <summary>
         /// Returns GameObjects indicies for each door as:
         /// {door}  {indexOfDoor - 1}  {indexOfDoor + 1}
         /// </summary>
-        public List<int> DoorsNeighbourIndicies
+        public List<int> DoorsNeighbourIndices
         {
             // The third entry adds 2 to the previous entry, which is index - 1, so it equals index
             // + 1. For a door at 10 the list gets 10, 9, 11. This relies on CreateDoor swapping
@@ -101,7 +101,7 @@ namespace Raltanex.Game4You.Blocks
             LastWall.GridPosition = leftWallMid + new Vector3(0, 0, -1);
             // The first of the two walls placed straight at the midpoint is recorded as this
             // side's door slot. CreateDoor later replaces it at this index.
-            wallsIndiciesForDoors.Add(EnumsConst.Side.Left, this.GameObjects.IndexOf(LastWall));
+            wallIndicesForDoors.Add(EnumsConst.Side.Left, this.GameObjects.IndexOf(LastWall));
 
             this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.DownTop, contentProfile.WallTexture));
             LastWall.GridPosition = leftWallMid + new Vector3(0, 0, -2);
@@ -151,7 +151,7 @@ namespace Raltanex.Game4You.Blocks
 
             this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.LeftRight, contentProfile.WallTexture));
             LastWall.GridPosition = topWallMid + new Vector3(1, 0, 0);
-            wallsIndiciesForDoors.Add(EnumsConst.Side.Top, this.GameObjects.IndexOf(LastWall));
+            wallIndicesForDoors.Add(EnumsConst.Side.Top, this.GameObjects.IndexOf(LastWall));
             this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.LeftRight, contentProfile.WallTexture));
             LastWall.GridPosition = topWallMid + new Vector3(2, 0, 0);
 
@@ -192,7 +192,7 @@ namespace Raltanex.Game4You.Blocks
                 ));
             this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.DownTop, contentProfile.WallTexture));
             LastWall.GridPosition = rightWallmid + new Vector3(0, 0, 1);
-            wallsIndiciesForDoors.Add(EnumsConst.Side.Right, this.GameObjects.IndexOf(LastWall));
+            wallIndicesForDoors.Add(EnumsConst.Side.Right, this.GameObjects.IndexOf(LastWall));
             this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.DownTop, contentProfile.WallTexture));
             LastWall.GridPosition = rightWallmid + new Vector3(0, 0, 2);
 
@@ -230,7 +230,7 @@ namespace Raltanex.Game4You.Blocks
                 contentProfile.WallTexture));
             this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.LeftRight, contentProfile.WallTexture));
             LastWall.GridPosition = bottomWallMid + new Vector3(-1, 0, 0);
-            wallsIndiciesForDoors.Add(EnumsConst.Side.Down, this.GameObjects.IndexOf(LastWall));
+            wallIndicesForDoors.Add(EnumsConst.Side.Down, this.GameObjects.IndexOf(LastWall));
             this.GameObjects.Add(new WallGameObject(game, exteriorType, LastWall, EnumsConst.WallOrientation.LeftRight, contentProfile.WallTexture));
             LastWall.GridPosition = bottomWallMid + new Vector3(-2, 0, 0);
             this.GameObjects.AddRange(LastWall.BuildWallsTo(
@@ -290,7 +290,7 @@ namespace Raltanex.Game4You.Blocks
             // on each horizontal side so it covers only the interior away from the wavy walls. For
             // example, LeftDownGridPosition.X = 0 and RightTopGridPosition.X = 12 give world X
             // from 10 to 50. In height it spans one cell above the base.
-            InnerBoundingBox = new Microsoft.Xna.Framework.BoundingBox(new Vector3((LeftDownGridPosition.X + 2) * 5, (LeftDownGridPosition.Y) * 5, (LeftToGridPosition.Z + 2) * 5), 
+            InnerBoundingBox = new Microsoft.Xna.Framework.BoundingBox(new Vector3((LeftDownGridPosition.X + 2) * 5, (LeftDownGridPosition.Y) * 5, (LeftTopGridPosition.Z + 2) * 5), 
                 new Vector3((RightTopGridPosition.X - 2) * 5, (RightTopGridPosition.Y + 1) * 5, (RightDownGridPosition.Z - 2) * 5));
         }
 
@@ -461,7 +461,7 @@ namespace Raltanex.Game4You.Blocks
 
         /// <summary>
         /// The door replaces the wall at the recorded slot in place, keeping its index and
-        /// position. DoorsNeighbourIndicies and CreateWindows read the neighbours from that index.
+        /// position. DoorsNeighbourIndices and CreateWindows read the neighbours from that index.
         /// </summary>
         public BuildingDoorGameObject CreateDoor(EnumsConst.Side buildingSide)
         {

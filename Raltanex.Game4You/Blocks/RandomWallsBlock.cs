@@ -18,32 +18,32 @@ namespace Raltanex.Game4You.Blocks
             get { return (WallGameObject)GameObjects.Last(); }
         }
        
-        public RandomWallsBlock(Game game, RandomBuildingBlock parrentBlock, int maxZvlnenie, EnumsConst.ExteriorType exteriorType)
+        public RandomWallsBlock(Game game, RandomBuildingBlock parentBlock, int maxZvlnenie, EnumsConst.ExteriorType exteriorType)
             : base()
         {
             this.game = game;
-            parrentBlock.WallsBlock = this;
+            parentBlock.WallsBlock = this;
             if (maxZvlnenie > -1)
                 throw new ArgumentException("RandomWallsBlock max zvlenenie musi byt menise ako -1");
             // The upper bound of Random.Next is exclusive, so zvlnenie falls in maxZvlnenie..-1.
             int zvlnenie = rnd.Next(maxZvlnenie, 0);
-            StartGridPosition = parrentBlock.CenterGridPosition + new Vector3(2, 0, 0);
-            Vector3 endPosition = parrentBlock.CenterGridPosition + new Vector3(-2, 0, 1);
+            StartGridPosition = parentBlock.CenterGridPosition + new Vector3(2, 0, 0);
+            Vector3 endPosition = parentBlock.CenterGridPosition + new Vector3(-2, 0, 1);
             EnumsConst.Side orientationSide = EnumsConst.Side.Left;
             EnumsConst.WallOrientation lastOrientation = EnumsConst.WallOrientation.LeftRight;
             // For a block longer in Z than in X the wall runs along Z from +2 to -2 around the
             // centre; otherwise it runs along X from +2 to -2.
-            if (parrentBlock.GridSize.Z > parrentBlock.GridSize.X)
+            if (parentBlock.GridSize.Z > parentBlock.GridSize.X)
             {
-                StartGridPosition = parrentBlock.CenterGridPosition + new Vector3(0, 0, 2);
-                endPosition = parrentBlock.CenterGridPosition + new Vector3(1, 0, -2);
+                StartGridPosition = parentBlock.CenterGridPosition + new Vector3(0, 0, 2);
+                endPosition = parentBlock.CenterGridPosition + new Vector3(1, 0, -2);
                 orientationSide = EnumsConst.Side.Top;
                 lastOrientation = EnumsConst.WallOrientation.DownTop;
             }
-            WallGameObject firsstWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, parrentBlock.contentProfile.WallTexture);
-            firsstWall.GridPosition = StartGridPosition;
-            GameObjects.AddRange(firsstWall.BuildWallsTo(firsstWall, game, orientationSide, endPosition, zvlnenie, exteriorType,
-                (prevWall, currentWall) => { return currentWall.Orientation == lastOrientation; }, parrentBlock.contentProfile.WallTexture));
+            WallGameObject firstWall = new WallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.DownTop, parentBlock.contentProfile.WallTexture);
+            firstWall.GridPosition = StartGridPosition;
+            GameObjects.AddRange(firstWall.BuildWallsTo(firstWall, game, orientationSide, endPosition, zvlnenie, exteriorType,
+                (prevWall, currentWall) => { return currentWall.Orientation == lastOrientation; }, parentBlock.contentProfile.WallTexture));
             Init(StartGridPosition);
         }
     }

@@ -36,7 +36,7 @@ namespace Raltanex.Game4You.Blocks
         public MediaPlayerState State = MediaPlayerState.Stopped;
 
         /// <summary>
-        /// Shared by every SoundBlock; Unload, Play and StopAutio all act on this one player.
+        /// Shared by every SoundBlock; Unload, Play and StopAudio all act on this one player.
         /// </summary>
         public static MediaPlayer mediaPlayer = new MediaPlayer();
 
@@ -135,7 +135,7 @@ namespace Raltanex.Game4You.Blocks
             {
                 return false;
             }
-            bool resulb = false;
+            bool isInRange = false;
 
             Vector3 pos = cameraPosition - this.StartPosition;
             pos.X = Math.Abs(pos.X);
@@ -158,18 +158,18 @@ namespace Raltanex.Game4You.Blocks
                 }
 
                 targetVolume = volume;
-                resulb = true;
+                isInRange = true;
 
                 // Moving to a new speaker first stops all blocks, which saves their positions,
                 // then starts at the lowest volume so ToTargetVolume can fade it in.
                 if (this.State != MediaPlayerState.Playing)
                 {
-                    soundBlocks.ForEach(sb => sb.StopAutio());
+                    soundBlocks.ForEach(sb => sb.StopAudio());
                     this.Play();
                     mediaPlayer.Volume = minVolume;
                 }
             }
-            return resulb;
+            return isInRange;
         }
 
         public void Play()
@@ -190,7 +190,7 @@ namespace Raltanex.Game4You.Blocks
         /// <summary>
         /// The playback position is saved before closing so Play can resume from it.
         /// </summary>
-        public void StopAutio()
+        public void StopAudio()
         {
             if (this.State == Common.Enums.MediaPlayerState.Playing)
             {
@@ -200,7 +200,7 @@ namespace Raltanex.Game4You.Blocks
             }
         }
 
-        public void PLayNow()
+        public void PlayNow()
         {
             this.Play();
             targetVolume = maxVolume;

@@ -47,8 +47,8 @@ namespace Raltanex.Game4You.GameObjects
         /// and reused afterwards.
         /// </summary>
         static CubeTextured DoorElement3D;
-        SoundEffectInstance openDoors;
-        SoundEffectInstance lockedDoors;
+        SoundEffectInstance openDoorSound;
+        SoundEffectInstance lockedDoorSound;
         float openDoorStep;
 
         /// <summary>
@@ -66,8 +66,8 @@ namespace Raltanex.Game4You.GameObjects
 
             Questions = new List<DoorQuestion>();
             Keys = new List<DoorKeyGameObject>();
-            openDoors = ContentCommon.Sound_DoorsOpen.CreateInstance();
-            lockedDoors = ContentCommon.Sound_Locked.CreateInstance();
+            openDoorSound = ContentCommon.Sound_DoorsOpen.CreateInstance();
+            lockedDoorSound = ContentCommon.Sound_Locked.CreateInstance();
             // Spreads the 4.9-unit slide over the sound's length, assuming 60 updates per second.
             // For example, a 2 s sound gives 4.9 / 120 ≈ 0.041 units per update.
             openDoorStep = openDoorStopPositionX / ((float)ContentCommon.Sound_DoorsOpen.Duration.TotalSeconds * 60);
@@ -143,9 +143,9 @@ namespace Raltanex.Game4You.GameObjects
                     TextManager.Instance.Timer_InfoText = "You have to find all the keys";
                     // Plays only when stopped, so standing at a locked door doesn't stack
                     // overlapping sounds.
-                    if (lockedDoors.State == SoundState.Stopped)
+                    if (lockedDoorSound.State == SoundState.Stopped)
                     {
-                        lockedDoors.Play();
+                        lockedDoorSound.Play();
                     }
                     return;
                 }
@@ -172,7 +172,7 @@ namespace Raltanex.Game4You.GameObjects
                             if (unansweredQuestions.Count == 0) 
                             {
                                 TextManager.Instance.EndEditMode();
-                                openDoors.Play();
+                                openDoorSound.Play();
                                 State = DoorState.Opening;
                             } 
                             else 
@@ -193,7 +193,7 @@ namespace Raltanex.Game4You.GameObjects
                 return;
             }
 
-            openDoors.Play();
+            openDoorSound.Play();
             State = DoorState.Opening;
         }
 

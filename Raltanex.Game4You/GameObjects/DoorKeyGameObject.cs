@@ -18,19 +18,19 @@ namespace Raltanex.Game4You.GameObjects
 
         private float rotStep = 1f;
 
-        public Block ParrentBlock { get; private set; }
+        public Block ParentBlock { get; private set; }
         public EnumsConst.Side BuildingSide { get; private set; }
 
-        public DoorKeyGameObject(Game game, EnumsConst.ExteriorType exteriorType, Block parrentBlock)
+        public DoorKeyGameObject(Game game, EnumsConst.ExteriorType exteriorType, Block parentBlock)
         {
-            this.ParrentBlock = parrentBlock;
+            this.ParentBlock = parentBlock;
             if (KeyElement3D == null)
             {
                 KeyElement3D = new CubeTextured(game, Vector3.Zero, new Vector3(10f / 24, 10f / 24, 5f / 24), StaticContent.Texture_Key);
             }
             this.World = Matrix.CreateTranslation(Vector3.Zero);
-            // CentertWorld keeps the starting transform used as the rotation pivot in Update.
-            this.CentertWorld = this.World;
+            // CenterWorld keeps the starting transform used as the rotation pivot in Update.
+            this.CenterWorld = this.World;
             this.Element3D = KeyElement3D;
             this.Exterior = exteriorType;
             this.game = game;
@@ -44,7 +44,7 @@ namespace Raltanex.Game4You.GameObjects
             // this list.
             if (res && gameItemEnum == Common.Types.GameItemEnum.Player)
             {
-                this.ParrentBlock.GameObjects.Remove(this);
+                this.ParentBlock.GameObjects.Remove(this);
                 ((Game4YouClass)this.game).CurrentPlayer.AddKey(this);
                 StaticContent.ContentCommon.Sound_TakeKeys.Play();
             }
@@ -54,7 +54,7 @@ namespace Raltanex.Game4You.GameObjects
         public override void Update()
         {
             // This adds 1° of Y rotation every update, about 60° per second at the fixed 60 Hz.
-            this.World = CentertWorld * Matrix.CreateRotationY(MathHelper.ToRadians(this.rotStep)) * this.World;
+            this.World = CenterWorld * Matrix.CreateRotationY(MathHelper.ToRadians(this.rotStep)) * this.World;
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Raltanex.Game4You.GameObjects
             get { return ((Game4YouClass)game).CurrentPlayer; }
         }
 
-		public Matrix CentertWorld { get; protected set; }
+		public Matrix CenterWorld { get; protected set; }
 
 		public Vector3 GridSize
 		{

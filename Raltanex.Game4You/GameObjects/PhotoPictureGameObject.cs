@@ -28,36 +28,36 @@ namespace Raltanex.Game4You.GameObjects
 		bool zosvetluj;
 		int drawCycleNum;
 
-		public PhotoPictureGameObject(Game game, WallGameObject parrentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
+		public PhotoPictureGameObject(Game game, WallGameObject parentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
 		{
 			// Without a side given, a picture goes on the front face when the wall has no
 			// BuildingSide or faces Top or Left.
-			Init(game, !parrentWall.BuildingSide.HasValue || parrentWall.BuildingSide == Side.Top || parrentWall.BuildingSide == Side.Left, parrentWall, textures, exteriorType, contentProfile);
+			Init(game, !parentWall.BuildingSide.HasValue || parentWall.BuildingSide == Side.Top || parentWall.BuildingSide == Side.Left, parentWall, textures, exteriorType, contentProfile);
 		}
 
-		public PhotoPictureGameObject(Game game, bool frontSide, WallGameObject parrentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
+		public PhotoPictureGameObject(Game game, bool frontSide, WallGameObject parentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
 		{
-			Init(game, frontSide, parrentWall, textures, exteriorType, contentProfile);
+			Init(game, frontSide, parentWall, textures, exteriorType, contentProfile);
 		}
 
-		private void Init(Game game, bool frontSide, WallGameObject parrentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
+		private void Init(Game game, bool frontSide, WallGameObject parentWall, Texture2D[] textures, ExteriorType exteriorType, ContentProfile contentProfile)
 		{
 			this.game = game;
-			BuildingSide = parrentWall.Orientation.GetSideFromOrientation();
+			BuildingSide = parentWall.Orientation.GetSideFromOrientation();
 			Texture = textures[0];
 			this.contentProfile = contentProfile;
 			// Each picture gets a random interval in the 240-359 range so the pictures don't
 			// switch all at once.
-			int millsec = rnd.Next(CN_MIN_TEXTURE_TIME, CN_MAX_TEXTURE_TIME);
+			int drawsPerPicture = rnd.Next(CN_MIN_TEXTURE_TIME, CN_MAX_TEXTURE_TIME);
 			// The parent wall's mesh is replaced with the variant matching the side the picture
 			// hangs on.
-			parrentWall.Element3D = frontSide ? WallGameObject.RTLWallElement3D : WallGameObject.LTRWallElement3D;
-			parrentWall.Texture = contentProfile.WallPictureTexture;
+			parentWall.Element3D = frontSide ? WallGameObject.RTLWallElement3D : WallGameObject.LTRWallElement3D;
+			parentWall.Texture = contentProfile.WallPictureTexture;
 
 			if (textures.Length > 1)
 			{
-				parrentWall.Texture = contentProfile.WallVideoTexture;
-				nTimeInvoker = new NTimeInvoker(millsec);
+				parentWall.Texture = contentProfile.WallVideoTexture;
+				nTimeInvoker = new NTimeInvoker(drawsPerPicture);
 				dynamicTextures.AddRange(textures);
 			}
 
@@ -73,11 +73,11 @@ namespace Raltanex.Game4You.GameObjects
 					{
 						// The picture is moved half a cell depth off the wall centre, toward the
 						// chosen face.
-						GridPosition = parrentWall.GridPosition + new Vector3(parrentWall.GridSize.Z / 2f, 0, 0);
+						GridPosition = parentWall.GridPosition + new Vector3(parentWall.GridSize.Z / 2f, 0, 0);
 					}
 					else
 					{
-						GridPosition = parrentWall.GridPosition + new Vector3(-parrentWall.GridSize.Z / 2f, 0, 0);
+						GridPosition = parentWall.GridPosition + new Vector3(-parentWall.GridSize.Z / 2f, 0, 0);
 					}
 					break;
 				case Side.Top:
@@ -85,16 +85,16 @@ namespace Raltanex.Game4You.GameObjects
 					World = Matrix.CreateTranslation(Vector3.Zero);
 					if (frontSide)
 					{
-						GridPosition = parrentWall.GridPosition + new Vector3(0, 0, parrentWall.GridSize.Z / 2f);
+						GridPosition = parentWall.GridPosition + new Vector3(0, 0, parentWall.GridSize.Z / 2f);
 					}
 					else
 					{
-						GridPosition = parrentWall.GridPosition + new Vector3(0, 0, -parrentWall.GridSize.Z / 2f);
+						GridPosition = parentWall.GridPosition + new Vector3(0, 0, -parentWall.GridSize.Z / 2f);
 					}
 					break;
 			}
 			// Moves the picture so it sits centred on its grid cell.
-			CentertWorld = Matrix.CreateTranslation(new Vector3(-2.5f, 0, 2.5f));
+			CenterWorld = Matrix.CreateTranslation(new Vector3(-2.5f, 0, 2.5f));
 			Exterior = exteriorType;
 		}
 

@@ -14,19 +14,19 @@ namespace Raltanex.Game4You.GameObjects
         /// <summary>
         /// One shared mesh for every pylon, built with the texture of the first instance created.
         /// </summary>
-        static CubeTextured WallElement3D;
+        static CubeTextured PylonElement3D;
         public EnumsConst.Side BuildingSide { get; private set; }
 
         public PylonGameObject(Game game, EnumsConst.ExteriorType exteriorType, EnumsConst.Side side, Texture2D texture)
         {
-            if (WallElement3D == null)
+            if (PylonElement3D == null)
             {
-                WallElement3D = new CubeTextured(game, new Vector3(EnumsConst.CN_CUBE_UNIT_SIZE / 2, EnumsConst.CN_CUBE_UNIT_SIZE / 2, -EnumsConst.CN_CUBE_UNIT_SIZE / 2),
+                PylonElement3D = new CubeTextured(game, new Vector3(EnumsConst.CN_CUBE_UNIT_SIZE / 2, EnumsConst.CN_CUBE_UNIT_SIZE / 2, -EnumsConst.CN_CUBE_UNIT_SIZE / 2),
                     new Vector3(EnumsConst.CN_CUBE_UNIT_SIZE / 4, EnumsConst.CN_CUBE_UNIT_SIZE / 2, 0.2f), 
                     texture);
             }
 
-            this.Element3D = WallElement3D;
+            this.Element3D = PylonElement3D;
             this.Texture = texture;
 
             switch(side)
@@ -52,7 +52,7 @@ namespace Raltanex.Game4You.GameObjects
         public override void Draw(Matrix projection, Matrix view)
         { 
             // The mesh is shared, so each pylon sets its own texture just before drawing.
-            WallElement3D.Texture = Texture;
+            PylonElement3D.Texture = Texture;
             base.Draw(projection, view);
         }
     }

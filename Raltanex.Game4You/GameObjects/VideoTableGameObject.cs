@@ -57,7 +57,7 @@ namespace Raltanex.Game4You.GameObjects
                     break;
             }
 
-            CentertWorld = Matrix.CreateTranslation(new Vector3(-2.5f, 0f, 2.5f));
+            CenterWorld = Matrix.CreateTranslation(new Vector3(-2.5f, 0f, 2.5f));
             Exterior = exteriorType;
             BuildingSide = side;
         }

@@ -227,33 +227,33 @@ namespace Raltanex.Game4You.GameObjects
 		}
 
 		/// <summary>
-		/// Depth-first search for a wall path ending at toPoint; recursionDeep counts down, and the
+		/// Depth-first search for a wall path ending at toPoint; recursionDepth counts down, and the
 		/// branch gives up once it equals zvlnenie, so zvlnenie sets how many steps may be spent.
 		/// </summary>
-		private List<WallGameObject> BuildWallsTo(WallGameObject startWall, Game game, Side firstDirection, int recursionDeep, Vector3 toPoint, int zvlnenie, ExteriorType exteriorType, Func<WallGameObject, WallGameObject, bool> isLastWallCorretPredicate, Texture2D texture)
+		private List<WallGameObject> BuildWallsTo(WallGameObject startWall, Game game, Side firstDirection, int recursionDepth, Vector3 toPoint, int zvlnenie, ExteriorType exteriorType, Func<WallGameObject, WallGameObject, bool> isLastWallCorrectPredicate, Texture2D texture)
 		{
-			if (recursionDeep == zvlnenie)
+			if (recursionDepth == zvlnenie)
 			{
 				return null;
 			}
 			WallGameObject newWall;
 			int xMove = 0; int zMove = 0;
-			WallOrientation[] ors = startWall.NextWallOrientations(firstDirection, out xMove, out zMove);
+			WallOrientation[] orientations = startWall.NextWallOrientations(firstDirection, out xMove, out zMove);
 			// Shuffling the candidates makes each generated path random, while the search still
 			// backtracks through every option.
-			ors = ArrayTools.Shuffle<WallOrientation>(GameObject.rnd, ors);
-			for (int i = 0; i < ors.Length; i++)
+			orientations = ArrayTools.Shuffle<WallOrientation>(GameObject.rnd, orientations);
+			for (int i = 0; i < orientations.Length; i++)
 			{
-				newWall = new WallGameObject(game, exteriorType, startWall, ors[i], texture);
+				newWall = new WallGameObject(game, exteriorType, startWall, orientations[i], texture);
 				newWall.GridPosition = startWall.gridPosition + new Vector3(xMove, 0, zMove);
 				// Reaching the target cell is not enough; the predicate must also accept how the
 				// last wall joins its predecessor, or the search carries on.
-				if (newWall.GridPosition == toPoint && isLastWallCorretPredicate.Invoke(newWall.previousWall, newWall))
+				if (newWall.GridPosition == toPoint && isLastWallCorrectPredicate.Invoke(newWall.previousWall, newWall))
 				{
 					List<WallGameObject> result = new List<WallGameObject> { newWall };
 					return result;
 				}
-				List<WallGameObject> toPointIsExist = this.BuildWallsTo(newWall, game, firstDirection, recursionDeep - 1, toPoint, zvlnenie, exteriorType, isLastWallCorretPredicate, texture);
+				List<WallGameObject> toPointIsExist = this.BuildWallsTo(newWall, game, firstDirection, recursionDepth - 1, toPoint, zvlnenie, exteriorType, isLastWallCorrectPredicate, texture);
 				if (toPointIsExist != null)
 				{
 					// The path is built back to front as the recursion unwinds, so each wall is
@@ -265,13 +265,13 @@ namespace Raltanex.Game4You.GameObjects
 			return null;
 		}
 
-		public List<WallGameObject> BuildWallsTo(WallGameObject startWall, Game game, Side firstDirection, Vector3 toPoint, int zvlnenie, ExteriorType exteriorType, Func<WallGameObject, WallGameObject, bool> isLastWallCorretPredicate, Texture2D texture)
+		public List<WallGameObject> BuildWallsTo(WallGameObject startWall, Game game, Side firstDirection, Vector3 toPoint, int zvlnenie, ExteriorType exteriorType, Func<WallGameObject, WallGameObject, bool> isLastWallCorrectPredicate, Texture2D texture)
 		{
 			// The search starts with the Manhattan distance as its depth budget; e.g. from (0,0)
 			// to (3,2) that is 5.
 			int manhattanLastDist = Math.Abs((int)startWall.GridPosition.X - (int)toPoint.X) + Math.Abs((int)startWall.GridPosition.Z - (int)toPoint.Z);
 
-			List<WallGameObject> result = this.BuildWallsTo(startWall, game, firstDirection, manhattanLastDist, toPoint, zvlnenie, exteriorType, isLastWallCorretPredicate, texture);
+			List<WallGameObject> result = this.BuildWallsTo(startWall, game, firstDirection, manhattanLastDist, toPoint, zvlnenie, exteriorType, isLastWallCorrectPredicate, texture);
 			if (result == null)
 			{
 				// No path inside the budget ends the world generation with an exception instead of

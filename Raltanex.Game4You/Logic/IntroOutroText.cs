@@ -51,7 +51,7 @@ namespace Raltanex.Game4You.Logic
 			Raltanex.Game4You.Blocks.SoundBlock.SoundRadiusDisabled = true;
 			if (soundBlock != null)
 			{
-				soundBlock.PLayNow();
+				soundBlock.PlayNow();
 			}
 
 			fadeText1 = new FadeText("Northwind software (http://northwind.example/)", 0, frames1Text, frames1Text + frames2Text, frames1Text + frames2Text + frames1Text, false);
@@ -73,16 +73,16 @@ namespace Raltanex.Game4You.Logic
 			{
 				// Black overlay alpha starts near 275 and drops by 225 over half of frames3Text
 				// down to 50, then keeps falling, so the scene shows through.
-				int value1 = 50 + (int)Math.Round(225d / (frames3Text / 2) * (totalFrames - frames3Text / 2 - currentFrame));
+				int overlayAlpha = 50 + (int)Math.Round(225d / (frames3Text / 2) * (totalFrames - frames3Text / 2 - currentFrame));
 				// Title alpha falls linearly with the frames left; 80 is added so the text stays
 				// visible to the end.
-				int value2 = (int)Math.Round(225d / (double)frames3Text * (totalFrames - (double)currentFrame));
-				spriteBatch.Draw(StaticContent.Texture_Black, new Rectangle(0, 0, ((Game4YouClass)game).screenWidth, ((Game4YouClass)game).screenHeight), new Color(255, 255, 255, value1));
+				int titleAlpha = (int)Math.Round(225d / (double)frames3Text * (totalFrames - (double)currentFrame));
+				spriteBatch.Draw(StaticContent.Texture_Black, new Rectangle(0, 0, ((Game4YouClass)game).screenWidth, ((Game4YouClass)game).screenHeight), new Color(255, 255, 255, overlayAlpha));
 				spriteBatch.DrawString(font22,
 					text,
 					new Vector2(((Game4YouClass)game).screenWidth / 2 - font22.MeasureString(text).X / 2,
 						((Game4YouClass)game).screenHeight / 2 - font22.MeasureString(text).Y / 2),
-						new Color(255, 255, 255, value2 + 80));
+						new Color(255, 255, 255, titleAlpha + 80));
 			}
 			spriteBatch.End();
 

@@ -40,17 +40,17 @@ namespace Raltanex.Game4You.Logic
                 myGroups[i] = new RandomSizeGroup(0);
             }
             int lastGroup = -1;
-            long cyclCount = 0;
+            long cycleCount = 0;
             // Each cycle re-rolls one random group. Its old size is returned to the total and its
             // new size is taken out, so the loop ends once the sizes cover the total.
             while (totalCount > 0)
             {
-                cyclCount++;
+                cycleCount++;
                 lastGroup = rnd.Next(myGroups.Length);
                 totalCount += myGroups[lastGroup].Size;
                 // After this many cycles, groups are filled to the maximum so the loop is sure to
                 // finish.
-                if (cyclCount > CN_MAX_CYCLES)
+                if (cycleCount > CN_MAX_CYCLES)
                 {
                     myGroups[lastGroup].Size = maxGroupSize;
                 }

@@ -106,13 +106,13 @@ namespace Raltanex.Game4You.Logic
 
 		private KeyboardState OldKeyState { get; set; }
 
-		public KeyboardState LastKeyBoardState { get; set; }
+		public KeyboardState LastKeyboardState { get; set; }
 
 		public Keys[] LastEnteredKeys
 		{
 			get
 			{
-				return LastKeyBoardState.GetPressedKeys();
+				return LastKeyboardState.GetPressedKeys();
 			}
 		}
 
@@ -290,7 +290,7 @@ namespace Raltanex.Game4You.Logic
 			// Acts only when the keyboard state has changed since the last handled state, so a
 			// held key adds one character, not one per frame. Ignored changes do not update
 			// OldKeyState.
-			if (OldKeyState == LastKeyBoardState)
+			if (OldKeyState == LastKeyboardState)
 			{
 				return;
 			}
@@ -299,7 +299,7 @@ namespace Raltanex.Game4You.Logic
 				ignoreKeyStateCount--;
 				return;
 			}
-			OldKeyState = LastKeyBoardState;
+			OldKeyState = LastKeyboardState;
 			// Chords such as Shift plus a letter are dropped entirely. Releasing down to one key
 			// counts as a new state, so the remaining key is typed then.
 			if (LastEnteredKeys.Length > 1)

@@ -115,7 +115,7 @@ namespace Raltanex.Game4You.Logic
         public WallGameObject SecretWall;
 
         private BoundingBox blockCollisionBB;
-        private BoundingFrustum playerFrustrum;
+        private BoundingFrustum playerFrustum;
 
         #endregion Private properties
 
@@ -143,7 +143,7 @@ namespace Raltanex.Game4You.Logic
             this.PhotoPictureBlocks = new List<PhotoPictureBlock>();
             this.BuildingBlocks = new List<RandomBuildingBlock>();
             this.Passages = new List<PassageBlock>();
-            this.playerFrustrum = new BoundingFrustum(Matrix.Identity);
+            this.playerFrustum = new BoundingFrustum(Matrix.Identity);
 
             List<SecondaryBlockGroup> secondaryBlockGroups = GenerateSecondaryBlockGroups();
 
@@ -199,13 +199,13 @@ namespace Raltanex.Game4You.Logic
 
             CreateWindows();
             CreateDoorKeys();
-            CreateFinishWall();
+            CreateFinishPedestal();
             CreateEnemies();
             ApplyUserContent();
 
             this.TotalGameObjects = this.GameBlocks.Sum(block => block.GameObjects.Count);
 
-            this.CurrentPlayer.ShootInterset += new EventHandler(CurrentPlayer_ShootInterset);
+            this.CurrentPlayer.ShootIntersect += new EventHandler(CurrentPlayer_ShootIntersect);
             this.CurrentPlayer.PlayerReseted += new EventHandler(CurrentPlayer_PlayerReseted);
             this.CurrentPlayer.CurrentBuilding = this.BuildingBlocks.First();
         }
@@ -250,7 +250,7 @@ namespace Raltanex.Game4You.Logic
         /// Runs when a player's shot hits something and spawns a white tetrahedron burst at the
         /// centre of the shot's bounding box.
         /// </summary>
-        void CurrentPlayer_ShootInterset(object sender, EventArgs e)
+        void CurrentPlayer_ShootIntersect(object sender, EventArgs e)
         {
             ShootGameObject shootObject = (ShootGameObject)sender;
             Vector3 middlePointOfTheShootBBox = Game3DUtils.CenterOfBoundingBox(shootObject.ThisBoundingBox);
@@ -425,7 +425,7 @@ namespace Raltanex.Game4You.Logic
 		/// The finish pedestal is placed in the last building in BuildingBlocks. The floppy texture
 		/// is used only when a finish file path is set.
 		/// </summary>
-		private void CreateFinishWall() 
+		private void CreateFinishPedestal() 
 		{
 			PedestalBlock pedestalBlock;
 			
@@ -519,7 +519,7 @@ namespace Raltanex.Game4You.Logic
             // The -12 translation after the view matrix pushes every point 12 units further ahead.
             // This makes the frustum reach about 12 units behind the camera, so blocks just behind
             // the player are not culled.
-            this.playerFrustrum.Matrix = CurrentPlayer.Camera.ViewMatrix *
+            this.playerFrustum.Matrix = CurrentPlayer.Camera.ViewMatrix *
                                          Matrix.CreateTranslation(0f, 0f, -12f)*
                                           cullingProjection;
 
@@ -528,13 +528,13 @@ namespace Raltanex.Game4You.Logic
                 // Blocks without a bounding box are never culled and are always drawn.
                 if (block.ThisBoundingBox != null)
                 {
-                    if (playerFrustrum.Contains(block.ThisBoundingBox.Value) == ContainmentType.Disjoint)
+                    if (playerFrustum.Contains(block.ThisBoundingBox.Value) == ContainmentType.Disjoint)
                     {
                         continue;
                     }
                 }
                 
-                block.Draw(playerFrustrum, projection);
+                block.Draw(playerFrustum, projection);
             }
 
             foreach (var b in Beings)
@@ -543,13 +543,13 @@ namespace Raltanex.Game4You.Logic
                 // the camera, which is the same limit Update uses.
                 if (Vector3.Distance(b.BeingBoundingBox.Min, this.CurrentPlayer.Camera.Position) < 150)
                 {
-                    b.Draw(playerFrustrum, projection);
+                    b.Draw(playerFrustum, projection);
                 }
             }
 
             if (drawUser)
             {
-                this.CurrentPlayer.Draw(playerFrustrum, projection);
+                this.CurrentPlayer.Draw(playerFrustum, projection);
             }
 
             Particles.ForEach(delegate(Particle p) { p.Draw(projection, CurrentPlayer.Camera.ViewMatrix); });
@@ -577,7 +577,7 @@ namespace Raltanex.Game4You.Logic
 
             foreach (var block in this.GameBlocks)
             {                
-                block.Update(gameTime, playerFrustrum);
+                block.Update(gameTime, playerFrustum);
             }
 
             foreach (var b in this.Beings)
@@ -816,7 +816,7 @@ namespace Raltanex.Game4You.Logic
                     }
                 default:
                     {
-                        throw new System.NotImplementedException("CreatePassegeSide - side is not implemented.");
+                        throw new System.NotImplementedException("CreatePassageSide - side is not implemented.");
                     }
             }
 
@@ -877,13 +877,13 @@ namespace Raltanex.Game4You.Logic
                     }
                 default:
                     {
-                        throw new System.NotImplementedException("CreatePassegeSide - side is not implemented.");
+                        throw new System.NotImplementedException("CreatePassageSide - side is not implemented.");
                     }
             }
 
             bool collisionOccured = false;
             int cycleIndex = 0;
-            Vector3 nextRelPos;
+            Vector3 nextStartPosition;
 
             do
             {
@@ -916,7 +916,7 @@ namespace Raltanex.Game4You.Logic
                 // ve kterém se pohybuje hráč
                 // Absolutní pozice se vypočte z relativní (počátek O) + absolutní start pozice předchozího bloku
                 // Z toho důvodu je potřeba referenční pozice + střed aktuální budovy
-                nextRelPos = new Vector3(prevBuildingStartPoint.X + buildingSize.X / 2,
+                nextStartPosition = new Vector3(prevBuildingStartPoint.X + buildingSize.X / 2,
                                          prevBuildingStartPoint.Y,
                                          prevBuildingStartPoint.Z - buildingSize.Z / 2) + relativePosition;
 
@@ -926,11 +926,11 @@ namespace Raltanex.Game4You.Logic
                 // do bloku jiného, který se nachází v herní mřížce
 
                 blockCollisionBB.Min = Vector3.Multiply(
-                        nextRelPos + new Vector3(-6, 0, 6),
+                        nextStartPosition + new Vector3(-6, 0, 6),
                                                   5);
 
                 blockCollisionBB.Max = Vector3.Multiply(
-                        (nextRelPos + new Vector3(buildingSize.X, 0, -buildingSize.Z) + new Vector3(6, 0, -6)),
+                        (nextStartPosition + new Vector3(buildingSize.X, 0, -buildingSize.Z) + new Vector3(6, 0, -6)),
                                                   5);
 
                 // The building extends toward -Z, so the computed Min.Z is larger than Max.Z. The
@@ -959,7 +959,7 @@ namespace Raltanex.Game4You.Logic
             }
             while (collisionOccured);
 
-            return new Vector4(nextRelPos.X, nextRelPos.Y, nextRelPos.Z, endBuildingAngle);
+            return new Vector4(nextStartPosition.X, nextStartPosition.Y, nextStartPosition.Z, endBuildingAngle);
         }
 
         #region JoinBlocks
@@ -970,7 +970,7 @@ namespace Raltanex.Game4You.Logic
         /// 180..360 bands, the start and end points are given from the new building's door toward
         /// the previous one.
         /// </summary>
-        private void JoinBlocks(RandomBuildingBlock currentBlock, RandomBuildingBlock prevBuildingBlock, float nexBlockAngle, EnumsConst.ExteriorType exteriorType)
+        private void JoinBlocks(RandomBuildingBlock currentBlock, RandomBuildingBlock prevBuildingBlock, float nextBlockAngle, EnumsConst.ExteriorType exteriorType)
         {
             if (prevBuildingBlock == null)
             {
@@ -980,7 +980,7 @@ namespace Raltanex.Game4You.Logic
             // About 15 links in 100 become jump passages instead of walkable ones.
             bool makeJump = this.rnd.Next(100) < CN_JUMPPASSAGEBLOCK_OCCURENCE;
 
-            if (nexBlockAngle > 0 && nexBlockAngle <= 90)
+            if (nextBlockAngle > 0 && nextBlockAngle <= 90)
             {
                 var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Top);
                 var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Down);
@@ -1002,7 +1002,7 @@ namespace Raltanex.Game4You.Logic
                 }
             }
 
-            if (nexBlockAngle > 90 && nexBlockAngle <= 180)
+            if (nextBlockAngle > 90 && nextBlockAngle <= 180)
             {
                 var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Left);
                 var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Right);
@@ -1023,7 +1023,7 @@ namespace Raltanex.Game4You.Logic
                 }
             }
 
-            if (nexBlockAngle > 180 && nexBlockAngle <= 270)
+            if (nextBlockAngle > 180 && nextBlockAngle <= 270)
             {
                 var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Down);
                 var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Top);
@@ -1044,7 +1044,7 @@ namespace Raltanex.Game4You.Logic
                 }
             }
 
-            if (nexBlockAngle > 270 && nexBlockAngle <= 360)
+            if (nextBlockAngle > 270 && nextBlockAngle <= 360)
             {
                 var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Right);
                 var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Left);

@@ -12,7 +12,7 @@ namespace Raltanex.Game4YouGUI.Controls
         /// Template with placeholders TEXT1 to TEXT5. Each \b before a placeholder is closed by the
         /// \b0 that follows it, which keeps only the values bold.
         /// </summary>
-        string rtf1 = @"{\rtf1\ansi\ansicpg1250\deff0\deflang1051\deflangfe1051{\fonttbl{\f0\fswiss\fprq2\fcharset238 Calibri;}}
+        string rtfTemplate = @"{\rtfTemplate\ansi\ansicpg1250\deff0\deflang1051\deflangfe1051{\fonttbl{\f0\fswiss\fprq2\fcharset238 Calibri;}}
                         {\*\generator Msftedit 5.41.21.2509;}\viewkind4\uc1\pard\nowidctlpar\f0\fs22\par
                         Game identificator: \b TEXT1\b0\par
                         Number of primary buildings: \b TEXT2\b0\par
@@ -83,7 +83,7 @@ namespace Raltanex.Game4YouGUI.Controls
                     // The texts are escaped, so backslashes, braces and letters outside ASCII
                     // show as written. Placeholders are replaced in order, so a value that itself
                     // contains TEXT2 to TEXT5 would be replaced by a later call.
-                    Rtf = rtf1.Replace("TEXT1", Escape(value.containerSettingsID))
+                    Rtf = rtfTemplate.Replace("TEXT1", Escape(value.containerSettingsID))
                         .Replace("TEXT2", value.buildingsCount.ToString())
                         .Replace("TEXT3", value.secondaryBuildingsCount.ToString())
                         .Replace("TEXT4", value.enemiesCount.ToString())

@@ -6,7 +6,7 @@ namespace Raltanex.GameCore.Cameras
     /// <summary>
     /// Keeps two view matrices: the confirmed one used for drawing and a tentative "next" one that
     /// moves and rotations change. Callers test the next one for collisions, then call ConfirmMove
-    /// or RejectmMove.
+    /// or RejectMove.
     /// </summary>
     public class FirstPersonCamera : GameComponent
     {
@@ -415,7 +415,7 @@ namespace Raltanex.GameCore.Cameras
         /// Rejects the next move... used for example when auto-correction (after collision with wall) corrects
         /// our invalid point (that's out - back to initial point) ...
         /// </summary>
-        public void RejectmMove()
+        public void RejectMove()
         {
             nextViewMatrix = viewMatrix;
         }

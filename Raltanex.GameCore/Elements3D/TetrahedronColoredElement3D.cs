@@ -65,7 +65,7 @@ namespace Raltanex.GameCore.Elements3D
         new Vector3(-piedestalSideSize / 2f, 0, -z);
       Vector3 topRightPiedestal = InitPosition + 
         new Vector3(piedestalSideSize / 2f, 0, -z);
-      Vector3 bottomLeftPiedestal = InitPosition + 
+      Vector3 frontPiedestal = InitPosition + 
         new Vector3(0, 0, height - z);
       Vector3 topPoint = InitPosition + new Vector3(0, this.height, 0);
             
@@ -77,14 +77,14 @@ namespace Raltanex.GameCore.Elements3D
 
       vertices[0] = new VertexPositionColor(topLeftPiedestal, Color1);
       vertices[1] = new VertexPositionColor(topRightPiedestal, Color2);
-      vertices[2] = new VertexPositionColor(bottomLeftPiedestal, Color3);
+      vertices[2] = new VertexPositionColor(frontPiedestal, Color3);
 
       vertices[3] = new VertexPositionColor(topLeftPiedestal, Color1);
-      vertices[4] = new VertexPositionColor(bottomLeftPiedestal, Color3);
+      vertices[4] = new VertexPositionColor(frontPiedestal, Color3);
       vertices[5] = new VertexPositionColor(topPoint, ColorTop);
 
       vertices[6] = new VertexPositionColor(topRightPiedestal, Color2);
-      vertices[7] = new VertexPositionColor(bottomLeftPiedestal, Color3);
+      vertices[7] = new VertexPositionColor(frontPiedestal, Color3);
       vertices[8] = new VertexPositionColor(topPoint, ColorTop);
 
       vertices[9] = new VertexPositionColor(topLeftPiedestal, Color1);

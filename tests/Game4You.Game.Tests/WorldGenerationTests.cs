@@ -65,7 +65,7 @@ namespace Game4You.Game.Tests
                 var entrance = main.NextMainBuildingBlock.Doors.Single(d => d.Type == PathDirection.FromNextMainPath);
                 var secondaries = main.SecondaryBlocks1.Concat(main.SecondaryBlocks2).ToList();
                 Assert.Equal(secondaries.Count, entrance.Keys.Count);
-                Assert.All(secondaries, s => Assert.Contains(entrance.Keys, k => k.ParrentBlock == s && s.GameObjects.Contains(k)));
+                Assert.All(secondaries, s => Assert.Contains(entrance.Keys, k => k.ParentBlock == s && s.GameObjects.Contains(k)));
                 keys += entrance.Keys.Count;
             }
             Assert.Equal(keys, World.BuildingBlocks.SelectMany(b => b.Doors).Sum(d => d.Keys.Count));
