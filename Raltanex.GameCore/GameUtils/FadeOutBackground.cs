@@ -2,8 +2,6 @@ using System;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 
-using AThreadStart = System.Action;
-
 namespace Raltanex.GameCore.GameUtils
 {
     /// <summary>
@@ -18,7 +16,7 @@ namespace Raltanex.GameCore.GameUtils
 
         private SpriteBatch spriteBatch;
 
-        private AThreadStart fadeFinishAction;
+        private Action fadeFinishAction;
 
         public bool Working
         {
@@ -26,7 +24,7 @@ namespace Raltanex.GameCore.GameUtils
             set;
         }
 
-        public FadeOutBackground(Game game, int fadeToFrame, int visibleToFrame, AThreadStart fadeFinishAction)
+        public FadeOutBackground(Game game, int fadeToFrame, int visibleToFrame, Action fadeFinishAction)
         {
             this.fadeToFrame = fadeToFrame;
             this.visibleToFrame = visibleToFrame;
@@ -51,8 +49,8 @@ namespace Raltanex.GameCore.GameUtils
             spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.NonPremultiplied);
             // Alpha rises linearly to 225 at fadeToFrame and keeps climbing after it; with
             // fadeToFrame 45, frame 9 gives 45. A zero fadeToFrame makes the division infinite.
-            int v = (int)Math.Round(225d / fadeToFrame * currentFrame);
-            spriteBatch.Draw(backTexture, fadeRect, new Color(255, 255, 255, v));
+            int alpha = (int)Math.Round(225d / fadeToFrame * currentFrame);
+            spriteBatch.Draw(backTexture, fadeRect, new Color(255, 255, 255, alpha));
             spriteBatch.End();
 
             // Restores the device states that SpriteBatch changed so later 3D drawing works.

@@ -2,9 +2,6 @@ using System;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 
-using AThreadStart = System.Action;
-using AThread = System.Threading.Thread;
-
 namespace Raltanex.GameCore.GameUtils
 {
     /// <summary>
@@ -33,7 +30,7 @@ namespace Raltanex.GameCore.GameUtils
             this.spriteBatch = new SpriteBatch(game.GraphicsDevice);
             this.font = font;
         }
-        public void Start(string text, AThreadStart loadingAction)
+        public void Start(string text, Action loadingAction)
         {
             Text = text;
             // Set before the action starts so the first Draw already shows the message even if the
@@ -43,11 +40,11 @@ namespace Raltanex.GameCore.GameUtils
             // own thread.
             loadingAction.BeginInvoke(ActionCompletedCallback, loadingAction);
         }
-        public void ActionCompletedCallback(IAsyncResult a)
+        public void ActionCompletedCallback(IAsyncResult asyncResult)
         {
             // EndInvoke releases the call and rethrows what the action threw, so a failed load
             // is not reported as finished.
-            ((AThreadStart)a.AsyncState).EndInvoke(a);
+            ((Action)asyncResult.AsyncState).EndInvoke(asyncResult);
             Working = false;
         }
 
