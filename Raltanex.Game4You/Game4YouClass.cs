@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using Raltanex.Game4You.Beings;
 using Raltanex.Game4You.Blocks;
+using Raltanex.Game4You.Common.Enums;
 using Raltanex.Game4You.Common.Exceptions;
 using Raltanex.Game4You.Common.Types;
 using Raltanex.Game4You.Logic;
@@ -140,7 +141,7 @@ namespace Raltanex.Game4You
             this.IsFixedTimeStep = true;
             // Update runs at a fixed 60 per second, so per-frame steps and the 200 ms shot gap
             // rely on this rate.
-            this.TargetElapsedTime = TimeSpan.FromSeconds((double)1 / 60);
+            this.TargetElapsedTime = TimeSpan.FromSeconds(1.0 / EnumsConst.TARGET_FPS);
             base.Initialize();
         }
 
@@ -218,11 +219,11 @@ namespace Raltanex.Game4You
             GameLoaderForm loaderForm = new GameLoaderForm();
             loaderForm.Show();
 
-            loaderForm.label1.Text = "Loading game data..";
+            loaderForm.label1.Text = EnumsConst.TEXT_LOADING_GAME;
             System.Windows.Forms.Application.DoEvents();
             containerData = WorldContainerData.FromFile(this, containerDataFile, true, null);
             CurrentPlayer = new Player(this, new FirstPersonCamera(this), containerData);
-            loaderForm.label1.Text = "Generating game..";
+            loaderForm.label1.Text = EnumsConst.TEXT_GENERATING_GAME;
             System.Windows.Forms.Application.DoEvents();
 
             // If generation throws WorldGenerationException, it is tried once more; a second
@@ -278,7 +279,7 @@ namespace Raltanex.Game4You
         {
             // Skips all input and world updates while the window is minimized (aspectRatio -1 from
             // RefreshProjection).
-            if (this.aspectRatio <= -0)
+            if (this.aspectRatio <= 0)
                 return;
             TextManager.Instance.LastKeyboardState = this.FirstPlayerKeyboardState;
 
@@ -297,7 +298,7 @@ namespace Raltanex.Game4You
                 else
                 {
                     if (!TextManager.Instance.IsInEditMode)
-                        TextManager.Instance.StartEditMode("Are you sure you want to quit?", () => this.Exit(), true);
+                        TextManager.Instance.StartEditMode(EnumsConst.TEXT_EXIT, () => this.Exit(), true);
                 }
             }
 

@@ -30,14 +30,14 @@ namespace Raltanex.Game4YouGUI {
             // Nastavení správného názvu labelu:
             int enemies = (int) Math.Round((settings.buildingsCount + settings.secondaryBuildingsCount) * 1.5f);
             // The default is 1.5 times the building total, rounded half to even. For example, 3
-            // buildings give 4.5, so 4, with a maximum of 6.
+            // buildings give 4.5, so 4, with a maximum of 9.
             lblEnemiesCount.Text = String.Format(Properties.Resources.T007, enemies);                        
             // Maximum is set before Value because NumericUpDown rejects a Value above Maximum, and
-            // the designer limit of 1000 may be lower than the default. The maximum is twice the
-            // building total.
+            // the designer limit of 1000 may be lower than the default. The maximum is three times
+            // the building total.
             numericEnemiesCount.Maximum = (settings.buildingsCount + settings.secondaryBuildingsCount) * 3;
             numericEnemiesCount.Value = enemies;
-            this.settings.enemiesCount = (int)enemies;
+            this.settings.enemiesCount = enemies;
 
             // vykreslení nasatvení světa:
             summaryRichTextBox1.Settings = settings;
@@ -57,7 +57,7 @@ namespace Raltanex.Game4YouGUI {
                 var fileInfo = new System.IO.FileInfo(openFileDialogAnyFile.FileName);
                 // Files larger than 1 GiB (2^30 bytes) are refused, and the previous path stays in
                 // the box.
-                if (fileInfo.Length > 1073741824L) {
+                if (fileInfo.Length > WorldContainerData.CN_MAX_FINISH_FILE_LENGTH) {
                     MessageBoxUtils.InfoOkFormat(Properties.Resources.T006);
                     return;
                 }
@@ -76,8 +76,8 @@ namespace Raltanex.Game4YouGUI {
             // One step per group plus one per texture. For example, 2 groups with 3 and 1 textures
             // give a maximum of 6.
             this.progressBar.Maximum = settings.Content.Count;
-            foreach (CustomBuildingContentGroup sc in settings.Content) {
-                this.progressBar.Maximum += sc.BuildingTexturesFiles.Count;
+            foreach (CustomBuildingContentGroup contentGroup in settings.Content) {
+                this.progressBar.Maximum += contentGroup.BuildingTexturesFiles.Count;
             }
 
             // Ukládání Game4YOu:            
@@ -92,14 +92,14 @@ namespace Raltanex.Game4YouGUI {
                 settings.enemiesCount = (int)numericEnemiesCount.Value;
                 settings.Author = txbAuthor.Text;
                 // Zpracování vnitřní textury budov - nutná konverze na PNG a zmenšení:
-                foreach (CustomBuildingContentGroup sc in this.settings.Content) {
-                    foreach (String originalTextureFilename in sc.BuildingTexturesFiles) {
+                foreach (CustomBuildingContentGroup contentGroup in this.settings.Content) {
+                    foreach (String originalTextureFilename in contentGroup.BuildingTexturesFiles) {
                         // Disposing the image releases the lock Image.FromFile keeps on the source
                         // file.
                         using (Image original = Image.FromFile(originalTextureFilename)) {
                             using (System.IO.MemoryStream ms = Utils.ImageTools.ResizeImageKeepAspectRatio(512, original, 90)) { // omezení: maximální jedna strana 512 px.
                                 // Entries are appended in the same order as BuildingTexturesFiles.
-                                sc.BuildingTexturesData.Add(ms.ToArray());
+                                contentGroup.BuildingTexturesData.Add(ms.ToArray());
                             }
                         }
                         CustomBuildingContentGroupProcessed();

@@ -9,6 +9,7 @@ using Raltanex.WinFormsUtils;
 using Raltanex.WinFormsUtils.Controls;
 using System.IO;
 using Raltanex.Game4You.Common.Types;
+using Raltanex.Game4You.Common.Enums;
 using Raltanex.Utils.Security;
 using System.Xml.Linq;
 using Raltanex.Utils;
@@ -135,22 +136,21 @@ namespace Raltanex.Game4YouGUI
         {
             ProcessCheckedMenuStrip();
             this.hideableTabControl1.SelectedTab = tpPlayGame;
-            // Items[0..2] rely on the designer order: play, quick build, advanced build.
-            this.menuStrip.Items[0].Font = new Font(this.menuStrip.Items[0].Font, FontStyle.Bold);
+            this.tsPlayGame.Font = new Font(this.tsPlayGame.Font, FontStyle.Bold);
         }
 
         private void tsGenerateGame_Click(object sender, EventArgs e)
         {
             ProcessCheckedMenuStrip();
             this.hideableTabControl1.SelectedTab = tpGenerateGame;
-            this.menuStrip.Items[1].Font = new Font(this.menuStrip.Items[1].Font, FontStyle.Bold);
+            this.tsGenerateGame.Font = new Font(this.tsGenerateGame.Font, FontStyle.Bold);
         }
 
         private void tsGenerateGameAdvanced_Click(object sender, EventArgs e)
         {
             ProcessCheckedMenuStrip();
             this.hideableTabControl1.SelectedTab = tpGenerateGameAdvanced;
-            this.menuStrip.Items[2].Font = new Font(this.menuStrip.Items[2].Font, FontStyle.Bold);
+            this.tsGenerateGameAdvanced.Font = new Font(this.tsGenerateGameAdvanced.Font, FontStyle.Bold);
         }
 
         private void ProcessCheckedMenuStrip()
@@ -349,9 +349,9 @@ namespace Raltanex.Game4YouGUI
             // Each building takes floor(pictures / buildings) images, at least 1. With 23 pictures
             // and 5 buildings, each gets 4 and the 3 left over go to the last building, which ends
             // with 7. With 3 pictures, only the first three buildings get one.
-            int maxImagesPerBuilding = (int)Math.Floor(this.lbPictures.Items.Count / (double)count);
-            if (maxImagesPerBuilding == 0)
-                maxImagesPerBuilding = 1;
+            int imagesPerBuilding = (int)Math.Floor(this.lbPictures.Items.Count / (double)count);
+            if (imagesPerBuilding == 0)
+                imagesPerBuilding = 1;
 
             List<string> imagesList = new List<string>();
             foreach (ComboItem item in lbPictures.Items)
@@ -361,7 +361,7 @@ namespace Raltanex.Game4YouGUI
 
             for (int i = 0; i < count; i++)
             {
-                for (int j = 0; j < maxImagesPerBuilding; j++)
+                for (int j = 0; j < imagesPerBuilding; j++)
                 {
                     if (imagesList.Count == 0)
                         break;
@@ -430,7 +430,7 @@ namespace Raltanex.Game4YouGUI
 
                 //Menu.
                 ProcessCheckedMenuStrip();
-                this.menuStrip.Items[0].Font = new Font(this.menuStrip.Items[0].Font, FontStyle.Bold);
+                this.tsPlayGame.Font = new Font(this.tsPlayGame.Font, FontStyle.Bold);
                 this.tsLabelInputFile.Text = openFileDialog.FileName;
                 this.tsLabelInputFile.Tag = Path.GetDirectoryName(openFileDialog.FileName);
             }
@@ -456,7 +456,7 @@ namespace Raltanex.Game4YouGUI
                 this.hideableTabControl1.SelectedTab = this.tpPlayGame;
 
                 ProcessCheckedMenuStrip();
-                this.menuStrip.Items[0].Font = new Font(this.menuStrip.Items[0].Font, FontStyle.Bold);
+                this.tsPlayGame.Font = new Font(this.tsPlayGame.Font, FontStyle.Bold);
 
                 Game4YouFile = files.First();
                 OpenGame4YouFile(files.First());
@@ -478,7 +478,7 @@ namespace Raltanex.Game4YouGUI
 
         private void tsDonate_Click(object sender, EventArgs e)
         {
-            OpenTarget("http://vendor.example/Donate.aspx");
+            OpenTarget(EnumsConst.URL_DONATE);
         }
 
         private void tsAbout_Click(object sender, EventArgs e)
@@ -494,7 +494,7 @@ namespace Raltanex.Game4YouGUI
 
         private void tsReportBug_Click(object sender, EventArgs e)
         {
-            OpenTarget("mailto:support@vendor.example?subject=Bug:Game4You 1.0");
+            OpenTarget(EnumsConst.URL_SUPPORT_MAIL);
         }
 
         private void MainMenuForm_FormClosing(object sender, FormClosingEventArgs e)

@@ -302,7 +302,7 @@ namespace Raltanex.Game4You.Common.Types
                                 fileLength -= buffer.Length;
                             }
                             br.Read(buffer, 0, fileLength);
-                            outFile.Write(buffer, 0, (int)fileLength);
+                            outFile.Write(buffer, 0, fileLength);
                         }
                     }
                 }

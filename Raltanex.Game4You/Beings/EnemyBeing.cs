@@ -55,7 +55,7 @@ namespace Raltanex.Game4You.Beings
             {
                 if (CurrentPlayer.Camera.Position.Y > beingGameObject.Position.Y - 20
                     && CurrentPlayer.Camera.Position.Y < beingGameObject.Position.Y + 20
-                    && Vector3.Distance(CurrentPlayer.Camera.Position, beingGameObject.Position) < 150)
+                    && Vector3.Distance(CurrentPlayer.Camera.Position, beingGameObject.Position) < CN_ENEMY_FIRE_RANGE)
                     Shoot();
             }
             // May remove this enemy, so the game object is checked for null before it moves.
@@ -99,7 +99,7 @@ namespace Raltanex.Game4You.Beings
                 return;
             Vector3 dir = CurrentPlayer.Camera.Position - beingGameObject.Position;
             dir.Normalize();
-            shoots.Add(new ShootGameObject(game, new Vector3(0.25f, 0.25f, 0.25f), beingGameObject.Position, dir, 200, 0, true));
+            shoots.Add(new ShootGameObject(game, new Vector3(0.25f, 0.25f, 0.25f), beingGameObject.Position, dir, CN_SHOOT_RANGE, 0, true));
         }
 
         private void SetRandomDirection()

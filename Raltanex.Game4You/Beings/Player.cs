@@ -88,14 +88,14 @@ namespace Raltanex.Game4You.Beings
         {
             fadeOutFinishBackground.Working = true;
             Camera.LockTranslation = true;
-            TextManager.Instance.Info_AboveCenterText = "Game over";
+            TextManager.Instance.Info_AboveCenterText = EnumsConst.TEXT_GAME_OVER;
             TextManager.Instance.Info_CenterText = Settings.TextOutro;
 
             TextManager.Instance.Info_BottomRight = "Do like Game4You and want to support future development? Please visit support-site.example.";
 
             if (!string.IsNullOrEmpty(Settings.FinishFilePath))
             {
-                TextManager.Instance.Info_AboveCenterText = "Game over... preparing your file. Please wait.";
+                TextManager.Instance.Info_AboveCenterText = EnumsConst.TEXT_GAME_OVER_FILE;
             }
         }
 
@@ -321,12 +321,10 @@ namespace Raltanex.Game4You.Beings
         {
             var wallVector = collisionGameObject.CenterLeftPoint - collisionGameObject.CenterRightPoint;
 
-            var angle = 45.0f;
             var dotProduct = Vector3.Dot(cameraDirection, wallVector);
             if (dotProduct < 0)
             {
                 wallVector = collisionGameObject.CenterRightPoint - collisionGameObject.CenterLeftPoint;
-                angle = -angle;
             }
 
             wallVector.Normalize();
@@ -335,7 +333,7 @@ namespace Raltanex.Game4You.Beings
             // half a move, and if both are blocked the player stays where they are.
             if (collisionGameObject is WallGameObject && ((WallGameObject)collisionGameObject).Orientation != EnumsConst.WallOrientation.LeftRight && ((WallGameObject)collisionGameObject).Orientation != EnumsConst.WallOrientation.DownTop)
             {
-                var rotation = Matrix.CreateRotationY((float)MathHelper.ToRadians(45.0f));
+                var rotation = Matrix.CreateRotationY(MathHelper.ToRadians(45.0f));
                 var transformAngle = Vector3.Transform(wallVector, rotation);
 
                 Camera.NextPosition += Vector3.Multiply(transformAngle, Camera.MoveStep / 2);
@@ -344,7 +342,7 @@ namespace Raltanex.Game4You.Beings
                 {
                     Camera.RejectMove();
 
-                    rotation = Matrix.CreateRotationY((float)MathHelper.ToRadians(-45.0f));
+                    rotation = Matrix.CreateRotationY(MathHelper.ToRadians(-45.0f));
                     transformAngle = Vector3.Transform(wallVector, rotation);
 
                     Camera.NextPosition += Vector3.Multiply(transformAngle, Camera.MoveStep / 2);

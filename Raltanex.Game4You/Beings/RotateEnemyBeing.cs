@@ -44,7 +44,7 @@ namespace Raltanex.Game4You.Beings
             // distance is checked.
             if (moveCounter % ShootOnFrame == 0) 
             {
-                 if (Vector3.Distance(CurrentPlayer.Camera.Position, beingGameObject.Position) < 150)
+                 if (Vector3.Distance(CurrentPlayer.Camera.Position, beingGameObject.Position) < CN_ENEMY_FIRE_RANGE)
                     Shoot();
             }
 
@@ -66,7 +66,7 @@ namespace Raltanex.Game4You.Beings
                 return;
             Vector3 dir = CurrentPlayer.Camera.Position - beingGameObject.Position;
             dir.Normalize();
-            shoots.Add(new ShootGameObject(game, new Vector3(0.25f, 0.25f, 0.25f), beingGameObject.Position, dir, 200, 0, true));
+            shoots.Add(new ShootGameObject(game, new Vector3(0.25f, 0.25f, 0.25f), beingGameObject.Position, dir, CN_SHOOT_RANGE, 0, true));
         }
     
     

@@ -48,9 +48,9 @@ namespace Raltanex.Game4You.Blocks
 
         public Vector3 CenterPosition
         {
-            get { return new Vector3(CenterGridPosition.X * 5f,
-                                     CenterGridPosition.Y * 5f,
-                                     CenterGridPosition.Z * 5f); }
+            get { return new Vector3(CenterGridPosition.X * EnumsConst.CN_CUBE_UNIT_SIZE,
+                                     CenterGridPosition.Y * EnumsConst.CN_CUBE_UNIT_SIZE,
+                                     CenterGridPosition.Z * EnumsConst.CN_CUBE_UNIT_SIZE); }
         }
 
         public List<GameObject> GameObjects

@@ -71,7 +71,7 @@ namespace Raltanex.Game4You.Blocks
             }
             // Taken before the panels are added, so this is the last right-to-left side wall on
             // the top level; its position after the rotation below gives EndGridPosition.
-            WallGameObject frontWall = (WallGameObject)GameObjects.Last();
+            WallGameObject lastTopSideWall = (WallGameObject)GameObjects.Last();
             //back wall
             GameObjects.Add(new SizeableWallGameObject(game, exteriorType, null, EnumsConst.WallOrientation.LeftRight, ContentElevator.ElevatorPanelTexture, new Vector3(10, 5, 0.4f), true));
             GameObjects.Last().GridPosition = startGridPosition + new Vector3(0.5f, 0, -3);
@@ -84,7 +84,7 @@ namespace Raltanex.Game4You.Blocks
             // own start cell. Any other side value leaves the layout unrotated.
             foreach (var go in GameObjects)
             {
-                go.World *= Matrix.CreateTranslation(-startGridPosition * 5);
+                go.World *= Matrix.CreateTranslation(-startGridPosition * EnumsConst.CN_CUBE_UNIT_SIZE);
                 switch (goToSide)
                 {
                     case EnumsConst.Side.Down:
@@ -105,12 +105,12 @@ namespace Raltanex.Game4You.Blocks
                     default:
                         break;
                 }
-                go.World *= Matrix.CreateTranslation(startGridPosition * 5);
+                go.World *= Matrix.CreateTranslation(startGridPosition * EnumsConst.CN_CUBE_UNIT_SIZE);
             }
             // Read after the rotation so the end position follows goToSide; dividing by 5 turns
             // world units back into grid units, and rounding drops the rotation's float error, which
             // would keep the corridor's floor scan from ever meeting its opposite wall.
-            EndGridPosition = new Vector3((float)Math.Round(frontWall.Position.X / 5), (float)Math.Round(frontWall.Position.Y / 5), (float)Math.Round(frontWall.Position.Z / 5));
+            EndGridPosition = new Vector3((float)Math.Round(lastTopSideWall.Position.X / EnumsConst.CN_CUBE_UNIT_SIZE), (float)Math.Round(lastTopSideWall.Position.Y / EnumsConst.CN_CUBE_UNIT_SIZE), (float)Math.Round(lastTopSideWall.Position.Z / EnumsConst.CN_CUBE_UNIT_SIZE));
             Init(startGridPosition);
         }
         public override void Update(GameTime gameTime, BoundingFrustum boundingObject)
@@ -118,7 +118,7 @@ namespace Raltanex.Game4You.Blocks
             // Arrival checks run before the movement step, so the frame that passes the end height
             // stops there and the platform snaps back to the resting height.
             if (State == ElevatorState.LiftingUp && 
-                elevator.Position.Y >= (StartGridPosition.Y + elevatorHeight) * 5)
+                elevator.Position.Y >= (StartGridPosition.Y + elevatorHeight) * EnumsConst.CN_CUBE_UNIT_SIZE)
             {
                 ContentElevator.ElevatorSound.Stop();
                 State = ElevatorState.Top;
@@ -126,16 +126,16 @@ namespace Raltanex.Game4You.Blocks
                 // Camera translation is unlocked and the camera is nudged by one MoveStep so the
                 // player is free to walk off.
                 CurrentPlayer.Camera.MoveY(CurrentPlayer.Camera.MoveStep);
-                elevator.Position = new Vector3(elevator.Position.X, (StartGridPosition.Y + elevatorHeight) * 5 - 0.2f, elevator.Position.Z);
+                elevator.Position = new Vector3(elevator.Position.X, (StartGridPosition.Y + elevatorHeight) * EnumsConst.CN_CUBE_UNIT_SIZE - 0.2f, elevator.Position.Z);
             }
             if (State == ElevatorState.LiftingDown &&
-                elevator.Position.Y <= StartGridPosition.Y * 5)
+                elevator.Position.Y <= StartGridPosition.Y * EnumsConst.CN_CUBE_UNIT_SIZE)
             {
                 ContentElevator.ElevatorSound.Stop();
                 State = ElevatorState.Down;
                 CurrentPlayer.Camera.LockTranslation = false;
                 CurrentPlayer.Camera.MoveY(CurrentPlayer.Camera.MoveStep);
-                elevator.Position = new Vector3(elevator.Position.X, StartGridPosition.Y * 5 - 0.2f, elevator.Position.Z);
+                elevator.Position = new Vector3(elevator.Position.X, StartGridPosition.Y * EnumsConst.CN_CUBE_UNIT_SIZE - 0.2f, elevator.Position.Z);
             }
             if (State == ElevatorState.LiftingUp)
             {
@@ -163,13 +163,13 @@ namespace Raltanex.Game4You.Blocks
             if (playerPosition.Y - elevator.Position.Y > 10)
             {
                 State = ElevatorState.Top;
-                elevator.Position = new Vector3(elevator.Position.X, (StartGridPosition.Y + elevatorHeight) * 5 - 0.2f, elevator.Position.Z);
+                elevator.Position = new Vector3(elevator.Position.X, (StartGridPosition.Y + elevatorHeight) * EnumsConst.CN_CUBE_UNIT_SIZE - 0.2f, elevator.Position.Z);
             }
 
             if (playerPosition.Y - elevator.Position.Y < -10)
             {
                 State = ElevatorState.Down;
-                elevator.Position = new Vector3(elevator.Position.X, StartGridPosition.Y * 5 - 0.2f, elevator.Position.Z);
+                elevator.Position = new Vector3(elevator.Position.X, StartGridPosition.Y * EnumsConst.CN_CUBE_UNIT_SIZE - 0.2f, elevator.Position.Z);
             }
         }
 
@@ -206,7 +206,7 @@ namespace Raltanex.Game4You.Blocks
                 }
                 else
                 {
-                    TextManager.Instance.Info_LeftTopText = "Press E to start elevator";
+                    TextManager.Instance.Info_LeftTopText = EnumsConst.TEXT_STARTELEVATOR;
                 }
             }
             // A null typesToIgnore checks every object; otherwise objects of the listed exact

@@ -172,26 +172,26 @@ namespace Raltanex.Game4You.Blocks
 				new Tuple<EnumsConst.Side,List<WallGameObject>>(
 					EnumsConst.Side.Top,
 					firstSideWalls
-						.GetRange(2, firstSideWalls.Count - 4)
+						.GetRange(CN_PYLONS_DEATH_ZONE, firstSideWalls.Count - 2 * CN_PYLONS_DEATH_ZONE)
 						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.LeftRight)
 						.Select(go => go as WallGameObject)
 						.ToList()),
 				new Tuple<EnumsConst.Side,List<WallGameObject>>(
 					EnumsConst.Side.Left,
 					firstSideWalls
-						.GetRange(2, firstSideWalls.Count - 4)
+						.GetRange(CN_PYLONS_DEATH_ZONE, firstSideWalls.Count - 2 * CN_PYLONS_DEATH_ZONE)
 						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.DownTop)
 						.Select(go => go as WallGameObject)
 						.ToList()),
 			};
 
 			allWalls[0].Item2.AddRange(secondSideWalls
-						.GetRange(2, secondSideWalls.Count - 4)
+						.GetRange(CN_PYLONS_DEATH_ZONE, secondSideWalls.Count - 2 * CN_PYLONS_DEATH_ZONE)
 						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.LeftRight)
 						.Select(go => go as WallGameObject)
 						.ToList());
 			allWalls[1].Item2.AddRange(secondSideWalls
-						.GetRange(2, secondSideWalls.Count - 4)
+						.GetRange(CN_PYLONS_DEATH_ZONE, secondSideWalls.Count - 2 * CN_PYLONS_DEATH_ZONE)
 						.Where(go => go is WallGameObject && (go as WallGameObject).Orientation == EnumsConst.WallOrientation.DownTop)
 						.Select(go => go as WallGameObject)
 						.ToList());

@@ -28,7 +28,7 @@ namespace Raltanex.Game4You.Blocks
 
             // Each axis is 1.666666666, about 5/3 of the base size.
             pedestal = new SizeableFloorGameObject(game, EnumsConst.ExteriorType.InDoor, Raltanex.Game4You.Logic.StaticContent.ContentCommon.MramorTexture,
-                    new Vector3(1 * 1.666666666f, 1 * 1.666666666f, 1 * 1.666666666f));
+                    new Vector3(1.666666666f, 1.666666666f, 1.666666666f));
 
             exponate = new SizeableWallGameObject(game, EnumsConst.ExteriorType.InDoor, null, EnumsConst.WallOrientation.DownTop, exponateTexture,
                                                         new Vector3(1.25f, 1.25f, 0.2f), false);
@@ -41,7 +41,7 @@ namespace Raltanex.Game4You.Blocks
             exponate.Position = new Vector3(startPosition.X, startPosition.Y + 2.5f, startPosition.Z);
 
             // Converts the world position to grid units, using 5 world units per grid unit.
-            Init(startPosition / 5f);
+            Init(startPosition / EnumsConst.CN_CUBE_UNIT_SIZE);
         }
 
         public override void Draw(BoundingFrustum boundingObject, Matrix projection)

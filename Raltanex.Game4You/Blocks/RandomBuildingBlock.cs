@@ -290,8 +290,8 @@ namespace Raltanex.Game4You.Blocks
             // on each horizontal side so it covers only the interior away from the wavy walls. For
             // example, LeftDownGridPosition.X = 0 and RightTopGridPosition.X = 12 give world X
             // from 10 to 50. In height it spans one cell above the base.
-            InnerBoundingBox = new Microsoft.Xna.Framework.BoundingBox(new Vector3((LeftDownGridPosition.X + 2) * 5, (LeftDownGridPosition.Y) * 5, (LeftTopGridPosition.Z + 2) * 5), 
-                new Vector3((RightTopGridPosition.X - 2) * 5, (RightTopGridPosition.Y + 1) * 5, (RightDownGridPosition.Z - 2) * 5));
+            InnerBoundingBox = new Microsoft.Xna.Framework.BoundingBox(new Vector3((LeftDownGridPosition.X + 2) * EnumsConst.CN_CUBE_UNIT_SIZE, (LeftDownGridPosition.Y) * EnumsConst.CN_CUBE_UNIT_SIZE, (LeftTopGridPosition.Z + 2) * EnumsConst.CN_CUBE_UNIT_SIZE), 
+                new Vector3((RightTopGridPosition.X - 2) * EnumsConst.CN_CUBE_UNIT_SIZE, (RightTopGridPosition.Y + 1) * EnumsConst.CN_CUBE_UNIT_SIZE, (RightDownGridPosition.Z - 2) * EnumsConst.CN_CUBE_UNIT_SIZE));
         }
 
         public BoundingBox InnerBoundingBox

@@ -93,7 +93,7 @@ namespace Raltanex.Game4You.Blocks
             // The radius is 5 × (1 + half the XZ diagonal of the grid size). For a 3x3 grid, 5 ×
             // (1 + 2.12) ≈ 15.6.
             this.SoundRadius = 1 + Math.Sqrt(Math.Pow(blockGridSize.X, 2) + Math.Pow(blockGridSize.Z, 2)) / 2;
-            this.SoundRadius *= 5;
+            this.SoundRadius *= EnumsConst.CN_CUBE_UNIT_SIZE;
 
             this.TrackUri = trackUri;
 
@@ -102,7 +102,7 @@ namespace Raltanex.Game4You.Blocks
             // The marker is set 1.25 below the given position, and the grid position is that point
             // divided by the cell size of 5.
             this.StartPosition = startPosition + new Vector3(0, -1.25f, 0);
-            this.StartGridPosition = this.StartPosition / 5;
+            this.StartGridPosition = this.StartPosition / EnumsConst.CN_CUBE_UNIT_SIZE;
             this.GameObjects.Add(new SizeableFloorGameObject(
                 game, EnumsConst.ExteriorType.InDoor,
                 StaticContent.ContentCommon.SpeakerTexture, new Vector3(2.5f, 0.005f, 2.5f)));

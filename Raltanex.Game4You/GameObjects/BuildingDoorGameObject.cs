@@ -55,7 +55,7 @@ namespace Raltanex.Game4You.GameObjects
         /// Distance still left to slide while opening. It counts down to 0 when open and back up to
         /// 4.9 when closed.
         /// </summary>
-        float openDoorStopPositionX = 4.9f;
+        float remainingOpenDistance = 4.9f;
 
         public BuildingDoorGameObject(Microsoft.Xna.Framework.Game game, EnumsConst.ExteriorType exteriorType, EnumsConst.Side side)
         {
@@ -70,7 +70,7 @@ namespace Raltanex.Game4You.GameObjects
             lockedDoorSound = ContentCommon.Sound_Locked.CreateInstance();
             // Spreads the 4.9-unit slide over the sound's length, assuming 60 updates per second.
             // For example, a 2 s sound gives 4.9 / 120 ≈ 0.041 units per update.
-            openDoorStep = openDoorStopPositionX / ((float)ContentCommon.Sound_DoorsOpen.Duration.TotalSeconds * 60);
+            openDoorStep = remainingOpenDistance / ((float)ContentCommon.Sound_DoorsOpen.Duration.TotalSeconds * EnumsConst.TARGET_FPS);
 
             Element3D = DoorElement3D;
             switch (side)
@@ -114,7 +114,7 @@ namespace Raltanex.Game4You.GameObjects
 
             if (TextManager.Instance.LastEnteredKeys == null || !TextManager.Instance.LastEnteredKeys.Contains(Microsoft.Xna.Framework.Input.Keys.E))
             {
-                TextManager.Instance.Info_LeftTopText = "Press E to open door";
+                TextManager.Instance.Info_LeftTopText = EnumsConst.TEXT_OPENDOOR;
                 return;
             }
 
@@ -130,7 +130,7 @@ namespace Raltanex.Game4You.GameObjects
                 {
                     for (int i = 0; i < neededKeys.Count; i++)
                     {
-                        TextManager.Instance.Timer_InfoText = "Door unlocked";
+                        TextManager.Instance.Timer_InfoText = EnumsConst.TEXT_DOOR_UNLOCKED;
                         // Used keys are removed from both the door and the player. Once Keys is
                         // empty, later openings skip the key check.
                         Keys.Remove(neededKeys[i]);
@@ -140,7 +140,7 @@ namespace Raltanex.Game4You.GameObjects
                 }
                 else
                 {
-                    TextManager.Instance.Timer_InfoText = "You have to find all the keys";
+                    TextManager.Instance.Timer_InfoText = EnumsConst.TEXT_FIND_KEYS;
                     // Plays only when stopped, so standing at a locked door doesn't stack
                     // overlapping sounds.
                     if (lockedDoorSound.State == SoundState.Stopped)
@@ -184,7 +184,7 @@ namespace Raltanex.Game4You.GameObjects
                         } 
                         else 
                         {
-                            TextManager.Instance.TextBox_BottomLine = "Wrong answer";
+                            TextManager.Instance.TextBox_BottomLine = EnumsConst.TEXT_WRONG_ANSWER;
                         }
                     }), 
                     false);
@@ -248,8 +248,8 @@ namespace Raltanex.Game4You.GameObjects
                 }
                 // Moves in fixed steps. The last step can overshoot 0 slightly before the door
                 // counts as Open.
-                openDoorStopPositionX -= openDoorStep;
-                if (openDoorStopPositionX <= 0)
+                remainingOpenDistance -= openDoorStep;
+                if (remainingOpenDistance <= 0)
                 {
                     State = DoorState.Open;
                 }
@@ -265,10 +265,10 @@ namespace Raltanex.Game4You.GameObjects
                 {
                     World *= Matrix.CreateTranslation(0, 0, -(openDoorStep));
                 }
-                openDoorStopPositionX += openDoorStep;
-                // 4.9 matches the starting value of openDoorStopPositionX, which is the fully
+                remainingOpenDistance += openDoorStep;
+                // 4.9 matches the starting value of remainingOpenDistance, which is the fully
                 // closed position.
-                if (openDoorStopPositionX >= 4.9f)
+                if (remainingOpenDistance >= 4.9f)
                 {
                     State = DoorState.Closed;
                 }

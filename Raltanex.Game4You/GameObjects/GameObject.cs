@@ -52,7 +52,7 @@ namespace Raltanex.Game4You.GameObjects
 				}
 				// Scales the element's initial size by 2/5. An InitSize of (5, 10, 5) gives a grid
 				// size of (2, 4, 2).
-				return new Vector3(vector3.X * 2f / 5f, vector3.Y * 2f / 5f, vector3.Z * 2f / 5f);
+				return new Vector3(vector3.X * 2f / EnumsConst.CN_CUBE_UNIT_SIZE, vector3.Y * 2f / EnumsConst.CN_CUBE_UNIT_SIZE, vector3.Z * 2f / EnumsConst.CN_CUBE_UNIT_SIZE);
 			}
 		}
 
@@ -68,7 +68,7 @@ namespace Raltanex.Game4You.GameObjects
 				// Multiplies the current World by a translation instead of replacing it. Each
 				// assignment adds value × 5 to the position, so setting it twice moves the object
 				// twice.
-				this.World *= Matrix.CreateTranslation(value * 5f);
+				this.World *= Matrix.CreateTranslation(value * EnumsConst.CN_CUBE_UNIT_SIZE);
 			}
 		}
 

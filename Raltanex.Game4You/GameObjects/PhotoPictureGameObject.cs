@@ -133,15 +133,15 @@ namespace Raltanex.Game4You.GameObjects
 			float xSize = 0;
 			float ySize = 0;
 
-			if ((float)texture.Width / xFixed > (float)texture.Height / yFixed)
+			if (texture.Width / xFixed > texture.Height / yFixed)
 			{
 				xSize = xFixed;
-				ySize = (xFixed * (float)texture.Height) / (float)texture.Width;
+				ySize = (xFixed * texture.Height) / texture.Width;
 			}
 			else
 			{
 				ySize = yFixed;
-				xSize = (yFixed * (float)texture.Width) / (float)texture.Height;
+				xSize = (yFixed * texture.Width) / texture.Height;
 			}
 
 			return new Vector3(xSize, ySize, 0.01f);

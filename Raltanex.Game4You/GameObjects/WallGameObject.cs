@@ -250,8 +250,7 @@ namespace Raltanex.Game4You.GameObjects
 				// last wall joins its predecessor, or the search carries on.
 				if (newWall.GridPosition == toPoint && isLastWallCorrectPredicate.Invoke(newWall.previousWall, newWall))
 				{
-					List<WallGameObject> result = new List<WallGameObject> { newWall };
-					return result;
+					return new List<WallGameObject> { newWall };
 				}
 				List<WallGameObject> toPointIsExist = this.BuildWallsTo(newWall, game, firstDirection, recursionDepth - 1, toPoint, zvlnenie, exteriorType, isLastWallCorrectPredicate, texture);
 				if (toPointIsExist != null)

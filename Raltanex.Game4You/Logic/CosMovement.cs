@@ -60,11 +60,11 @@ namespace Raltanex.Game4You.Logic
                 return;
             }
 
-            float yAngle = (float)Math.Cos(MathHelper.ToRadians(toAngle)) * yMultiplier;
-            float angle = (float)Math.Cos(MathHelper.ToRadians(currentAngle));
+            float endHeightOffset = (float)Math.Cos(MathHelper.ToRadians(toAngle)) * yMultiplier;
+            float currentCos = (float)Math.Cos(MathHelper.ToRadians(currentAngle));
             // Subtracting cos(toAngle)*yMultiplier makes height reach endPosition.Y exactly when
             // currentAngle equals toAngle.
-            player.Camera.Position = new Vector3(startPosition.X, (angle * yMultiplier) - yAngle + endPosition.Y, player.Camera.Position.Z - zDivision);
+            player.Camera.Position = new Vector3(startPosition.X, (currentCos * yMultiplier) - endHeightOffset + endPosition.Y, player.Camera.Position.Z - zDivision);
             // Over the last 5% of the arc, each frame shrinks the step by a factor of
             // initAngleStep/10 (initAngleStep*18/toAngle above 180°) and shortens the Z step to
             // match, giving the ease-out. The shrinking steps add up to 10° (toAngle/18), more

@@ -3,6 +3,7 @@ using Raltanex.GameCore.GameUtils;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Raltanex.Game4You.Blocks;
+using Raltanex.Game4You.Common.Enums;
 
 namespace Raltanex.Game4You.Logic
 {
@@ -55,7 +56,7 @@ namespace Raltanex.Game4You.Logic
 			}
 
 			fadeText1 = new FadeText("Northwind software (http://northwind.example/)", 0, frames1Text, frames1Text + frames2Text, frames1Text + frames2Text + frames1Text, false);
-			fadeText2 = new FadeText("present", frames1Text, frames1Text + frames2Text, frames1Text + frames2Text, frames1Text + frames2Text + frames1Text, false);
+			fadeText2 = new FadeText(EnumsConst.TEXT_INTRO, frames1Text, frames1Text + frames2Text, frames1Text + frames2Text, frames1Text + frames2Text + frames1Text, false);
 
 			fadeText1.Working = fadeText2.Working = Working = true;
 		}
@@ -76,7 +77,7 @@ namespace Raltanex.Game4You.Logic
 				int overlayAlpha = 50 + (int)Math.Round(225d / (frames3Text / 2) * (totalFrames - frames3Text / 2 - currentFrame));
 				// Title alpha falls linearly with the frames left; 80 is added so the text stays
 				// visible to the end.
-				int titleAlpha = (int)Math.Round(225d / (double)frames3Text * (totalFrames - (double)currentFrame));
+				int titleAlpha = (int)Math.Round(225d / frames3Text * (totalFrames - currentFrame));
 				spriteBatch.Draw(StaticContent.Texture_Black, new Rectangle(0, 0, ((Game4YouClass)game).screenWidth, ((Game4YouClass)game).screenHeight), new Color(255, 255, 255, overlayAlpha));
 				spriteBatch.DrawString(font22,
 					text,

@@ -139,8 +139,7 @@ namespace Raltanex.Game4You.Logic
         public static Texture2D GetTexture(Type gameObjectType, ExteriorType extType, int index)
         {
             var list = container[extType + gameObjectType.Name];
-            var texture = list[index];
-            return texture;
+            return list[index];
         }
     }
 }

@@ -77,7 +77,7 @@ namespace Raltanex.Game4You.Logic
 			}
 			set
 			{
-				string s = value;
+				string untrimmedText = value;
 				// Trims characters from the end until the line fits the edit box minus 40 pixels
 				// of margin. The cut-off tail goes to TextBox_TopLine2, so a long prompt wraps
 				// onto at most two lines and anything past the second line is drawn unclipped.
@@ -88,9 +88,9 @@ namespace Raltanex.Game4You.Logic
 					value = value.Remove(value.Length - 1);
 				}
 				textBox_TopLine = value;
-				// s holds the untrimmed text, so this substring is exactly the part removed above,
+				// This substring of untrimmedText is exactly the part removed above,
 				// or empty when nothing was cut.
-				TextBox_TopLine2 = s.Substring(value.Length);
+				TextBox_TopLine2 = untrimmedText.Substring(value.Length);
 			}
 		}
 

@@ -33,14 +33,11 @@ namespace Raltanex.Game4You.Logic
         #region Private Const
 
         /// <summary>
-        /// Related to CN_MAX_BUILDINGS_DISTANCE only by name; the shown code never reads
-        /// CN_DEATH_ZONE.
+        /// Keep-out margin in grid cells around a new building in FindNextBlockPosition.
         /// </summary>
         private const int CN_DEATH_ZONE = 6;
         /// <summary>
-        /// Upper limit for the radius in FindNextBlockPosition. The shown code also compares a roll
-        /// of rnd.Next(100) against it to decide whether a building gets a RandomWallsBlock, so
-        /// changing it changes both.
+        /// Upper limit for the radius in FindNextBlockPosition.
         /// </summary>
         private const int CN_MAX_BUILDINGS_DISTANCE = 30;
 
@@ -63,6 +60,10 @@ namespace Raltanex.Game4You.Logic
         /// </summary>
         private const int CN_ELEVATOR_OCCURENCE = 15;
         private const int CN_JUMPPASSAGEBLOCK_OCCURENCE = 15;
+        /// <summary>
+        /// About 30 buildings in 100 get no RandomWallsBlock.
+        /// </summary>
+        private const int CN_NO_RANDOMWALLSBLOCK_OCCURENCE = 30;
 
         /// <summary>
         /// Each building gets at most this many enemies. CreateEnemies treats a group of exactly
@@ -77,7 +78,7 @@ namespace Raltanex.Game4You.Logic
         private const int CN_passageWidth = 2;
         private const int CN_passagesZvlnenie = 0;
 
-        #endregion Private Properties
+        #endregion Private Const
 
         #region Public Properties
 
@@ -328,7 +329,7 @@ namespace Raltanex.Game4You.Logic
             {
                 // A full group of 3 becomes one RotateEnemyBeing at the building centre. The size
                 // is then lowered, so the loop below adds two ordinary enemies at free positions.
-                if (randomSizeGroups[cycleIndex].Size == 3)
+                if (randomSizeGroups[cycleIndex].Size == CN_MAX_ENEMIES_IN_BUILDING)
                 {
                     this.Beings.Add(new RotateEnemyBeing(Game,
                         BuildingBlocks[cycleIndex],
@@ -692,7 +693,7 @@ namespace Raltanex.Game4You.Logic
             ElevatorBlock elevatorBlock = new ElevatorBlock(Game, goToSide,
                                                             prevBlockTopDoor.GridPosition,
                                                             topDoor.GridPosition + new Vector3(-1f, 0f, 1f),
-                                                            0, 2, exteriorType);
+                                                            CN_passagesZvlnenie, CN_passageWidth, exteriorType);
 
             this.GameBlocks.Add(elevatorBlock);
 
@@ -703,7 +704,7 @@ namespace Raltanex.Game4You.Logic
                         GameBlocks.Add(new PassageBlock(Game, goToSide,
                                                         elevatorBlock.EndGridPosition + new Vector3(-1f, 0f, -1f),
                                                         topDoor.GridPosition + new Vector3(-1f, 0f, 1f),
-                                                        0, 2, exteriorType, buildingBlock.contentProfile));
+                                                        CN_passagesZvlnenie, CN_passageWidth, exteriorType, buildingBlock.contentProfile));
                         break;
                     }
                 case EnumsConst.Side.Down:
@@ -711,7 +712,7 @@ namespace Raltanex.Game4You.Logic
                         GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Top,
                                                         topDoor.GridPosition + new Vector3(-1f, 0f, -1f),
                                                         elevatorBlock.EndGridPosition + new Vector3(-2f, 0f, 2f),
-                                                        0, 2, exteriorType, buildingBlock.contentProfile));
+                                                        CN_passagesZvlnenie, CN_passageWidth, exteriorType, buildingBlock.contentProfile));
 
                         break;
                     }
@@ -720,7 +721,7 @@ namespace Raltanex.Game4You.Logic
                         GameBlocks.Add(new PassageBlock(Game, goToSide,
                                                         elevatorBlock.EndGridPosition + new Vector3(-2f, 0f, 1f),
                                                         topDoor.GridPosition + new Vector3(1f, 0f, 1f),
-                                                        0, 2, exteriorType, buildingBlock.contentProfile));
+                                                        CN_passagesZvlnenie, CN_passageWidth, exteriorType, buildingBlock.contentProfile));
 
                         break;
                     }
@@ -729,13 +730,13 @@ namespace Raltanex.Game4You.Logic
                         GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Left,
                                                         topDoor.GridPosition + new Vector3(-1f, 0f, 1f),
                                                         elevatorBlock.EndGridPosition + new Vector3(1f, 0f, 2f),
-                                                        0, 2, exteriorType, buildingBlock.contentProfile));
+                                                        CN_passagesZvlnenie, CN_passageWidth, exteriorType, buildingBlock.contentProfile));
 
                         break;
                     }
             }
 
-            if (rnd.Next(100) > CN_MAX_BUILDINGS_DISTANCE)
+            if (rnd.Next(100) > CN_NO_RANDOMWALLSBLOCK_OCCURENCE)
             {
                 GameBlocks.Add(new RandomWallsBlock(Game, buildingBlock, CN_randomWallsMaxZvlnenie, EnumsConst.ExteriorType.OutDoor));
             }
@@ -749,8 +750,6 @@ namespace Raltanex.Game4You.Logic
         /// </summary>
         private RandomBuildingBlock BuildBuilding(Vector4 buildingStartPoint, RandomBuildingBlock prevBuildingBlock, Vector3 buildingSize, EnumsConst.ExteriorType exteriorType, bool isSecondaryBlock)
         {
-            Random rnd = this.rnd;
-
             int[] randomSides = { 0, 1, 2, 0 };
 
             ArrayTools.Shuffle(rnd, randomSides.ToArray());
@@ -768,7 +767,7 @@ namespace Raltanex.Game4You.Logic
             // Does nothing when prevBuildingBlock is null, as for the first building.
             JoinBlocks(buildingBlock, prevBuildingBlock, buildingStartPoint.W, exteriorType);
 
-            if (rnd.Next(100) > CN_MAX_BUILDINGS_DISTANCE)
+            if (rnd.Next(100) > CN_NO_RANDOMWALLSBLOCK_OCCURENCE)
             {
                 GameBlocks.Add(new RandomWallsBlock(Game, buildingBlock, CN_randomWallsMaxZvlnenie, EnumsConst.ExteriorType.OutDoor));
             }
@@ -926,12 +925,12 @@ namespace Raltanex.Game4You.Logic
                 // do bloku jiného, který se nachází v herní mřížce
 
                 blockCollisionBB.Min = Vector3.Multiply(
-                        nextStartPosition + new Vector3(-6, 0, 6),
-                                                  5);
+                        nextStartPosition + new Vector3(-CN_DEATH_ZONE, 0, CN_DEATH_ZONE),
+                                                  EnumsConst.CN_CUBE_UNIT_SIZE);
 
                 blockCollisionBB.Max = Vector3.Multiply(
-                        (nextStartPosition + new Vector3(buildingSize.X, 0, -buildingSize.Z) + new Vector3(6, 0, -6)),
-                                                  5);
+                        (nextStartPosition + new Vector3(buildingSize.X, 0, -buildingSize.Z) + new Vector3(CN_DEATH_ZONE, 0, -CN_DEATH_ZONE)),
+                                                  EnumsConst.CN_CUBE_UNIT_SIZE);
 
                 // The building extends toward -Z, so the computed Min.Z is larger than Max.Z. The
                 // values are swapped so that the box is valid.
@@ -998,7 +997,7 @@ namespace Raltanex.Game4You.Logic
                     GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Top,
                                                     prevTopDoor.GridPosition + new Vector3(-1f, 0f, -1f),
                                                     topDoor.GridPosition + new Vector3(-1f, 0f, 1f),
-                                                    0, 2, exteriorType, currentBlock.contentProfile));
+                                                    CN_passagesZvlnenie, CN_passageWidth, exteriorType, currentBlock.contentProfile));
                 }
             }
 
@@ -1019,7 +1018,7 @@ namespace Raltanex.Game4You.Logic
                     GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Left,
                                                     prevTopDoor.GridPosition + new Vector3(-1f, 0f, 1f),
                                                     topDoor.GridPosition + new Vector3(1f, 0f, 1f),
-                                                    0, 2, exteriorType, currentBlock.contentProfile));
+                                                    CN_passagesZvlnenie, CN_passageWidth, exteriorType, currentBlock.contentProfile));
                 }
             }
 
@@ -1040,7 +1039,7 @@ namespace Raltanex.Game4You.Logic
                     GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Top,
                                                     topDoor.GridPosition + new Vector3(-1f, 0f, -1f),
                                                     prevTopDoor.GridPosition + new Vector3(-1f, 0f, 1f),
-                                                    0, 2, exteriorType, currentBlock.contentProfile));
+                                                    CN_passagesZvlnenie, CN_passageWidth, exteriorType, currentBlock.contentProfile));
                 }
             }
 
@@ -1061,7 +1060,7 @@ namespace Raltanex.Game4You.Logic
                     this.GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Left,
                                                          topDoor.GridPosition + new Vector3(-1f, 0f, 1f),
                                                          prevTopDoor.GridPosition + new Vector3(1f, 0f, 1f),
-                                                         0, 2, exteriorType, currentBlock.contentProfile));
+                                                         CN_passagesZvlnenie, CN_passageWidth, exteriorType, currentBlock.contentProfile));
                 }
             }
         }

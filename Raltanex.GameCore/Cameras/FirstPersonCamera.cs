@@ -347,8 +347,7 @@ namespace Raltanex.GameCore.Cameras
         {
             // MoveY ignores LockTranslation, so gravity and Jump's lift apply even when
             // translation is locked.
-            Vector3 move = new Vector3(0, step, 0);
-            NextPosition += move;
+            NextPosition += new Vector3(0, step, 0);
         }
 
         /// <summary>

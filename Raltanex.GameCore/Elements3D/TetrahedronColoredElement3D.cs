@@ -53,12 +53,12 @@ namespace Raltanex.GameCore.Elements3D
      
       VertexPositionColor[] vertices = new VertexPositionColor[NUM_VERTICES];
 
-      // Local height is the height of the equilateral base triangle, side * sqrt(3) / 2; for side
+      // baseHeight is the height of the equilateral base triangle, side * sqrt(3) / 2; for side
       // 2 that is about 1.732, and the field this.height is the apex height.
-      float height = (float)Math.Sqrt(
+      float baseHeight = (float)Math.Sqrt(
         Math.Pow(this.piedestalSideSize, 2) - Math.Pow(this.piedestalSideSize / 2f, 2));
-      // height * 1/3
-      float z = height * 0.33333333f;
+      // baseHeight * 1/3
+      float z = baseHeight * 0.33333333f;
 
       
       Vector3 topLeftPiedestal = InitPosition +
@@ -66,14 +66,14 @@ namespace Raltanex.GameCore.Elements3D
       Vector3 topRightPiedestal = InitPosition + 
         new Vector3(piedestalSideSize / 2f, 0, -z);
       Vector3 frontPiedestal = InitPosition + 
-        new Vector3(0, 0, height - z);
+        new Vector3(0, 0, baseHeight - z);
       Vector3 topPoint = InitPosition + new Vector3(0, this.height, 0);
             
 
       // Min is the left base corner and Max takes the right X, the apex height and the front
-      // vertex's height - z, so the box holds every vertex.
+      // vertex's baseHeight - z, so the box holds every vertex.
       this.InitBoundingBox = new BoundingBox(
-        topLeftPiedestal, InitPosition + new Vector3(piedestalSideSize / 2f, this.height, height - z));
+        topLeftPiedestal, InitPosition + new Vector3(piedestalSideSize / 2f, this.height, baseHeight - z));
 
       vertices[0] = new VertexPositionColor(topLeftPiedestal, Color1);
       vertices[1] = new VertexPositionColor(topRightPiedestal, Color2);

@@ -43,13 +43,13 @@ namespace Raltanex.GameCore.Particle
     public static Particle[] GenerateParticles(Game game, Texture2D texture, Vector3 position,
       float size, float speed, int ttl, int particlesCount)
     {
-      CubeTextured cubeColoredEl3D = new CubeTextured(game, Vector3.Zero,
+      CubeTextured cubeTextured = new CubeTextured(game, Vector3.Zero,
         new Vector3(size, size, size), texture);
       Particle[] particles = new Particle[particlesCount];
       for (int i = 0; i < particlesCount; i++)
       {
         particles[i] = new Particle();
-        particles[i].Init(cubeColoredEl3D, position, speed, ttl);
+        particles[i].Init(cubeTextured, position, speed, ttl);
       }
       return particles;
     }
@@ -60,13 +60,13 @@ namespace Raltanex.GameCore.Particle
     {
       // The height argument equals the base side, and color1 is passed for both the first and
       // third base corners, so color3 only colours the apex.
-      TetrahedronColoredElement3D cubeColoredEl3D = new TetrahedronColoredElement3D(game, Vector3.Zero,
+      TetrahedronColoredElement3D tetrahedron = new TetrahedronColoredElement3D(game, Vector3.Zero,
         size, size, color1, color2, color1, color3);
       Particle[] particles = new Particle[particlesCount];
       for (int i = 0; i < particlesCount; i++)
       {
         particles[i] = new Particle();
-        particles[i].Init(cubeColoredEl3D, position, speed, ttl);
+        particles[i].Init(tetrahedron, position, speed, ttl);
       }
       return particles;
     }
@@ -97,7 +97,7 @@ namespace Raltanex.GameCore.Particle
       Direction = Vector3.Normalize(Direction);
       // Speed per frame is a random 10% to 99% of the given speed, for example 0.1 to 0.99 when
       // speed is 1.
-      float speedMultiply = ((float)rnd.Next(10, 100) / 100f) * speed;
+      float speedMultiply = (rnd.Next(10, 100) / 100f) * speed;
       Direction = Vector3.Multiply(Direction, speedMultiply);
 
       this.rotationMatrix = Matrix.CreateTranslation(Vector3.Zero);
