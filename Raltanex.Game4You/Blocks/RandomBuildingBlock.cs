@@ -27,8 +27,8 @@ namespace Raltanex.Game4You.Blocks
         public RandomBuildingBlock PrevMainBuildingBlock { get; set; }
         public int MainBuildingIndex { get; set; }
         public string BuildingText { get; set; }
-        public List<RandomBuildingBlock> SecondaryBlocks1 { get; set; }
-        public List<RandomBuildingBlock> SecondaryBlocks2 { get; set; }
+        public List<RandomBuildingBlock> FirstSideSecondaryBlocks { get; set; }
+        public List<RandomBuildingBlock> SecondSideSecondaryBlocks { get; set; }
         public ContentProfile contentProfile;
         private Dictionary<EnumsConst.Side, int> wallIndicesForDoors = new Dictionary<EnumsConst.Side, int>();
         public Dictionary<EnumsConst.Side, int> WallsForDoors { get { return wallIndicesForDoors; } }
@@ -61,8 +61,8 @@ namespace Raltanex.Game4You.Blocks
         }
         public RandomBuildingBlock(Microsoft.Xna.Framework.Game game, Vector3 startGridPosition, Vector3 gridSize, int zvlnenie, EnumsConst.ExteriorType exteriorType)
         {
-            SecondaryBlocks1 = new List<RandomBuildingBlock>();
-            SecondaryBlocks2 = new List<RandomBuildingBlock>();
+            FirstSideSecondaryBlocks = new List<RandomBuildingBlock>();
+            SecondSideSecondaryBlocks = new List<RandomBuildingBlock>();
 
 
             // The random profile fixes wall, low-wall, floor and roof textures for the whole

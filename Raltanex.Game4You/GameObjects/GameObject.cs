@@ -33,18 +33,18 @@ namespace Raltanex.Game4You.GameObjects
 		{
 			get
 			{
-				Vector3 vector3 = default(Vector3);
+				Vector3 initSize = default(Vector3);
 				if (this.Element3D is CubeColored)
 				{
-                    vector3 = ((CubeColored)Element3D).InitSize;
+                    initSize = ((CubeColored)Element3D).InitSize;
 				}
 				else if (this.Element3D is CubeTextured)
 				{
-					vector3 = ((CubeTextured)this.Element3D).InitSize;
+					initSize = ((CubeTextured)this.Element3D).InitSize;
 				}
 				else if (this.Element3D is WallCubeTextured)
 				{
-					vector3 = ((WallCubeTextured)this.Element3D).InitSize;
+					initSize = ((WallCubeTextured)this.Element3D).InitSize;
 				}
 				else
 				{
@@ -52,7 +52,7 @@ namespace Raltanex.Game4You.GameObjects
 				}
 				// Scales the element's initial size by 2/5. An InitSize of (5, 10, 5) gives a grid
 				// size of (2, 4, 2).
-				return new Vector3(vector3.X * 2f / EnumsConst.CN_CUBE_UNIT_SIZE, vector3.Y * 2f / EnumsConst.CN_CUBE_UNIT_SIZE, vector3.Z * 2f / EnumsConst.CN_CUBE_UNIT_SIZE);
+				return new Vector3(initSize.X * 2f / EnumsConst.CN_CUBE_UNIT_SIZE, initSize.Y * 2f / EnumsConst.CN_CUBE_UNIT_SIZE, initSize.Z * 2f / EnumsConst.CN_CUBE_UNIT_SIZE);
 			}
 		}
 
@@ -101,10 +101,10 @@ namespace Raltanex.Game4You.GameObjects
 				// A transformed Min can end up larger than the transformed Max on some axis after
 				// rotation or negative scale. The per-axis min and max below rebuild a valid box
 				// from those two corners.
-				Vector3 vector = Vector3.Transform(Element3D.InitBoundingBox.Min, World);
-				Vector3 vector2 = Vector3.Transform(Element3D.InitBoundingBox.Max, World);
-				thisBoundingBox.Min = new Vector3((vector.X < vector2.X) ? vector.X : vector2.X, (vector.Y < vector2.Y) ? vector.Y : vector2.Y, (vector.Z < vector2.Z) ? vector.Z : vector2.Z);
-				thisBoundingBox.Max = new Vector3((vector.X > vector2.X) ? vector.X : vector2.X, (vector.Y > vector2.Y) ? vector.Y : vector2.Y, (vector.Z > vector2.Z) ? vector.Z : vector2.Z);
+				Vector3 transformedMin = Vector3.Transform(Element3D.InitBoundingBox.Min, World);
+				Vector3 transformedMax = Vector3.Transform(Element3D.InitBoundingBox.Max, World);
+				thisBoundingBox.Min = new Vector3((transformedMin.X < transformedMax.X) ? transformedMin.X : transformedMax.X, (transformedMin.Y < transformedMax.Y) ? transformedMin.Y : transformedMax.Y, (transformedMin.Z < transformedMax.Z) ? transformedMin.Z : transformedMax.Z);
+				thisBoundingBox.Max = new Vector3((transformedMin.X > transformedMax.X) ? transformedMin.X : transformedMax.X, (transformedMin.Y > transformedMax.Y) ? transformedMin.Y : transformedMax.Y, (transformedMin.Z > transformedMax.Z) ? transformedMin.Z : transformedMax.Z);
 				// Returns a copy of a reused field; BoundingBox is a struct, so callers cannot
 				// change the stored box.
 				return thisBoundingBox;

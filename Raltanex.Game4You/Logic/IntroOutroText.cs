@@ -19,10 +19,10 @@ namespace Raltanex.Game4You.Logic
 		SpriteFont font;
 		SpriteFont font22;
 
-		int frames1Text, frames2Text, frames3Text;
+		int fadeFrames, holdFrames, titleFrames;
 		int totalFrames, currentFrame;
 
-		FadeText fadeText1, fadeText2;
+		FadeText creditText, presentText;
 
 		SoundBlock soundBlock;
 
@@ -37,15 +37,15 @@ namespace Raltanex.Game4You.Logic
 			this.soundBlock = soundBlock;
 		}
 
-		public void StartIntro(string text, int frames1Text, int frames2Text, int frames3Text)
+		public void StartIntro(string text, int fadeFrames, int holdFrames, int titleFrames)
 		{
 			this.text = text;
-			this.frames1Text = frames1Text;
-			this.frames2Text = frames2Text;
-			this.frames3Text = frames3Text;
-			// Total length is credit fade-in, hold, fade-out again for frames1Text, then the title
-			// for frames3Text.
-			totalFrames = frames1Text + frames2Text + frames1Text + frames3Text;
+			this.fadeFrames = fadeFrames;
+			this.holdFrames = holdFrames;
+			this.titleFrames = titleFrames;
+			// Total length is credit fade-in, hold, fade-out again for fadeFrames, then the title
+			// for titleFrames.
+			totalFrames = fadeFrames + holdFrames + fadeFrames + titleFrames;
 
 			// Sound radius is turned off for the intro so the intro sound plays at full level;
 			// Stop turns it back on.
@@ -55,29 +55,29 @@ namespace Raltanex.Game4You.Logic
 				soundBlock.PlayNow();
 			}
 
-			fadeText1 = new FadeText("Northwind software (http://northwind.example/)", 0, frames1Text, frames1Text + frames2Text, frames1Text + frames2Text + frames1Text, false);
-			fadeText2 = new FadeText(EnumsConst.TEXT_INTRO, frames1Text, frames1Text + frames2Text, frames1Text + frames2Text, frames1Text + frames2Text + frames1Text, false);
+			creditText = new FadeText("Northwind software (http://northwind.example/)", 0, fadeFrames, fadeFrames + holdFrames, fadeFrames + holdFrames + fadeFrames, false);
+			presentText = new FadeText(EnumsConst.TEXT_INTRO, fadeFrames, fadeFrames + holdFrames, fadeFrames + holdFrames, fadeFrames + holdFrames + fadeFrames, false);
 
-			fadeText1.Working = fadeText2.Working = Working = true;
+			creditText.Working = presentText.Working = Working = true;
 		}
 
 		public void Draw()
 		{
 			spriteBatch.Begin();
-			if (fadeText2.Working)
+			if (presentText.Working)
 			{
 				spriteBatch.Draw(StaticContent.Texture_Black, new Rectangle(0, 0, ((Game4YouClass)game).screenWidth, ((Game4YouClass)game).screenHeight), Color.Black);
-				fadeText1.Draw(new Vector2(((Game4YouClass)game).screenWidth / 2, ((Game4YouClass)game).screenHeight / 2), spriteBatch, font);
-				fadeText2.Draw(new Vector2(((Game4YouClass)game).screenWidth / 2 + 20, ((Game4YouClass)game).screenHeight / 2 + 30), spriteBatch, font);
+				creditText.Draw(new Vector2(((Game4YouClass)game).screenWidth / 2, ((Game4YouClass)game).screenHeight / 2), spriteBatch, font);
+				presentText.Draw(new Vector2(((Game4YouClass)game).screenWidth / 2 + 20, ((Game4YouClass)game).screenHeight / 2 + 30), spriteBatch, font);
 			}
 			else
 			{
-				// Black overlay alpha starts near 275 and drops by 225 over half of frames3Text
+				// Black overlay alpha starts near 275 and drops by 225 over half of titleFrames
 				// down to 50, then keeps falling, so the scene shows through.
-				int overlayAlpha = 50 + (int)Math.Round(225d / (frames3Text / 2) * (totalFrames - frames3Text / 2 - currentFrame));
+				int overlayAlpha = 50 + (int)Math.Round(225d / (titleFrames / 2) * (totalFrames - titleFrames / 2 - currentFrame));
 				// Title alpha falls linearly with the frames left; 80 is added so the text stays
 				// visible to the end.
-				int titleAlpha = (int)Math.Round(225d / frames3Text * (totalFrames - currentFrame));
+				int titleAlpha = (int)Math.Round(225d / titleFrames * (totalFrames - currentFrame));
 				spriteBatch.Draw(StaticContent.Texture_Black, new Rectangle(0, 0, ((Game4YouClass)game).screenWidth, ((Game4YouClass)game).screenHeight), new Color(255, 255, 255, overlayAlpha));
 				spriteBatch.DrawString(font22,
 					text,

@@ -230,7 +230,7 @@ namespace Raltanex.Game4You.Logic
                 }
 
                 prevBlock = BuildBuilding(position.Value, prevBlock, buildingSize, GetRandomExteriorType(), true);
-                (firstSide ? mainBlock.SecondaryBlocks1 : mainBlock.SecondaryBlocks2).Add(prevBlock);
+                (firstSide ? mainBlock.FirstSideSecondaryBlocks : mainBlock.SecondSideSecondaryBlocks).Add(prevBlock);
                 // Inserted before the final main building, which stays last (the finish goes there).
                 this.BuildingBlocks.Insert(this.BuildingBlocks.Count - 1, prevBlock);
             }
@@ -406,13 +406,13 @@ namespace Raltanex.Game4You.Logic
                 {
                     if (bBlock.NextMainBuildingBlock != null)
                     {
-                        foreach (var sBlock in bBlock.SecondaryBlocks1)
+                        foreach (var sBlock in bBlock.FirstSideSecondaryBlocks)
                         {
                             DoorKeyGameObject doorKey = sBlock.CreateKey();
                             bBlock.NextMainBuildingBlock.Doors.Where(d => d.Type == BuildingDoorGameObject.PathDirection.FromNextMainPath).First().Keys.Add(doorKey);
                         }
 
-                        foreach (var sBlock in bBlock.SecondaryBlocks2)
+                        foreach (var sBlock in bBlock.SecondSideSecondaryBlocks)
                         {
                             DoorKeyGameObject doorKey = sBlock.CreateKey();
                             bBlock.NextMainBuildingBlock.Doors.Where(d => d.Type == BuildingDoorGameObject.PathDirection.FromNextMainPath).First().Keys.Add(doorKey);

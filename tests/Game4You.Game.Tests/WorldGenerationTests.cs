@@ -48,7 +48,7 @@ namespace Game4You.Game.Tests
                 Assert.Equal(i > 0, mains[i].Doors.Any(d => d.Type == PathDirection.FromNextMainPath));
             }
 
-            var secondaries = mains.SelectMany(m => m.SecondaryBlocks1.Concat(m.SecondaryBlocks2)).ToList();
+            var secondaries = mains.SelectMany(m => m.FirstSideSecondaryBlocks.Concat(m.SecondSideSecondaryBlocks)).ToList();
             Assert.Equal(2, secondaries.Count);
             Assert.True(new HashSet<RandomBuildingBlock>(secondaries).SetEquals(World.BuildingBlocks.Where(b => b.IsSecondaryBlock)));
             Assert.All(secondaries, s => Assert.Contains(s.Doors, d => d.Type == PathDirection.SecondaryPath));
@@ -63,7 +63,7 @@ namespace Game4You.Game.Tests
             foreach (var main in Mains.Where(m => m.NextMainBuildingBlock != null))
             {
                 var entrance = main.NextMainBuildingBlock.Doors.Single(d => d.Type == PathDirection.FromNextMainPath);
-                var secondaries = main.SecondaryBlocks1.Concat(main.SecondaryBlocks2).ToList();
+                var secondaries = main.FirstSideSecondaryBlocks.Concat(main.SecondSideSecondaryBlocks).ToList();
                 Assert.Equal(secondaries.Count, entrance.Keys.Count);
                 Assert.All(secondaries, s => Assert.Contains(entrance.Keys, k => k.ParentBlock == s && s.GameObjects.Contains(k)));
                 keys += entrance.Keys.Count;
