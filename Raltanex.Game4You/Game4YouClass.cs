@@ -94,7 +94,7 @@ namespace Raltanex.Game4You
 
         private DateTime start = DateTime.Now;
 
-        private MouseState originalMouseState;
+        private MouseState previousMouseState;
 
         string containerDataFile;
 
@@ -201,7 +201,7 @@ namespace Raltanex.Game4You
             // The cursor is recentred and that state stored, so mouse look measures offsets from
             // the centre.
             Mouse.SetPosition(viewPort.Width / 2, this.GraphicsDevice.Viewport.Height / 2);
-            originalMouseState = Mouse.GetState();
+            previousMouseState = Mouse.GetState();
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace Raltanex.Game4You
         /// checking for collisions, gathering input, and playing audio.
         /// </summary>
         /// <param name="gameTime">Provides a snapshot of timing values.</param>
-        private KeyboardState originalPlayerKeyboardState;
+        private KeyboardState previousKeyboardState;
         protected override void Update(GameTime gameTime)
         {
             // Skips all input and world updates while the window is minimized (aspectRatio -1 from
@@ -285,7 +285,7 @@ namespace Raltanex.Game4You
 
             // Comparing with last frame's state lets a held key toggle only once, when the
             // keyboard state changes.
-            if (FirstPlayerKeys.Contains(Keys.Escape) && FirstPlayerKeyboardState != originalPlayerKeyboardState)
+            if (FirstPlayerKeys.Contains(Keys.Escape) && FirstPlayerKeyboardState != previousKeyboardState)
             {
                 if (introMovement.Working || introOutro.Working)
                 {
@@ -302,7 +302,7 @@ namespace Raltanex.Game4You
                 }
             }
 
-            if (FirstPlayerKeys.Contains(Keys.F2) && FirstPlayerKeyboardState != originalPlayerKeyboardState)
+            if (FirstPlayerKeys.Contains(Keys.F2) && FirstPlayerKeyboardState != previousKeyboardState)
             {
                 if (masterSoundEffectVolume == 0)
                 {
@@ -317,7 +317,7 @@ namespace Raltanex.Game4You
                 SoundEffect.MasterVolume = masterSoundEffectVolume;
             }
 
-            if (FirstPlayerKeys.Contains(Keys.Enter) && FirstPlayerKeys.Contains(Keys.LeftAlt) && FirstPlayerKeyboardState != originalPlayerKeyboardState)
+            if (FirstPlayerKeys.Contains(Keys.Enter) && FirstPlayerKeys.Contains(Keys.LeftAlt) && FirstPlayerKeyboardState != previousKeyboardState)
             {
                 graphics.ToggleFullScreen();
                 if (!graphics.IsFullScreen)
@@ -333,7 +333,7 @@ namespace Raltanex.Game4You
                     RefreshProjection();
                 }
             }
-            if (FirstPlayerKeys.Contains(Keys.F1) && originalPlayerKeyboardState != FirstPlayerKeyboardState)
+            if (FirstPlayerKeys.Contains(Keys.F1) && previousKeyboardState != FirstPlayerKeyboardState)
             {
                 showFPS = !showFPS;
                 if (showFPS)
@@ -364,10 +364,10 @@ namespace Raltanex.Game4You
                     }
 
                     // Mouse look runs when X or Y changed.
-                    if (this.PlayerMouseState.X != this.originalMouseState.X || this.PlayerMouseState.Y != this.originalMouseState.Y)
+                    if (this.PlayerMouseState.X != this.previousMouseState.X || this.PlayerMouseState.Y != this.previousMouseState.Y)
                     {
-                        float xDifference = this.PlayerMouseState.X - originalMouseState.X;
-                        float yDifference = this.PlayerMouseState.Y - originalMouseState.Y;
+                        float xDifference = this.PlayerMouseState.X - previousMouseState.X;
+                        float yDifference = this.PlayerMouseState.Y - previousMouseState.Y;
 
                         // Pitch uses three quarters of the sensitivity, yaw uses all of it.
                         CurrentPlayer.Camera.RotateX(yDifference * (this.mouseSensitivity / 4) * 3);
@@ -436,8 +436,8 @@ namespace Raltanex.Game4You
 
             // These are saved after all handling so the next frame can detect key changes and
             // mouse offsets.
-            this.originalMouseState = PlayerMouseState;
-            this.originalPlayerKeyboardState = FirstPlayerKeyboardState;
+            this.previousMouseState = PlayerMouseState;
+            this.previousKeyboardState = FirstPlayerKeyboardState;
         }
 
         /// <summary>

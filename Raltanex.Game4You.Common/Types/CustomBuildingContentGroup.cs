@@ -238,7 +238,7 @@ namespace Raltanex.Game4You.Common.Types
 			// holds. BuildingTexturesData is not filled here.
 			var texturesCount = br.ReadInt32();
 
-			for (int o = 0; o < texturesCount; o++)
+			for (int i = 0; i < texturesCount; i++)
 			{
 				int textureLength = br.ReadInt32();
 				using (var stream = new MemoryStream(br.ReadBytes(textureLength)))

@@ -981,85 +981,85 @@ namespace Raltanex.Game4You.Logic
 
             if (nextBlockAngle > 0 && nextBlockAngle <= 90)
             {
-                var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Top);
-                var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Down);
+                var prevDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Top);
+                var newDoor = currentBlock.CreateDoor(EnumsConst.Side.Down);
 
-                SetDoorPathDirection(currentBlock, prevTopDoor, topDoor);
+                SetDoorPathDirection(currentBlock, prevDoor, newDoor);
 
                 if (makeJump)
                 {
-                    this.GameBlocks.Add(new JumpPassageBlock(Game, prevTopDoor.GridPosition + new Vector3(0f, 0f, -1),
-                                                             topDoor.GridPosition + new Vector3(0f, 0f, 1),
+                    this.GameBlocks.Add(new JumpPassageBlock(Game, prevDoor.GridPosition + new Vector3(0f, 0f, -1),
+                                                             newDoor.GridPosition + new Vector3(0f, 0f, 1),
                                                              exteriorType, currentBlock.contentProfile));
                 }
                 else
                 {
                     GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Top,
-                                                    prevTopDoor.GridPosition + new Vector3(-1f, 0f, -1f),
-                                                    topDoor.GridPosition + new Vector3(-1f, 0f, 1f),
+                                                    prevDoor.GridPosition + new Vector3(-1f, 0f, -1f),
+                                                    newDoor.GridPosition + new Vector3(-1f, 0f, 1f),
                                                     CN_passagesZvlnenie, CN_passageWidth, exteriorType, currentBlock.contentProfile));
                 }
             }
 
             if (nextBlockAngle > 90 && nextBlockAngle <= 180)
             {
-                var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Left);
-                var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Right);
-                SetDoorPathDirection(currentBlock, prevTopDoor, topDoor);
+                var prevDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Left);
+                var newDoor = currentBlock.CreateDoor(EnumsConst.Side.Right);
+                SetDoorPathDirection(currentBlock, prevDoor, newDoor);
 
                 if (makeJump)
                 {
-                    this.GameBlocks.Add(new JumpPassageBlock(Game, prevTopDoor.GridPosition + new Vector3(-1f, 0f, 0f),
-                                                             topDoor.GridPosition + new Vector3(1f, 0f, 0f),
+                    this.GameBlocks.Add(new JumpPassageBlock(Game, prevDoor.GridPosition + new Vector3(-1f, 0f, 0f),
+                                                             newDoor.GridPosition + new Vector3(1f, 0f, 0f),
                                                              exteriorType, currentBlock.contentProfile));
                 }
                 else
                 {
                     GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Left,
-                                                    prevTopDoor.GridPosition + new Vector3(-1f, 0f, 1f),
-                                                    topDoor.GridPosition + new Vector3(1f, 0f, 1f),
+                                                    prevDoor.GridPosition + new Vector3(-1f, 0f, 1f),
+                                                    newDoor.GridPosition + new Vector3(1f, 0f, 1f),
                                                     CN_passagesZvlnenie, CN_passageWidth, exteriorType, currentBlock.contentProfile));
                 }
             }
 
             if (nextBlockAngle > 180 && nextBlockAngle <= 270)
             {
-                var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Down);
-                var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Top);
-                SetDoorPathDirection(currentBlock, prevTopDoor, topDoor);
+                var prevDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Down);
+                var newDoor = currentBlock.CreateDoor(EnumsConst.Side.Top);
+                SetDoorPathDirection(currentBlock, prevDoor, newDoor);
 
                 if (makeJump)
                 {
-                    this.GameBlocks.Add(new JumpPassageBlock(Game, topDoor.GridPosition + new Vector3(0f, 0f, -1),
-                                                             prevTopDoor.GridPosition + new Vector3(0f, 0f, 1),
+                    this.GameBlocks.Add(new JumpPassageBlock(Game, newDoor.GridPosition + new Vector3(0f, 0f, -1),
+                                                             prevDoor.GridPosition + new Vector3(0f, 0f, 1),
                                                              exteriorType, currentBlock.contentProfile));
                 }
                 else
                 {
                     GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Top,
-                                                    topDoor.GridPosition + new Vector3(-1f, 0f, -1f),
-                                                    prevTopDoor.GridPosition + new Vector3(-1f, 0f, 1f),
+                                                    newDoor.GridPosition + new Vector3(-1f, 0f, -1f),
+                                                    prevDoor.GridPosition + new Vector3(-1f, 0f, 1f),
                                                     CN_passagesZvlnenie, CN_passageWidth, exteriorType, currentBlock.contentProfile));
                 }
             }
 
             if (nextBlockAngle > 270 && nextBlockAngle <= 360)
             {
-                var prevTopDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Right);
-                var topDoor = currentBlock.CreateDoor(EnumsConst.Side.Left);
-                this.SetDoorPathDirection(currentBlock, prevTopDoor, topDoor);
+                var prevDoor = prevBuildingBlock.CreateDoor(EnumsConst.Side.Right);
+                var newDoor = currentBlock.CreateDoor(EnumsConst.Side.Left);
+                this.SetDoorPathDirection(currentBlock, prevDoor, newDoor);
 
                 if (makeJump)
                 {
-                    this.GameBlocks.Add(new JumpPassageBlock(Game, topDoor.GridPosition + new Vector3(-1f, 0f, 0f),
-                                                             prevTopDoor.GridPosition + new Vector3(1f, 0f, 0f),
+                    this.GameBlocks.Add(new JumpPassageBlock(Game, newDoor.GridPosition + new Vector3(-1f, 0f, 0f),
+                                                             prevDoor.GridPosition + new Vector3(1f, 0f, 0f),
                                                              exteriorType, currentBlock.contentProfile));
                 }
                 else
                 {
                     this.GameBlocks.Add(new PassageBlock(Game, EnumsConst.Side.Left,
-                                                         topDoor.GridPosition + new Vector3(-1f, 0f, 1f),
-                                                         prevTopDoor.GridPosition + new Vector3(1f, 0f, 1f),
+                                                         newDoor.GridPosition + new Vector3(-1f, 0f, 1f),
+                                                         prevDoor.GridPosition + new Vector3(1f, 0f, 1f),
                                                          CN_passagesZvlnenie, CN_passageWidth, exteriorType, currentBlock.contentProfile));
                 }
             }
@@ -1070,18 +1070,18 @@ namespace Raltanex.Game4You.Logic
         /// marks the previous building's door as its exit and the new building's door as its
         /// entrance. CreateDoorKeys and SetBuildings rely on these types.
         /// </summary>
-        private void SetDoorPathDirection(RandomBuildingBlock currentBlock, BuildingDoorGameObject prevTopDoor, BuildingDoorGameObject topDoor)
+        private void SetDoorPathDirection(RandomBuildingBlock currentBlock, BuildingDoorGameObject prevDoor, BuildingDoorGameObject newDoor)
         {
             if (currentBlock.IsSecondaryBlock)
             {
-                prevTopDoor.Type = BuildingDoorGameObject.PathDirection.SecondaryPath;
-                topDoor.Type = BuildingDoorGameObject.PathDirection.SecondaryPath;
+                prevDoor.Type = BuildingDoorGameObject.PathDirection.SecondaryPath;
+                newDoor.Type = BuildingDoorGameObject.PathDirection.SecondaryPath;
             }
 
             if (!currentBlock.IsSecondaryBlock)
             {
-                prevTopDoor.Type = BuildingDoorGameObject.PathDirection.ToNextMainPath;
-                topDoor.Type = BuildingDoorGameObject.PathDirection.FromNextMainPath;
+                prevDoor.Type = BuildingDoorGameObject.PathDirection.ToNextMainPath;
+                newDoor.Type = BuildingDoorGameObject.PathDirection.FromNextMainPath;
             }
         }
 

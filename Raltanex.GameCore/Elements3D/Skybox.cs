@@ -18,10 +18,10 @@ namespace Raltanex.GameCore.Elements3D
     /// </summary>
     private float size = 500.0f;
 
-    public Skybox(string skyboxTexture, ContentManager Content)
+    public Skybox(string skyboxTextureName, ContentManager Content)
     {
       skyBox = Content.Load<Model>("Skyboxes/cube");
-      skyBoxTexture = Content.Load<TextureCube>(skyboxTexture);
+      skyBoxTexture = Content.Load<TextureCube>(skyboxTextureName);
       skyBoxEffect = Content.Load<Effect>("Skyboxes/SkyboxEffect");
     }
 
