@@ -18,7 +18,6 @@ namespace Raltanex.Game4You.Blocks
         const int CN_RANDOM_SIDE_OFFSET = 10;
         const float CN_NEXT_FLOOR_OFFSET = 10f;
 
-        Vector3 initStartPosition;
         List<Vector3> directions = new List<Vector3>();
         List<FloorGameObject> dynamicFloor = new List<FloorGameObject>();
         List<float> startHeights = new List<float>();
@@ -30,7 +29,6 @@ namespace Raltanex.Game4You.Blocks
             this.ExteriorType = exteriorType;
 
             Vector3 startPosition = startGridPosition * EnumsConst.CN_CUBE_UNIT_SIZE;
-            this.initStartPosition = startPosition;
             Vector3 endPosition = endGridPosition * EnumsConst.CN_CUBE_UNIT_SIZE;
 
             GameObjects.Add(new FloorGameObject(game, exteriorType, contentProfile.FloorTexture));
